@@ -1,0 +1,26 @@
+using NordeRo.GlobalBooker.Models;
+
+namespace NordeRo.GlobalBooker.PaymentServices.LORRIRIA
+{
+    public class ValidateRCCIRequest : LORRIRIAPaymentServiceRequest
+    {
+
+        // Constructor
+        public ValidateRCCIRequest(GPSLocation location)
+            : base(location)
+        {
+            // This repeats what the base constructor already derived from the type, so ReqType
+            // stays ValidateRCCI here.
+            ReqType = RequestType.ValidateRCCI;
+        }
+
+
+        // Properties
+        public CustomerId CustomerId { get; set; }
+        /// <summary>
+        /// These are not written into RequestDoc by anything shown here.
+        /// </summary>
+        public RCCI RCCI { get; set; }
+
+    }
+}

@@ -1,0 +1,10 @@
+namespace NordeRo.GlobalBooker.ResponseData
+{
+    /// <summary>
+    /// Open-auth sign-in reply, identical in shape to LoginResponseData.
+    /// </summary>
+    public class OpenAuthLoginResponseData : LoginResponseData
+    {
+
+    }
+}
