@@ -5,7 +5,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using AndroidHUD;
 using Android.Support.V7.App;
 using Android.Support.V4.View;
 using Android.Support.V4.Widget;
@@ -20,8 +19,6 @@ using NordeRo.GlobalBooker.Models;
 using NordeRo.GlobalBooker.Fragments.DialogFragments;
 using NordeRo.GlobalBooker.Interfaces;
 using Android.Text.Style;
-using CardIO;
-using CardIO.Models;
 
 using Xamarin.Facebook;
 using Xamarin.Facebook.Login;
@@ -29,9 +26,6 @@ using Xamarin.Facebook.Login.Widget;
 
 using static Android.Views.ViewGroup;
 using Android.Text;
-using NordeRo.GlobalBooker.Exceptions;
-using AWSMobileClientXamarin;
-using AWSCognitoAuthXamarin;
 
 namespace NordeRo.GlobalBooker.Activities
 {
@@ -40,7 +34,7 @@ namespace NordeRo.GlobalBooker.Activities
     /// entry and Facebook sign-in plumbing.
     /// </summary>
     [Activity(Label = "", Theme = "@style/AppTheme", ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait)]
-    public class LoggedOutActivity : AppCompatActivity, DrawerLayout.IDrawerListener,
+    public partial class LoggedOutActivity : AppCompatActivity, DrawerLayout.IDrawerListener,
         NavigationView.IOnNavigationItemSelectedListener
     {
         private DrawerLayout _drawerLayout;

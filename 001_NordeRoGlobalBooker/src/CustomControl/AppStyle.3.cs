@@ -29,7 +29,7 @@ namespace NordeRo.GlobalBooker.CustomControl
             // ResizingBehaviorApply writes its output into the cached ResizedFrame instead of
             // returning a new rectangle. The frame therefore only holds this call's values until
             // the next call.
-            ResizingBehaviorApply(resizing: resizing, target: CacheForLogoutMenuCanvas.OriginalFrame, destination: targetFrame, result: resizedFrame);
+            ResizingBehaviorApply(resizing, CacheForLogoutMenuCanvas.OriginalFrame, targetFrame, resizedFrame);
             // Translate comes before Scale so that the offset stays in canvas units. In the other
             // order the offset would also be multiplied by the scale.
             canvas.Translate(dx: resizedFrame.Left, dy: resizedFrame.Top);
@@ -168,7 +168,7 @@ namespace NordeRo.GlobalBooker.CustomControl
             var resizedFrame = CacheForCallOperatorMenuIcon.ResizedFrame;
             // This uses the same fit, translate and scale steps as the logout icon. The path below
             // is also written in a 300 by 300 design box.
-            ResizingBehaviorApply(resizing: resizing, target: CacheForCallOperatorMenuIcon.OriginalFrame, destination: targetFrame, result: resizedFrame);
+            ResizingBehaviorApply(resizing, CacheForCallOperatorMenuIcon.OriginalFrame, targetFrame, resizedFrame);
             canvas.Translate(dx: resizedFrame.Left, dy: resizedFrame.Top);
             canvas.Scale(sx: resizedFrame.Width() / 300f, sy: resizedFrame.Height() / 300f);
 
@@ -230,7 +230,7 @@ namespace NordeRo.GlobalBooker.CustomControl
             canvas.Save();
 
             var resizedFrame = CacheForAboutMenuIcon.ResizedFrame;
-            ResizingBehaviorApply(resizing: resizing, target: CacheForAboutMenuIcon.OriginalFrame, destination: targetFrame, result: resizedFrame);
+            ResizingBehaviorApply(resizing, CacheForAboutMenuIcon.OriginalFrame, targetFrame, resizedFrame);
             canvas.Translate(dx: resizedFrame.Left, dy: resizedFrame.Top);
             canvas.Scale(sx: resizedFrame.Width() / 300f, sy: resizedFrame.Height() / 300f);
 
@@ -291,7 +291,7 @@ namespace NordeRo.GlobalBooker.CustomControl
             canvas.Save();
 
             var resizedFrame = CacheForFavouritesMenuIcon.ResizedFrame;
-            ResizingBehaviorApply(resizing: resizing, target: CacheForFavouritesMenuIcon.OriginalFrame, destination: targetFrame, result: resizedFrame);
+            ResizingBehaviorApply(resizing, CacheForFavouritesMenuIcon.OriginalFrame, targetFrame, resizedFrame);
             canvas.Translate(dx: resizedFrame.Left, dy: resizedFrame.Top);
             canvas.Scale(sx: resizedFrame.Width() / 300f, sy: resizedFrame.Height() / 300f);
 
@@ -374,7 +374,7 @@ namespace NordeRo.GlobalBooker.CustomControl
             canvas.Save();
 
             var resizedFrame = CacheForSettingsMenuIcon.ResizedFrame;
-            ResizingBehaviorApply(resizing: resizing, target: CacheForSettingsMenuIcon.OriginalFrame, destination: targetFrame, result: resizedFrame);
+            ResizingBehaviorApply(resizing, CacheForSettingsMenuIcon.OriginalFrame, targetFrame, resizedFrame);
             canvas.Translate(dx: resizedFrame.Left, dy: resizedFrame.Top);
             canvas.Scale(sx: resizedFrame.Width() / 300f, sy: resizedFrame.Height() / 300f);
 

@@ -1,8 +1,6 @@
 using System;
 using Android.Graphics;
 using Android.Util;
-using Java.Lang.Annotation;
-using Java.Interop;
 using Android.Text;
 using Android.Text.Style;
 
@@ -125,7 +123,7 @@ namespace NordeRo.GlobalBooker.CustomControl
         {
             Bitmap output = Android.Graphics.Bitmap.CreateBitmap((int)targetFrame.Right, (int)targetFrame.Bottom, Bitmap.Config.Argb8888);
             Canvas context = new Android.Graphics.Canvas(output);
-            DrawDeleteIcon(context: context, targetFrame: targetFrame, resizing: ResizingBehavior.AspectFit, fillColor: fillColor);
+            DrawDeleteIcon(canvas: context, targetFrame: targetFrame, resizing: ResizingBehavior.AspectFit, fillColor: fillColor);
             return output;
         }
         /// <summary>
@@ -142,21 +140,21 @@ namespace NordeRo.GlobalBooker.CustomControl
             // bitmap stays cached and is returned from then on.
             imageOfMapAccessory = Android.Graphics.Bitmap.CreateBitmap((int)targetFrame.Right, (int)targetFrame.Bottom, Bitmap.Config.Argb8888);
             Canvas context = new Android.Graphics.Canvas(imageOfMapAccessory);
-            DrawMapAccessory(context: context, targetFrame: targetFrame, resizing: ResizingBehavior.AspectFit);
+            DrawMapAccessory(canvas: context, targetFrame: targetFrame, resizing: ResizingBehavior.AspectFit);
             return imageOfMapAccessory;
         }
         public static Bitmap ImageOfLeftArrow(RectF targetFrame, int fillColor)
         {
             Bitmap output = Android.Graphics.Bitmap.CreateBitmap((int)targetFrame.Right, (int)targetFrame.Bottom, Bitmap.Config.Argb8888);
             Canvas context = new Android.Graphics.Canvas(output);
-            DrawLeftArrow(context: context, targetFrame: targetFrame, resizing: ResizingBehavior.AspectFit, fillColor:fillColor);
+            DrawLeftArrow(canvas: context, targetFrame: targetFrame, resizing: ResizingBehavior.AspectFit, fillColor:fillColor);
             return output;
         }
         public static Bitmap ImageOfRightArrow(RectF targetFrame, int fillColor)
         {
             Bitmap output = Android.Graphics.Bitmap.CreateBitmap((int)targetFrame.Right, (int)targetFrame.Bottom, Bitmap.Config.Argb8888);
             Canvas context = new Android.Graphics.Canvas(output);
-            DrawRightArrow(context: context, targetFrame: targetFrame, resizing: ResizingBehavior.AspectFit, fillColor: fillColor);
+            DrawRightArrow(canvas: context, targetFrame: targetFrame, resizing: ResizingBehavior.AspectFit, fillColor: fillColor);
             return output;
         }
         /// <summary>
@@ -167,7 +165,7 @@ namespace NordeRo.GlobalBooker.CustomControl
         {
             Bitmap output = Android.Graphics.Bitmap.CreateBitmap((int)targetFrame.Right, (int)targetFrame.Bottom, Bitmap.Config.Argb8888);
             Canvas context = new Android.Graphics.Canvas(output);
-            DrawTrackMyTaxi(context: context, targetFrame: targetFrame, resizing: ResizingBehavior.AspectFit, fillColor: fillColor, trackingCount: trackingCount);
+            DrawTrackMyTaxi(canvas: context, targetFrame: targetFrame, resizing: ResizingBehavior.AspectFit, fillColor: fillColor, trackingCount: trackingCount);
             return output;
         }
 

@@ -1,4 +1,3 @@
-using System.IO;
 using Android.Content;
 using Android.Content.Res;
 using Android.Graphics;

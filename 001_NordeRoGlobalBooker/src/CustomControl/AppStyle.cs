@@ -8,7 +8,6 @@ using Android.Text;
 using Android.Views;
 using Android.Views.Animations;
 using NordeRo.GlobalBooker;
-using NordeRo.GlobalBooker.CustomControl.Drawing;
 using Newtonsoft.Json;
 using Realms;
 using System;
@@ -17,7 +16,6 @@ namespace NordeRo.GlobalBooker.CustomControl
 {
     public partial class AppStyle
     {
-        internal static Bitmap imageOfMapAccessory = null;
         //----------------------------------------------------------------------------------------------------
         //PaintCode Convert to Android C# Code
         //----------------------------------------------------------------------------------------------------

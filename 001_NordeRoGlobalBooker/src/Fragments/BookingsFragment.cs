@@ -15,7 +15,6 @@ using NordeRo.GlobalBooker.CustomControl;
 using NordeRo.GlobalBooker.Interfaces;
 using NordeRo.GlobalBooker.Managers;
 using NordeRo.GlobalBooker.Models;
-using NordeRo.GlobalBooker.Shared;
 using Math = Java.Lang.Math;
 using Android.Graphics.Drawables;
 

@@ -19,7 +19,6 @@ using Com.Google.Maps.Android;
 using Java.Lang;
 
 using NordeRo.GlobalBooker.Adapters;
-using NordeRo.GlobalBooker.Adapters.ViewHolders;
 using NordeRo.GlobalBooker.CustomControl;
 using NordeRo.GlobalBooker.Interfaces;
 using NordeRo.GlobalBooker.Managers;

@@ -1,6 +1,5 @@
 using System;
 using Realms;
-using NordeRo.GlobalBooker.Models.Responses;
 
 namespace NordeRo.GlobalBooker.Models
 {

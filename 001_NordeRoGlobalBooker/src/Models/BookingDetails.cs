@@ -1,6 +1,5 @@
 using System;
 using Newtonsoft.Json;
-using NordeRo.GlobalBooker.Models.Responses;
 using NordeRo.GlobalBooker.Utils;
 
 namespace NordeRo.GlobalBooker.Models

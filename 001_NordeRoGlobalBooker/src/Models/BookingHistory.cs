@@ -1,5 +1,3 @@
-using Converters;
-using NordeRo.GlobalBooker.BookingRequests.Requests;
 using Newtonsoft.Json;
 using Realms;
 using System;

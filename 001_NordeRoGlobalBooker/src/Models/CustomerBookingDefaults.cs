@@ -1,5 +1,4 @@
 using System;
-using NordeRo.GlobalBooker.Json.Fares;
 
 namespace NordeRo.GlobalBooker.Models
 {

@@ -1,4 +1,3 @@
-using NordeRo.GlobalBooker.Json;
 
 namespace NordeRo.GlobalBooker.Models
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using NordeRo.GlobalBooker.GlobalObjects;
 using NordeRo.GlobalBooker.ResponseData;
 using Newtonsoft.Json;
 

@@ -1,7 +1,6 @@
 using Android.Gms.Location;
 using Android.Locations;
 using Android.Runtime;
-using NordeRo.GlobalBooker.Enums;
 using NordeRo.GlobalBooker.Helpers;
 using System;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Android.App;
 using Android.Content;
-using NordeRo.GlobalBooker.ExtensionMethods;
 using NordeRo.GlobalBooker.Interfaces;
 using NordeRo.GlobalBooker.Managers;
 using NordeRo.GlobalBooker.Networking;
@@ -11,8 +10,6 @@ using NordeRo.GlobalBooker.Networking.Account;
 using NordeRo.GlobalBooker.Networking.AppSession;
 using NordeRo.GlobalBooker.RequestData;
 using NordeRo.GlobalBooker.ResponseData;
-using NordeRo.GlobalBooker.Utilities;
-using NordeRo.GlobalBooker.Utilities.BLAPIv2;
 using Realms;
 using Xamarin.Facebook;
 

@@ -7,7 +7,6 @@ using Android.Views;
 using Android.Widget;
 using Realms;
 using NordeRo.GlobalBooker.Interfaces;
-using NordeRo.GlobalBooker.ExtensionMethods;
 using NordeRo.GlobalBooker.Helpers;
 using NordeRo.GlobalBooker.Managers;
 using NordeRo.GlobalBooker.RequestData;
@@ -15,10 +14,8 @@ using NordeRo.GlobalBooker.ResponseData;
 using NordeRo.GlobalBooker.Networking;
 using NordeRo.GlobalBooker.Networking.Booking;
 using NordeRo.GlobalBooker.Networking.AppSettings;
-using NordeRo.GlobalBooker.Networking.Booking.Estimate;
 using NordeRo.GlobalBooker.Networking.CreditCard;
 using NordeRo.GlobalBooker.Networking.Customer;
-using NordeRo.GlobalBooker.Networking.Payments.PostPay;
 
 namespace NordeRo.GlobalBooker.Models
 {
@@ -70,7 +67,7 @@ namespace NordeRo.GlobalBooker.Models
 		/// <summary>
 		/// Send request to host to retrieve registered home or roaming credit cards for the user.
 		/// </summary>
-		public void RetrieveCards(bool isHome, Action<IList<CreditCardRegistration>> callbackAction)
+		public void RetrieveCards(bool isHome, Action<IList<CreditCardRegistration>> callbackAction = null)
 		{
 			var getRequest = new GetRequest(isHome ? RequestType.HostHome : RequestType.Global) {Delegate = this};
 
@@ -139,11 +136,11 @@ namespace NordeRo.GlobalBooker.Models
 				Registration = registration
 			};
 
-			var updateRequest = new UpdateRequest(isHome ? RequestType.HostHome : RequestType.Global, requestData) { Delegate = this };
+			var updateRequest = new Networking.CreditCard.UpdateRequest(isHome ? RequestType.HostHome : RequestType.Global, requestData) { Delegate = this };
 
 			updateRequest.OnSuccess += (apiRequest, response) =>
 			{
-				if (response is UpdateResponse webResponse)
+				if (response is Networking.CreditCard.UpdateResponse webResponse)
 				{
 					if (webResponse.Success)
 					{

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Android.App;
 using NordeRo.GlobalBooker.BusinessLogic;
-using NordeRo.GlobalBooker.Enums.Enums;
 using NordeRo.GlobalBooker.Interfaces;
 using NordeRo.GlobalBooker.Networking;
 using NordeRo.GlobalBooker.Networking.AppSession;
@@ -458,7 +457,7 @@ namespace NordeRo.GlobalBooker.Models
             var loginRequestData = new LoginRequestData
             {
                 Password = password?.Clone() as string,
-                Email = userName?.Clone() as string,
+                UserName = userName?.Clone() as string,
                 ApiSettings = new ApiCallSettings
                 {
                     UseCryptoForResponse = true,
@@ -628,8 +627,9 @@ namespace NordeRo.GlobalBooker.Models
         {
             var bookingData = new CreateRidePayBookingRequestData
             {
-                Booking = booking,
-                CardInfo = card
+                CarInfo = booking?.VehicleRegistration,
+                PromoCode = booking?.PromoCode,
+                Card = card
             };
 
             var request = new CreateRidePayBookingRequest(RequestType.NewBooking, bookingData)

@@ -26,7 +26,6 @@ using Realms;
 using Microsoft.CSharp.RuntimeBinder;
 using NordeRo.GlobalBooker.Networking.RoutingService;
 using Android.Util;
-using GeoTimeZone;
 
 namespace NordeRo.GlobalBooker.Models
 {
@@ -469,7 +468,7 @@ namespace NordeRo.GlobalBooker.Models
         public StartupConfig AppConfig
         {
             get { return _appConfig; }
-            set { _appConfig = value; }
+            set { _appConfig = value; OnStartupConfigLoaded?.Invoke(this, value); }
         }
 
         public IGeocodeService HomeGeocodeService
@@ -538,6 +537,10 @@ namespace NordeRo.GlobalBooker.Models
                         case LoginState.OpenAuthLoggingIn:
                             break;
                         case LoginState.InvalidUserNamePassword:
+                            break;
+                        case LoginState.InvalidEmailPassword:
+                            break;
+                        case LoginState.IsNotRegistered:
                             break;
                         case LoginState.OpenAuthRegistrationRequired:
                             break;
@@ -737,15 +740,15 @@ namespace NordeRo.GlobalBooker.Models
                 // repeated fetches collapse into one. Other types are always appended.
                 WebAPIRequest deferred = _loginDeferredRequests?.FirstOrDefault(deferredRequest =>
                     deferredRequest.GetType() == request.GetType());
-                if (deferred is GetServiceDetailsForCoordinatesRequest ||
-                    deferred is GetServiceProvidersRequest ||
-                    deferred is GetRemarksRequest ||
-                    deferred is GetHostConfigurationRequest ||
-                    deferred is GetFavoriteLocationsRequest ||
-                    deferred is GetTrackMyTaxiContactsRequest ||
-                    deferred is GetRegisteredCardsRequest ||
-                    deferred is GetAccountDetailsRequest ||
-                    deferred is GetShareConfigurationRequest)
+                if (deferred is Networking.CustomerApp.ServiceRequest ||
+                    deferred is Networking.CustomerApp.GetServiceProviderDetailsRequest ||
+                    deferred is Networking.AppSession.GetRemarksRequest ||
+                    deferred is Networking.AppSession.GetHostConfigurationRequest ||
+                    deferred is Networking.Customer.GetFavouritesRequest ||
+                    deferred is Networking.Customer.TrackMyTaxiRetrievePhoneNumbersRequest ||
+                    deferred is Networking.CreditCard.GetRequest ||
+                    deferred is Networking.Customer.GetAccountDetailsRequest ||
+                    deferred is Networking.AppSession.GetShareAppDetailsRequest)
                 {
                     if (deferred.RequestType == request.RequestType)
                         add = false;

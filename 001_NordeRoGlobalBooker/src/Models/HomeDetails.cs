@@ -1,4 +1,3 @@
-using NordeRo.GlobalBooker.CardIO;
 
 namespace NordeRo.GlobalBooker.Models
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NordeRo.GlobalBooker.GlobalObjects;
 using NordeRo.GlobalBooker.ResponseData;
 
 namespace NordeRo.GlobalBooker.Models {

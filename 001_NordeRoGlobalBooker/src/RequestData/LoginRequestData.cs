@@ -1,3 +1,4 @@
+using NordeRo.GlobalBooker.BusinessLogic;
 using NordeRo.GlobalBooker.Models;
 
 namespace NordeRo.GlobalBooker.RequestData
@@ -15,5 +16,6 @@ namespace NordeRo.GlobalBooker.RequestData
 
 		public string UserName { get; set; }
 		public string Password { get; set; }
+		public ApiCallSettings ApiSettings { get; set; }
 	}
 }

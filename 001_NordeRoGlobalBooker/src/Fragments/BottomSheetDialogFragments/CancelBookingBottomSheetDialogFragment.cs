@@ -4,7 +4,6 @@ using Android.Content;
 using Android.OS;
 using Android.Runtime;
 using Android.Support.Design.Widget;
-using Android.Support.V4.Graphics;
 using Android.Views;
 using Android.Widget;
 using static Android.Support.Design.Widget.BottomSheetDialog;

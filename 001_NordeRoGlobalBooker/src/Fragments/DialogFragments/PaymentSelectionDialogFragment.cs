@@ -7,8 +7,6 @@ using Android.Support.V4.App;
 using Android.Views;
 using Android.Widget;
 using NordeRo.GlobalBooker.Models;
-using NordeRo.GlobalBooker.Models.Responses;
-using NordeRo.GlobalBooker.Utilities;
 
 using Newtonsoft.Json;
 

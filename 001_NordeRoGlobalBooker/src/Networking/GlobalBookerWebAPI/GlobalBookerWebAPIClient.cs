@@ -222,9 +222,10 @@ namespace NordeRo.GlobalBooker.Networking.GlobalBookerWebAPI
         /// </summary>
         public async Task SendRequest(string relativeURL, HttpMethod method, object parameters, Action<byte[]> onSuccessAction = null, Action<bool> onErrorAction = null, TimeSpan? timeOut = null)
         {
-            // Unlike the text overload, the timeout is always reassigned here, either to the given
-            // value or to 20 seconds.
-            Timeout = timeOut ?? TimeSpan.FromSeconds(20);
+            // As in the text overload, the timeout changes only when the given value, or 20 seconds,
+            // differs: a client that has sent a request refuses any change.
+            if (Timeout != (timeOut ?? TimeSpan.FromSeconds(20)))
+                Timeout = timeOut ?? TimeSpan.FromSeconds(20);
 
             var fullURL = _baseURL + relativeURL;
 

@@ -79,6 +79,18 @@ namespace NordeRo.GlobalBooker.PaymentServices.LORRIRIA
 		public virtual void ConstructDoc ()
 		{
 		}
+
+		/// <summary>
+		/// Serialises the value and appends it under RequestElement; a null value adds nothing.
+		/// </summary>
+		protected void AppendToRequest<T> (T value)
+		{
+			if (value == null)
+				return;
+			XmlDocumentFragment xmlFrag = RequestDoc.CreateDocumentFragment ();
+			xmlFrag.InnerXml = Serialize (value);
+			RequestElement.AppendChild (xmlFrag);
+		}
 		public object SubmitRequest (string url)
 		{
 			// Convert request xml document to string

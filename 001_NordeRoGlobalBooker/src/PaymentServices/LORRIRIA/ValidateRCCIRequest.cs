@@ -17,10 +17,13 @@ namespace NordeRo.GlobalBooker.PaymentServices.LORRIRIA
 
         // Properties
         public CustomerId CustomerId { get; set; }
-        /// <summary>
-        /// These are not written into RequestDoc by anything shown here.
-        /// </summary>
         public RCCI RCCI { get; set; }
+
+        public override void ConstructDoc()
+        {
+            AppendToRequest(CustomerId);
+            AppendToRequest(RCCI);
+        }
 
     }
 }

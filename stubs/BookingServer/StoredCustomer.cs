@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+
+namespace BookingServer
+{
+    /// <summary>
+    /// A customer and what the server keeps for them. Lists indexed by area hold the home (0) and
+    /// roaming (1) entries apart.
+    /// </summary>
+    public class StoredCustomer
+    {
+        /// <summary>
+        /// The customer as the app reads it (CustomerDetails).
+        /// </summary>
+        public JsonObject Details { get; set; }
+
+        public string Password { get; set; }
+
+        public string VerificationCode { get; set; }
+
+        /// <summary>
+        /// The linked business account (AccountDetails), or null.
+        /// </summary>
+        public JsonObject Account { get; set; }
+
+        public List<JsonObject>[] Favourites { get; } = { new List<JsonObject>(), new List<JsonObject>() };
+
+        public List<JsonObject>[] Cards { get; } = { new List<JsonObject>(), new List<JsonObject>() };
+
+        public JsonObject[] Defaults { get; } = new JsonObject[2];
+
+        /// <summary>
+        /// Parent tracker contacts (TrackMyTaxiData).
+        /// </summary>
+        public List<JsonObject> Contacts { get; } = new List<JsonObject>();
+
+        public string Email => (string)Details["Email"];
+
+        public string ID => (string)Details["CustomerID"];
+    }
+}
