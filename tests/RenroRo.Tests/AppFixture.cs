@@ -2,9 +2,11 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using Android.Host;
 using BookingServer;
 using Microsoft.Extensions.DependencyInjection;
+using NordeRo.GlobalBooker.Models;
 using RenroRo.Host;
 using Xunit;
 
@@ -34,5 +36,51 @@ namespace RenroRo.Tests
         }
 
         public ServerStore Store => App.Server.Services.GetRequiredService<ServerStore>();
+
+        public static GlobalBookerModel Model => GlobalBookerModel.Instance;
+
+        /// <summary>
+        /// Signs out if signed in, then opens the app again from the launcher: the signed-out
+        /// screen.
+        /// </summary>
+        public void StartSignedOut()
+        {
+            if (Model.LoginState != LoginState.LoggedOut)
+                Call(done => Model.Logout(done));
+            Device.Restart();
+            Phone.WaitFor(screen => screen.Contains("[LoggedOutActivity]"));
+        }
+
+        /// <summary>
+        /// Signs in as the given customer if not yet signed in, then opens the app again from the
+        /// launcher: it logs in again by itself and shows the home map, the disclaimer closed.
+        /// </summary>
+        public string StartSignedIn(string email = "jane@example.com", string password = "secret123")
+        {
+            if (Model.LoginState != LoginState.LoggedIn || Model.Customer?.Email != email)
+            {
+                if (Model.LoginState != LoginState.LoggedOut)
+                    Call(done => Model.Logout(done));
+                Call(done => Model.EmailLogin(email, password, false, true, (state, message) => done()));
+            }
+            Device.Restart();
+            var screen = Phone.WaitFor(s => s.Contains("[HomeActivity]") && s.Contains("txtPickUpAddress"));
+            if (screen.Contains("[dialog]") && Phone.Shows("btnOk"))
+                Phone.Tap("btnOk");
+            return Phone.Screen();
+        }
+
+        /// <summary>
+        /// Runs a model call on the UI thread and waits for its callback.
+        /// </summary>
+        public static void Call(Action<Action> call)
+        {
+            using (var done = new ManualResetEventSlim())
+            {
+                Device.Run(() => call(done.Set));
+                Assert.True(done.Wait(15000), "no callback");
+            }
+            Device.WaitIdle();
+        }
     }
 }

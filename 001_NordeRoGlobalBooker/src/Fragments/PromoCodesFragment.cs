@@ -89,7 +89,7 @@ namespace NordeRo.GlobalBooker.Fragments
                 }
                 else
                 {
-                    MessageDisplayManager.Instance.DisplayAlertBox(Resources.GetString(success ? Resource.String.promocode : Resource.String.promocode_verification_failed), message, Activity);
+                    MessageDisplayManager.Instance.DisplayAlertBox(Resources.GetString(Resource.String.promocode), message, Activity);
                 }
             }));
         }

@@ -46,12 +46,6 @@ namespace NordeRo.GlobalBooker.Fragments
             var btnSubmit = view.FindViewById<Button>(Resource.Id.btnSubmit);
             btnSubmit.Click += (sender, args) =>
             {
-                if (!ValidationManager.Instance.IsValueProvided(txtVerificationCode.Text))
-                {
-                    MessageDisplayManager.Instance.DisplayAlertBox(Resources.GetString(Resource.String.verification_failed), Resources.GetString(Resource.String.verification_code), Activity);
-                    return;
-                }
-
                 _progressBar.Visibility = ViewStates.Visible;
                 GlobalBookerModel.Instance.VerifyCustomer(_email, VerificationType.SMS, txtVerificationCode.Text.Trim(), (customer, message) => Activity?.RunOnUiThread(() =>
                 {

@@ -16,10 +16,9 @@ namespace NordeRo.GlobalBooker.Fragments
 {
     /// <summary>
     /// A finished trip: its reference and time, route, driver, fare and status, and, when the trip
-    /// can still be rated, the driver rating. Once stars are given, up to six feedback options
-    /// appear (compliments for four stars or more, else complaints), one of which may be picked;
-    /// Submit sends the stars, the option and the comments. Done, Back and a successful rating all
-    /// end in the done callback.
+    /// can still be rated, the driver rating. Once stars are given, the configured feedback options
+    /// (up to six) appear, one of which may be picked; Submit sends the stars, the option and the
+    /// comments. Done, Back and a successful rating all end in the done callback.
     /// </summary>
     public class TripSummaryFragment : Android.Support.V4.App.Fragment, IBackButton
     {
@@ -69,32 +68,25 @@ namespace NordeRo.GlobalBooker.Fragments
             llRatingFeedback.Visibility = ViewStates.Gone;
             btnSubmit.Enabled = false;
 
-            IList<NameIdentifierPair> options = new List<NameIdentifierPair>();
-            ratingBar.RatingBarChange += (sender, args) =>
-            {
-                btnSubmit.Enabled = args.Rating >= 1;
-                var configuration = GlobalBookerModel.Instance.AppConfiguration;
-                options = (args.Rating >= 4 ? configuration?.DriverRatingPromotionOptions : configuration?.DriverRatingFeedbackOptions) ?? new List<NameIdentifierPair>();
-                _feedbackOption = null;
-                for (var i = 0; i < feedbackButtons.Count; i++)
-                {
-                    feedbackButtons[i].Text = i < options.Count ? options[i].Name : null;
-                    feedbackButtons[i].Visibility = i < options.Count ? ViewStates.Visible : ViewStates.Gone;
-                    feedbackButtons[i].Selected = false;
-                }
-                llRatingFeedback.Visibility = options.Count > 0 ? ViewStates.Visible : ViewStates.Gone;
-            };
-
+            var options = GlobalBookerModel.Instance.AppConfiguration?.DriverRatingFeedbackOptions ?? new List<NameIdentifierPair>();
             for (var i = 0; i < feedbackButtons.Count; i++)
             {
-                var index = i;
+                var option = i < options.Count ? options[i] : null;
+                feedbackButtons[i].Text = option?.Name;
+                feedbackButtons[i].Visibility = option != null ? ViewStates.Visible : ViewStates.Gone;
                 // A second tap on the picked option clears it.
                 feedbackButtons[i].Click += (sender, args) =>
                 {
-                    _feedbackOption = _feedbackOption == options[index] ? null : options[index];
-                    feedbackButtons.ForEach(button => button.Selected = _feedbackOption != null && button == feedbackButtons[index]);
+                    _feedbackOption = _feedbackOption == option ? null : option;
+                    feedbackButtons.ForEach(button => button.Selected = button.Text == _feedbackOption?.Name);
                 };
             }
+
+            ratingBar.RatingBarChange += (sender, args) =>
+            {
+                btnSubmit.Enabled = args.Rating >= 1;
+                llRatingFeedback.Visibility = args.Rating >= 1 && options.Count > 0 ? ViewStates.Visible : ViewStates.Gone;
+            };
 
             btnSubmit.Click += (sender, args) =>
             {

@@ -122,7 +122,7 @@ namespace Android.Host
                     return;
                 case NumberPicker picker:
                     var index = Array.IndexOf(picker.DisplayedValues ?? new string[0], text);
-                    picker.Value = index >= 0 ? picker.MinValue + index : int.Parse(text);
+                    picker.Value = index >= 0 ? picker.MinValue + index : int.TryParse(text, out var value) ? value : throw new InvalidOperationException(id + " has no entry '" + text + "'");
                     return;
             }
             var view = Find(id) as TextView ?? throw new InvalidOperationException(id + " is not a text field");
