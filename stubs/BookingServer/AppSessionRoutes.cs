@@ -67,7 +67,11 @@ namespace BookingServer
 
             api.Add("AppSession/GetShareAppDetails", call => store.Data["ShareApp"]);
 
-            api.Add("AppSession/ConfigurePushNotifications", call => new { });
+            api.Add("AppSession/ConfigurePushNotifications", call =>
+            {
+                call.Customer.PushRegistration = call.Data?.DeepClone().AsObject();
+                return new { };
+            });
         }
 
         /// <summary>

@@ -14,9 +14,12 @@ namespace BookingServer
         // DispatchStatus numbers: Pending 2, Accepted 3, Dispatched 4, PickedUp 5, Completed 6, Cancelled 8.
         private static readonly string[] _statusTexts =
         {
-            "New", "Creating", "Pending", "Accepted", "On its way", "Picked up", "Completed", "Cancelling", "Cancelled",
+            "New", "Creating", "Pending", "Accepted", "Dispatched", "Picked up", "Completed", "Cancelling", "Cancelled",
             "No pickup", "Discarded", "Updating", "Future", "Past", "Invitation"
         };
+
+        // The app's order: a booking is dispatched to the drivers before one accepts it.
+        private static readonly int[] _nextStatus = { 0, 0, 4, 5, 3, 6 };
 
         // A 1x1 PNG stands in for the driver's photo.
         private const string DriverPhoto = "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==";
@@ -60,8 +63,15 @@ namespace BookingServer
                 {
                     throw new ApiError("Please enter the taxi's registration.");
                 }
+                // The trip starts where the taxi is, at the address nearest to it.
+                string Plate(string registration) => registration.Replace("-", "").Replace(" ", "").ToUpperInvariant();
+                var taxi = store.Data["Vehicles"].AsArray().FirstOrDefault(v => Plate((string)v["Registration"]) == Plate(carInfo))?["GEOLocation"]
+                    ?? throw new ApiError("No taxi with this registration is working now.");
+                var address = store.Data["Addresses"].AsArray().OrderBy(a => Geo.Km(a["GEOLocation"], taxi)).First().DeepClone().AsObject();
+                address["GEOLocation"] = taxi.DeepClone();
                 var booking = new JsonObject
                 {
+                    ["Pickup"] = new JsonObject { ["Address"] = address },
                     ["PaymentMethod"] = 2,
                     ["Card"] = call.Data["Card"]?.DeepClone() ?? throw new ApiError("Please choose a card to pay with."),
                     ["VehicleRegistration"] = carInfo.ToUpperInvariant(),
@@ -229,7 +239,9 @@ namespace BookingServer
 
             api.Add("Booking/GetBookingDetailsFromRequestTokenForSplitPayment", call =>
             {
+                // The invitation is the opener's from now on: the app finds its own by UserID.
                 var entry = FindSplit(store, call);
+                entry.Booking["BookingStatus"]["SplitPayments"].AsArray().First(p => (string)p["Token"] == (string)call.Data["Token"])["UserID"] = call.Customer.ID;
                 Status(entry, call);
                 return new { Message = $"{entry.Owner.Details["FirstName"]} asks you to share the fare.", Booking = entry.Booking };
             });
@@ -293,7 +305,7 @@ namespace BookingServer
             var status = (int)entry.Booking["Status"];
             if (status >= 2 && status <= 5 && !(status == 2 && Utc(entry.Booking["RequestedDateUTC"]) > DateTime.UtcNow))
             {
-                SetStatus(store, entry.Booking, status + 1);
+                SetStatus(store, entry.Booking, _nextStatus[status]);
             }
             return entry;
         }
@@ -327,14 +339,13 @@ namespace BookingServer
             }
             if (info["Vehicle"] is JsonObject car && pickup != null)
             {
-                // On its way the car covers half the distance left; then it is at the pickup, then
-                // at the destination.
+                // Accepted, the car sets off; then it is at the pickup, then at the destination.
                 var target = status == 6 ? destination ?? pickup : pickup;
-                var share = status == 4 ? 0.5 : status >= 5 ? 1 : 0;
+                var share = status >= 5 ? 1 : 0;
                 var location = car["GEOLocation"];
                 location["Latitude"] = (double)location["Latitude"] + ((double)target["Latitude"] - (double)location["Latitude"]) * share;
                 location["Longitude"] = (double)location["Longitude"] + ((double)target["Longitude"] - (double)location["Longitude"]) * share;
-                car["VehicleETAInMinutes"] = status <= 4 ? Geo.Minutes(Geo.Km(location, pickup)) : 0;
+                car["VehicleETAInMinutes"] = status == 3 ? Geo.Minutes(Geo.Km(location, pickup)) : 0;
                 booking["VehicleETAInMinutes"] = car["VehicleETAInMinutes"].DeepClone();
             }
             if (status == 6)

@@ -131,6 +131,7 @@ namespace BookingServer
             api.Add("CustomerApp/Log", call =>
             {
                 Console.WriteLine($"App log ({call.Data?["LogType"]}) {call.Data?["BookingIdentifier"]}: {call.Data?["Message"]}");
+                store.LogMessages.Add(call.Data?.DeepClone().AsObject());
                 return new { };
             }, true);
         }

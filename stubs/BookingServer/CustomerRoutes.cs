@@ -78,7 +78,8 @@ namespace BookingServer
                     ["PaymentMethod"] = fleet["DefaultPaymentMethod"].DeepClone(),
                     ["FleetID"] = fleet["Identifier"].DeepClone(),
                     ["CarTypeID"] = fleet["DefaultCarTypeID"].DeepClone(),
-                    ["FareType"] = 0
+                    ["FareType"] = 0,
+                    ["AllowFreeFormRemarks"] = true
                 };
                 defaults["IsAccountAvailable"] = call.Customer.Account != null;
                 return new { BookingDefaults = defaults };
@@ -98,7 +99,22 @@ namespace BookingServer
 
             #region Promotions and rating
 
-            api.Add("Customer/VerifyPromoCode", call => new { Message = (string)store.PromoCode((string)call.Data?["PromoCode"])["Message"] });
+            api.Add("Customer/VerifyPromoCode", call =>
+            {
+                var promo = PromoCodeEntry(store.PromoCode((string)call.Data?["PromoCode"]));
+                if (!call.Customer.PromoCodes.Any(p => (string)p["Identifier"] == (string)promo["Identifier"]))
+                {
+                    call.Customer.PromoCodes.Add(promo);
+                }
+                return new { Message = (string)promo["Detail"] };
+            });
+
+            api.Add("Customer/GetPromoCodes", call => new
+            {
+                CurrentPromotions = BookingApi.Stamped(store.Data["PromoCodes"].AsArray().Select(PromoCodeEntry), call.Data?["CurrentPromotionsDataStamp"]),
+                CustomerPromocodes = BookingApi.Stamped(call.Customer.PromoCodes, call.Data?["CustomerPromocodesDataStamp"]),
+                PaybackCreditStatus = BookingApi.Stamped(store.Data["PaybackCreditStatus"], call.Data?["PaybackCreditStatusDataStamp"])
+            });
 
             api.Add("Customer/GetPromotionCampaignDetails", call => new
             {
@@ -108,6 +124,7 @@ namespace BookingServer
             api.Add("Customer/CreateAppRating", call =>
             {
                 Console.WriteLine($"App rating from {call.Customer.Email}: {call.Data?["Rating"]} {call.Data?["Comments"]}");
+                call.Customer.AppRating = call.Data?.DeepClone().AsObject();
                 return new { Message = "Thank you for rating the app." };
             });
 
@@ -189,6 +206,12 @@ namespace BookingServer
             var favourites = call.Customer.Favourites.FirstOrDefault(l => l.Any(f => (string)f["Identifier"] == id)) ?? throw new ApiError("This favourite was not found.");
             return (favourites, favourites.First(f => (string)f["Identifier"] == id));
         }
+
+        /// <summary>
+        /// A promo code of data.json as the app reads it (CustomerPromocode).
+        /// </summary>
+        private static JsonObject PromoCodeEntry(JsonNode promo) =>
+            new JsonObject { ["Identifier"] = (string)promo["Code"], ["PromotionCode"] = (string)promo["Code"], ["Detail"] = (string)promo["Message"] };
 
         private static JsonObject FindContact(ApiCall call) =>
             call.Customer.Contacts.FirstOrDefault(c => (int)c["ID"] == (int?)call.Data?["ID"]) ?? throw new ApiError("This contact was not found.");

@@ -37,6 +37,11 @@ namespace BookingServer
         /// </summary>
         public Dictionary<string, string> SplitTokens { get; } = new Dictionary<string, string>();
 
+        /// <summary>
+        /// The log messages the app has sent (LogType, BookingIdentifier, Message).
+        /// </summary>
+        public List<JsonObject> LogMessages { get; } = new List<JsonObject>();
+
         public static ServerStore Load(string path)
         {
             var store = new ServerStore { Data = JsonNode.Parse(File.ReadAllText(path)).AsObject() };

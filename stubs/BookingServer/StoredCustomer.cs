@@ -34,6 +34,21 @@ namespace BookingServer
         /// </summary>
         public List<JsonObject> Contacts { get; } = new List<JsonObject>();
 
+        /// <summary>
+        /// The promo codes the customer has checked (CustomerPromocode).
+        /// </summary>
+        public List<JsonObject> PromoCodes { get; } = new List<JsonObject>();
+
+        /// <summary>
+        /// The last push notification settings the app sent for the customer, or null.
+        /// </summary>
+        public JsonObject PushRegistration { get; set; }
+
+        /// <summary>
+        /// The last app rating the customer gave, or null.
+        /// </summary>
+        public JsonObject AppRating { get; set; }
+
         public string Email => (string)Details["Email"];
 
         public string ID => (string)Details["CustomerID"];

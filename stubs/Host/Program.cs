@@ -1,7 +1,8 @@
 // The host example: does Android's part for the app on this machine. It starts the booking
 // stand-in server, points the app at it, starts the app and prints its screen, then reads one
 // action a line: tap ID, type ID TEXT, enter ID, item LIST-ID N, swipe LIST-ID N, menu ITEM-ID,
-// back, map LAT LON, location LAT LON, link URL, deny-permissions, wait MS, screen, quit.
+// back, restart, map LAT LON, location LAT LON, link URL, deny-permissions, wait MS, screen,
+// quit.
 using System;
 using System.Globalization;
 using System.IO;
@@ -84,6 +85,7 @@ namespace RenroRo.Host
                 case "swipe": Phone.Swipe(Arg(1), int.Parse(Arg(2))); break;
                 case "menu": Phone.Menu(Arg(1)); break;
                 case "back": Phone.Back(); break;
+                case "restart": Phone.Restart(); break;
                 case "map": Phone.Map(Number(1), Number(2)); break;
                 case "location": Phone.Location(Number(1), Number(2)); break;
                 case "link": Phone.Link(Arg(1)); break;

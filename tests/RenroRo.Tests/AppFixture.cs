@@ -45,7 +45,7 @@ namespace RenroRo.Tests
         /// </summary>
         public void StartSignedOut()
         {
-            if (Model.LoginState != LoginState.LoggedOut)
+            if (Model.LoginState == LoginState.LoggedIn || Model.LoginState == LoginState.InRegistration)
                 Call(done => Model.Logout(done));
             Device.Restart();
             Phone.WaitFor(screen => screen.Contains("[LoggedOutActivity]"));
@@ -59,7 +59,7 @@ namespace RenroRo.Tests
         {
             if (Model.LoginState != LoginState.LoggedIn || Model.Customer?.Email != email)
             {
-                if (Model.LoginState != LoginState.LoggedOut)
+                if (Model.LoginState == LoginState.LoggedIn || Model.LoginState == LoginState.InRegistration)
                     Call(done => Model.Logout(done));
                 Call(done => Model.EmailLogin(email, password, false, true, (state, message) => done()));
             }

@@ -10,15 +10,15 @@ namespace NordeRo.GlobalBooker.Activities
     {
         /// <summary>
         /// Builds the location client, request and callback. A split-payment link that started
-        /// this instance keeps its token; an instance started while the user is already logged in
-        /// only hands that token on in OnResume.
+        /// this instance keeps its token; an instance started by a link above the logged-in app
+        /// only hands that token on in OnResume, while one started from the launcher starts up.
         /// </summary>
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.SplashScreenLayout);
 
-            _isLoggedIn = GlobalBookerModel.Instance.LoginState == LoginState.LoggedIn;
+            _isLoggedIn = GlobalBookerModel.Instance.LoginState == LoginState.LoggedIn && !IsTaskRoot;
             OnNewIntent(Intent);
 
             _isGooglePlayServicesInstalled = IsGooglePlayServicesInstalled();

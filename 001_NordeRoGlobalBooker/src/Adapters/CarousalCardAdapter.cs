@@ -23,7 +23,6 @@ namespace NordeRo.GlobalBooker.Adapters
     {
         private readonly List<BookingFeature> _bookingFeatures;
         private readonly Func<HomeFragment> _homeFragment;
-        private ServiceEstimateResponseData _estimate;
         private bool _estimating;
 
         public CarousalCardAdapter(List<BookingFeature> bookingFeatures, Func<HomeFragment> homeFragment)
@@ -61,8 +60,8 @@ namespace NordeRo.GlobalBooker.Adapters
             switch (feature.BookingFeatureType)
             {
                 case BookingFeatureType.FareEstimate:
-                    inUse = !string.IsNullOrWhiteSpace(_estimate?.ToString());
-                    caption = inUse ? _estimate.ToString() : caption;
+                    inUse = !string.IsNullOrWhiteSpace(fragment?.Estimate?.ToString());
+                    caption = inUse ? fragment.Estimate.ToString() : caption;
                     cardViewHolder.EstimateProgressBar.Visibility = _estimating ? ViewStates.Visible : ViewStates.Gone;
                     break;
                 case BookingFeatureType.Tips:
@@ -94,11 +93,11 @@ namespace NordeRo.GlobalBooker.Adapters
         }
 
         /// <summary>
-        /// Shows a new estimate on the estimate card; estimating shows its progress bar instead.
+        /// Shows the home screen's Estimate (which it sets first) on the estimate card; estimating
+        /// shows its progress bar instead.
         /// </summary>
         public void UpdateEstimate(ServiceEstimateResponseData estimate, bool estimating)
         {
-            _estimate = estimate;
             _estimating = estimating;
             NotifyDataSetChanged();
         }

@@ -1405,8 +1405,13 @@ namespace NordeRo.GlobalBooker.Fragments
 			}
 			else
 			{
-				// This runs off the UI thread. RequestContactsPermission marshals only the
-				// snackbar onto the UI thread.
+				// The flag tells OnRequestPermissionsResult to open this screen, also when the
+				// share button asked. This runs off the UI thread. RequestContactsPermission
+				// marshals only the snackbar onto the UI thread.
+				lock (_splitPaymentLock)
+				{
+					_splitPaymentClicked = true;
+				}
 				Task.Factory.StartNew(RequestContactsPermission);
 			}
 		}
@@ -1558,6 +1563,10 @@ namespace NordeRo.GlobalBooker.Fragments
 			}
 			else
 			{
+				lock (_trackMyTaxiLock)
+				{
+					_trackMyTaxiClicked = true;
+				}
 				Task.Factory.StartNew(RequestContactsPermission);
 			}
 		}

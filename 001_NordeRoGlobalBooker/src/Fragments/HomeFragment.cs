@@ -469,8 +469,7 @@ namespace NordeRo.GlobalBooker.Fragments
             _canLoadDetails = true;
             OnBookingHistoryChanged(null, null);
 
-            // These subscriptions are made per view creation and are not removed in the code
-            // shown.
+            // These subscriptions are made per view creation and removed in OnDestroyView.
             GlobalBookerModel.Instance.OnPromptForSplitPaymentBooking += OnPromptForSplitPaymentBooking;
             GlobalBookerModel.Instance.OnLogonPromptForSplitPaymentBooking += OnOnLogonPromptForSplitPaymentBooking;
             return view;
@@ -701,6 +700,15 @@ namespace NordeRo.GlobalBooker.Fragments
                 var dialog = new DisclaimerDialogFragment();
                 dialog.Show(FragmentManager, "disclaimer");
             }
+
+            // A customer who has not accepted the terms and conditions is asked on every resume
+            // until they accept them.
+            if (GlobalBookerModel.Instance.Customer?.TermsAndConditionsAccepted == false)
+            {
+                new LORRIRIAAlertDialogWithTwoButtons(Resources.GetString(Resource.String.terms_and_conditions), GlobalBookerModel.Instance.AppConfiguration?.TermsAndConditions,
+                                                      Resources.GetString(Resource.String.accept), Resources.GetString(Resource.String.cancel),
+                                                      () => GlobalBookerModel.Instance.AcceptTermsAndConditions(null), null).Show(FragmentManager, "terms");
+            }
         }
 
         public override void OnPause()
@@ -713,6 +721,13 @@ namespace NordeRo.GlobalBooker.Fragments
                 GlobalBookerModel.Instance.BookingHistory.BookingHistoryChanged -= OnBookingHistoryChanged;
             }
             base.OnPause();
+        }
+
+        public override void OnDestroyView()
+        {
+            GlobalBookerModel.Instance.OnPromptForSplitPaymentBooking -= OnPromptForSplitPaymentBooking;
+            GlobalBookerModel.Instance.OnLogonPromptForSplitPaymentBooking -= OnOnLogonPromptForSplitPaymentBooking;
+            base.OnDestroyView();
         }
 
         /// <summary>

@@ -49,6 +49,24 @@ namespace NordeRo.GlobalBooker.Fragments
 
             _progressBar = view.FindViewById<ProgressBar>(Resource.Id.progressBar);
 
+            // The lists are shown as held, then again as the service returns them.
+            var rvPromotionCodes = view.FindViewById<RecyclerView>(Resource.Id.rvPromotionCodes);
+            rvPromotionCodes.SetLayoutManager(new LinearLayoutManager(Activity, LinearLayoutManager.Vertical, false));
+            BindPromoCodes(rvPromotionCodes);
+            GlobalBookerModel.Instance.RetrievePromoCodes(() => Activity?.RunOnUiThread(() => BindPromoCodes(rvPromotionCodes)));
+
+            var btnDone = view.FindViewById<Button>(Resource.Id.btnDone);
+            btnDone.Click += (sender, args) => VerifySelectedCode();
+
+            return view;
+        }
+
+        /// <summary>
+        /// A new adapter for the model's lists: its row types follow the positions, so a changed
+        /// list cannot reuse the old rows.
+        /// </summary>
+        private void BindPromoCodes(RecyclerView rvPromotionCodes)
+        {
             var model = GlobalBookerModel.Instance;
             var currentPromoCodes = model.ActiveBookingPromoCodes?.CurrentPromotions?.ToList() ?? new List<CurrentPromoCode>();
             var customerPromoCodes = model.CustomerPromoCodes?.CustomerPromocodes?.ToList() ?? new List<CustomerPromocode>();
@@ -57,15 +75,8 @@ namespace NordeRo.GlobalBooker.Fragments
             promoCodesListAdapter.CurrentPromoCodeChanged += (sender, promocode) => _selectedPromocode = promocode;
             promoCodesListAdapter.PaybackCreditStatusClick += (sender, args) =>
                 MessageDisplayManager.Instance.DisplayAlertBox(Resources.GetString(Resource.String.credit_status), model.PaybackCredit?.Status ?? string.Empty, Activity);
-
-            var rvPromotionCodes = view.FindViewById<RecyclerView>(Resource.Id.rvPromotionCodes);
-            rvPromotionCodes.SetLayoutManager(new LinearLayoutManager(Activity, LinearLayoutManager.Vertical, false));
+            _selectedPromocode = null;
             rvPromotionCodes.SetAdapter(promoCodesListAdapter);
-
-            var btnDone = view.FindViewById<Button>(Resource.Id.btnDone);
-            btnDone.Click += (sender, args) => VerifySelectedCode();
-
-            return view;
         }
 
         private void VerifySelectedCode()

@@ -153,7 +153,7 @@ namespace NordeRo.GlobalBooker.Fragments
 
                         // Roaming defaults carry no account details, which matches
                         // AccountDetails(false) always returning an empty string.
-                        GlobalBookerModel.Instance.ChangeDefaults(_roamingBookingDefaults, null, true, (string errorMessage) =>
+                        GlobalBookerModel.Instance.ChangeDefaults(_roamingBookingDefaults, null, false, (string errorMessage) =>
                         {
                             Activity?.RunOnUiThread(() =>
                             {

@@ -113,13 +113,13 @@ namespace NordeRo.GlobalBooker.Fragments
                     if (success)
                     {
                         _addedContacts.Remove(contact);
-                        _parentTrackerListAdapter.UpdateAllIndex();
+                        BindContacts();
                         onDone?.Invoke(true);
                         return;
                     }
 
                     onDone?.Invoke(false);
-                    new LORRIRIAAlertDialogWithTwoButtons(Resources.GetString(Resource.String.failed_to_remove_trackmytaxinumbers), message, Resources.GetString(Resource.String.cancel), Resources.GetString(Resource.String.send_pin_to_mobile), null,
+                    new LORRIRIAAlertDialogWithTwoButtons(Resources.GetString(Resource.String.tracking_details), message, Resources.GetString(Resource.String.cancel), Resources.GetString(Resource.String.send_pin_to_mobile), null,
                         () => GlobalBookerModel.Instance.TrackMyTaxiForgotPin(contact.ID, pinMessage => Activity?.RunOnUiThread(() =>
                             MessageDisplayManager.Instance.DisplayAlertBox(Resources.GetString(Resource.String.parental_pin), pinMessage, Activity))))
                         .Show(FragmentManager, "Remove Tracking Contact Failed Dialog");
@@ -203,7 +203,7 @@ namespace NordeRo.GlobalBooker.Fragments
                         GetContacts(_permissionGranted);
                     }
 
-                    MessageDisplayManager.Instance.DisplayAlertBox(Resources.GetString(success ? Resource.String.tracking_details : Resource.String.failed_to_add_trackmytaxinumbers), message, Activity);
+                    MessageDisplayManager.Instance.DisplayAlertBox(Resources.GetString(Resource.String.tracking_details), message, Activity);
                 }));
             }, null).Show(FragmentManager, "Tracking Contacts PIN Dialog");
         }

@@ -308,6 +308,14 @@ namespace NordeRo.GlobalBooker.Models
 
                         LoginSessionToken = loginResponseData.SessionToken;
 
+                        // Another customer than the one kept: it goes first, as at registration,
+                        // since Update keeps the CustomerID (the primary key).
+                        if (Customer != null && Customer.CustomerID != loginResponseData.Customer.CustomerID)
+                        {
+                            _appDataRealm.Write(() => _appDataRealm.Remove(Customer));
+                            Customer = null;
+                        }
+
                         if (Customer == null)
                         {
                             Customer = new Customer(loginResponseData.Customer);
@@ -485,6 +493,14 @@ namespace NordeRo.GlobalBooker.Models
                         InitializeCustomerRealm(loginResponseData.Customer.CustomerID);
 
                         LoginSessionToken = loginResponseData.SessionToken;
+
+                        // Another customer than the one kept: it goes first, as at registration,
+                        // since Update keeps the CustomerID (the primary key).
+                        if (Customer != null && Customer.CustomerID != loginResponseData.Customer.CustomerID)
+                        {
+                            _appDataRealm.Write(() => _appDataRealm.Remove(Customer));
+                            Customer = null;
+                        }
 
                         if (Customer == null)
                         {

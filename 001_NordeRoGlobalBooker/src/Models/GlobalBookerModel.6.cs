@@ -314,6 +314,35 @@ namespace NordeRo.GlobalBooker.Models
         }
 
         /// <summary>
+        /// Gets the current promotions, the customer's own promo codes and the payback credit
+        /// status, kept in the customer's store; the callback runs once the reply is applied.
+        /// </summary>
+        public void RetrievePromoCodes(Action callbackAction)
+        {
+            var requestData = new GetPromoCodesRequestData
+            {
+                CurrentPromotionsDataStamp = ActiveBookingPromoCodes?.CurrentPromotionsDataStamp,
+                CustomerPromocodesDataStamp = CustomerPromoCodes?.CustomerPromocodesDataStamp,
+                PaybackCreditStatusDataStamp = PaybackCredit?.DataStamp
+            };
+
+            var request = new GetPromoCodesRequest(RequestType.HostHome, requestData) { Delegate = this };
+            request.OnSuccess += (apiRequest, response) =>
+            {
+                if (response.Success && response.Response is GetPromoCodesResponseData responseData)
+                {
+                    ProcessActiveBookingPromocodes(responseData.CurrentPromotions);
+                    ProcessCustomerPromocodes(responseData.CustomerPromocodes);
+                    ProcessPaybackCreditStatus(responseData.PaybackCreditStatus);
+                }
+
+                callbackAction?.Invoke();
+            };
+            request.OnFailed += (apiRequest) => { callbackAction?.Invoke(); };
+            request.Execute();
+        }
+
+        /// <summary>
         /// The callback gets the driver's photo; nothing is called back when there is none.
         /// </summary>
         public void GetDriverPhoto(BookingIdentifier bookingIdentifier, Driver driver, Action<bool, byte[]> callbackAction)

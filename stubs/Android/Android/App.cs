@@ -2,6 +2,7 @@
 // dialogs shown above the activity, notifications.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Android.Content;
 using Android.Content.PM;
 using Android.Host;
@@ -98,6 +99,11 @@ namespace Android.App
         public bool IsFinishing { get; internal set; }
 
         public bool IsDestroyed { get; internal set; }
+
+        /// <summary>
+        /// True for the activity at the bottom of the task, the one the launcher started.
+        /// </summary>
+        public bool IsTaskRoot => Device.Activities.FirstOrDefault() == this;
 
         internal bool IsResumed { get; set; }
 

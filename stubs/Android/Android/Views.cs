@@ -303,6 +303,12 @@ namespace Android.Views
 
         internal bool HasClickHandlers => Click != null || _clickListeners.Count > 0 || Touch != null || TouchListener != null;
 
+        /// <summary>
+        /// Buttons and text fields take a tap even with no handler; other views pass it on to
+        /// their parent.
+        /// </summary>
+        internal virtual bool TakesTaps => HasClickHandlers;
+
         internal bool DispatchKey(Keycode code)
         {
             if (KeyPress == null)

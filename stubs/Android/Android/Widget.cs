@@ -214,7 +214,11 @@ namespace Android.Widget
             Text = source.ToString();
         }
 
-        internal override string ScreenText => TransformationMethod is PasswordTransformationMethod && !string.IsNullOrEmpty(Text) ? new string('•', Text.Length) : Text;
+        internal override string ScreenText => string.IsNullOrEmpty(Text) ? (Hint == null ? null : "[" + Hint + "]") : IsPassword ? new string('•', Text.Length) : Text;
+
+        private bool IsPassword => TransformationMethod is PasswordTransformationMethod
+            || (InputType & InputTypes.ClassText) == InputTypes.ClassText && (InputType & InputTypes.TextVariationPassword) != 0
+            || (InputType & InputTypes.ClassNumber) == InputTypes.ClassNumber && (InputType & InputTypes.NumberVariationPassword) != 0;
 
         internal override void ApplyAttributes(LayoutAttributes attrs)
         {
@@ -274,6 +278,8 @@ namespace Android.Widget
         {
         }
 
+        internal override bool TakesTaps => true;
+
         public int SelectionStart { get; private set; }
 
         public int SelectionEnd { get; private set; }
@@ -291,7 +297,6 @@ namespace Android.Widget
             SelectionEnd = Text.Length;
         }
 
-        internal override string ScreenText => string.IsNullOrEmpty(Text) && Hint != null ? "[" + Hint + "]" : base.ScreenText;
     }
 
     public class AutoCompleteTextView : EditText
@@ -324,6 +329,8 @@ namespace Android.Widget
         protected Button(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
+
+        internal override bool TakesTaps => true;
     }
 
     public class CompoundButton : Button

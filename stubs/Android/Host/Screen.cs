@@ -107,11 +107,27 @@ namespace Android.Host
             return Device.Run(ScreenWriter.Write);
         }
 
-        public static void Tap(string id) => Act(() => Find(id).PerformClick());
+        /// <summary>
+        /// A tap on a view that takes no clicks goes to the nearest parent that does, as a touch
+        /// does on a phone.
+        /// </summary>
+        public static void Tap(string id) => Act(() =>
+        {
+            var view = Find(id);
+            while (!view.TakesTaps && view.Parent is View parent)
+                view = parent;
+            view.PerformClick();
+        });
+
+        /// <summary>
+        /// The user closes the app and opens it again from the launcher.
+        /// </summary>
+        public static void Restart() => Device.Restart();
 
         /// <summary>
         /// Types into a text field; on a rating bar the text is the number of stars touched, on a
-        /// number picker the entry (or, without entries, the value) the wheel is turned to.
+        /// number picker the entry (or, without entries, the value) the wheel is turned to, on a
+        /// time picker the HH:MM its hour and minute wheels are turned to.
         /// </summary>
         public static void Type(string id, string text) => Act(() =>
         {
@@ -123,6 +139,11 @@ namespace Android.Host
                 case NumberPicker picker:
                     var index = Array.IndexOf(picker.DisplayedValues ?? new string[0], text);
                     picker.Value = index >= 0 ? picker.MinValue + index : int.TryParse(text, out var value) ? value : throw new InvalidOperationException(id + " has no entry '" + text + "'");
+                    return;
+                case TimePicker timePicker:
+                    var time = TimeSpan.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
+                    timePicker.Hour = time.Hours;
+                    timePicker.Minute = time.Minutes;
                     return;
             }
             var view = Find(id) as TextView ?? throw new InvalidOperationException(id + " is not a text field");

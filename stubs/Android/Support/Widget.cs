@@ -681,7 +681,9 @@ namespace Android.Support.Design.Widget
     }
 
     /// <summary>
-    /// A snackbar shows on the screen text as a toast line, with its action.
+    /// A snackbar is shown at the bottom of the activity's window (its text and action button,
+    /// ids snackbar_text and snackbar_action) until its action is tapped, it is dismissed, or its
+    /// time is up.
     /// </summary>
     public class Snackbar : Java.Lang.Object
     {
@@ -689,24 +691,36 @@ namespace Android.Support.Design.Widget
         public const int LengthShort = -1;
         public const int LengthLong = 0;
 
-        private readonly string _text;
+        private readonly ViewGroup _root;
+        private readonly int _duration;
         private readonly List<Callback> _callbacks = new List<Callback>();
-        private string _actionText;
+        private readonly TextView _text;
+        private Button _action;
 
-        private Snackbar(string text)
+        private Snackbar(Android.Views.View view, string text, int duration)
         {
-            _text = text;
+            _root = view.RootView as ViewGroup;
+            _duration = duration;
+            View = new LinearLayout(view.Context);
+            _text = new TextView(view.Context) { Id = Device.Resources.IdFor("snackbar_text"), Text = text };
+            ((ViewGroup)View).AddView(_text);
         }
 
-        public Android.Views.View View { get; } = new FrameLayout(null);
+        public Android.Views.View View { get; }
 
-        public static Snackbar Make(Android.Views.View view, string text, int duration) => new Snackbar(text);
+        public static Snackbar Make(Android.Views.View view, string text, int duration) => new Snackbar(view, text, duration);
 
-        public static Snackbar Make(Android.Views.View view, int resId, int duration) => new Snackbar(view.Context.GetString(resId));
+        public static Snackbar Make(Android.Views.View view, int resId, int duration) => new Snackbar(view, view.Context.GetString(resId), duration);
 
         public Snackbar SetAction(string text, Action<Android.Views.View> listener)
         {
-            _actionText = text;
+            _action = new Button(View.Context) { Id = Device.Resources.IdFor("snackbar_action"), Text = text };
+            _action.Click += (sender, e) =>
+            {
+                listener?.Invoke(_action);
+                Dismiss(Callback.DismissEventAction);
+            };
+            ((ViewGroup)View).AddView(_action);
             return this;
         }
 
@@ -722,15 +736,27 @@ namespace Android.Support.Design.Widget
 
         public void Show()
         {
-            Device.ShowToast(_text + (_actionText == null ? string.Empty : " [" + _actionText + "]"));
-            foreach (var callback in _callbacks)
+            if (_root == null)
+            {
+                Device.ShowToast(_text.Text);
+                return;
+            }
+            _root.AddView(View);
+            foreach (var callback in _callbacks.ToList())
                 callback.OnShown(this);
+            if (_duration != LengthIndefinite)
+                Looper.MainLooper.Post(() => Dismiss(Callback.DismissEventTimeout), _duration == LengthShort ? 1500 : 2750, this);
         }
 
-        public void Dismiss()
+        public void Dismiss() => Dismiss(Callback.DismissEventManual);
+
+        private void Dismiss(int e)
         {
-            foreach (var callback in _callbacks)
-                callback.OnDismissed(this, Callback.DismissEventManual);
+            if (View.Parent == null)
+                return;
+            _root.RemoveView(View);
+            foreach (var callback in _callbacks.ToList())
+                callback.OnDismissed(this, e);
         }
 
         public class Callback : Java.Lang.Object
