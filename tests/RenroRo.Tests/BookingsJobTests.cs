@@ -25,10 +25,9 @@ namespace RenroRo.Tests
         #region Helpers
 
         /// <summary>
-        /// Adds a new verified customer to the server and logs in as them through the login
-        /// screen, so the test's bookings, cards and favourites are its own: the home map, the
-        /// disclaimer closed. (AppFixture.StartSignedIn restarts an app that is still signed in,
-        /// and its launcher then only closes.)
+        /// Adds a new verified customer to the server (seed adds what else it keeps for them)
+        /// and opens the app signed in as them, so the test's bookings, cards and favourites are
+        /// its own.
         /// </summary>
         internal static StoredCustomer SignInAsNewCustomer(AppFixture app, Action<StoredCustomer> seed = null)
         {
@@ -43,16 +42,7 @@ namespace RenroRo.Tests
                 }, "secret123");
                 seed?.Invoke(customer);
             }
-            // The login screen fills in the last customer and logs in at once, so the app is
-            // first made to remember the new one.
-            app.StartSignedOut();
-            AppFixture.Call(done => AppFixture.Model.EmailLogin(email, "secret123", false, true, (state, message) => done()));
-            AppFixture.Call(done => AppFixture.Model.Logout(done));
-            app.StartSignedOut();
-            Phone.Tap("btnLogin");
-            var screen = Phone.WaitFor(s => s.Contains("[HomeActivity]") && s.Contains("txtPickUpAddress"));
-            if (screen.Contains("[dialog]") && Phone.Shows("btnOk"))
-                Phone.Tap("btnOk");
+            app.StartSignedIn(email, "secret123");
             return customer;
         }
 
@@ -84,8 +74,7 @@ namespace RenroRo.Tests
             Phone.Tap("btnOk");
         }
 
-        private static string WaitForStatus(string title, int timeoutMillis = 15000) =>
-            Phone.WaitFor(s => s.Contains("lblFragmentTitle: \"" + title + "\""), timeoutMillis);
+        private static string WaitForStatus(string title) => Phone.WaitFor(s => s.Contains("lblFragmentTitle: \"" + title + "\""));
 
         private JsonObject[] Bookings(StoredCustomer owner)
         {
@@ -162,6 +151,8 @@ namespace RenroRo.Tests
             var summary = Phone.WaitFor(s => s.Contains("txtStatus: \"Completed\""));
             Assert.Contains("txtFare: \"", summary);
             Assert.Equal(6, (int)Bookings(customer).Single()["Status"]);
+            Phone.Tap("btnDone");
+            Assert.DoesNotContain("txtFare", Phone.Screen());
         }
 
         [Fact]
@@ -241,6 +232,24 @@ namespace RenroRo.Tests
         }
 
         [Fact]
+        public void C7_ShareTheLiveTripWithContacts()
+        {
+            AddPhoneContacts();
+            SignInAsNewCustomer(_app);
+            BookToTheAirport();
+            Phone.Item("rvBookingDetails", 3);
+            Phone.Tap("btnAdd");
+            Phone.Tap("btnAddFromContacts");
+            Phone.Item("rvContacts", 0);
+            Phone.Item("rvContacts", 1);
+            Phone.Tap("btnDone");
+            Phone.Tap("btnDone");
+            Assert.Contains("lblTitle: \"Track my taxi\"\n      imgTrackerCount\n      lblDetail: \"2\"", Phone.Screen().Replace("\r", ""));
+            var booking = AppFixture.Model.BookingHistory.ActiveBookings.Single();
+            Assert.Equal(new[] { "0861110001", "0861110002" }, booking.TrackingContacts.Select(c => c.Mobile));
+        }
+
+        [Fact]
         public void C8_RateAFinishedTrip()
         {
             var customer = SignInAsNewCustomer(_app);
@@ -251,6 +260,8 @@ namespace RenroRo.Tests
             Phone.Tap("btnSubmit");
             Assert.Contains("Thank you for rating your trip.", Phone.Screen());
             Assert.True((bool)Bookings(customer).Single()["DriverRatingSubmitted"]);
+            Phone.Tap("btnOk");
+            Assert.DoesNotContain("btnSubmit", Phone.Screen());
         }
 
         [Fact]
