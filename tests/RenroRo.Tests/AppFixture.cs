@@ -6,6 +6,7 @@ using System.Threading;
 using Android.Host;
 using BookingServer;
 using Microsoft.Extensions.DependencyInjection;
+using NordeRo.GlobalBooker.Managers;
 using NordeRo.GlobalBooker.Models;
 using RenroRo.Host;
 using Xunit;
@@ -47,7 +48,7 @@ namespace RenroRo.Tests
         {
             if (Model.LoginState == LoginState.LoggedIn || Model.LoginState == LoginState.InRegistration)
                 Call(done => Model.Logout(done));
-            Device.Restart();
+            Restart();
             Phone.WaitFor(screen => screen.Contains("[LoggedOutActivity]"));
         }
 
@@ -63,11 +64,25 @@ namespace RenroRo.Tests
                     Call(done => Model.Logout(done));
                 Call(done => Model.EmailLogin(email, password, false, true, (state, message) => done()));
             }
-            Device.Restart();
+            Restart();
             var screen = Phone.WaitFor(s => s.Contains("[HomeActivity]") && s.Contains("txtPickUpAddress"));
             if (screen.Contains("[dialog]") && Phone.Shows("btnOk"))
                 Phone.Tap("btnOk");
             return Phone.Screen();
+        }
+
+        /// <summary>
+        /// Closes every screen the way the app does (their fragment stacks cleared, which a new
+        /// process would start without) and opens the app again from the launcher.
+        /// </summary>
+        private static void Restart()
+        {
+            Device.Run(() =>
+            {
+                foreach (var activity in Device.Activities)
+                    FragmentsManager.Instance.ClearBackStack(activity as Android.Support.V7.App.AppCompatActivity);
+            });
+            Device.Restart();
         }
 
         /// <summary>

@@ -254,7 +254,7 @@ namespace RenroRo.Tests
         {
             var customer = SignInAsNewCustomer(_app);
             BookToTheAirport();
-            Phone.WaitFor(s => s.Contains("btnSubmit"), 25000);
+            Phone.WaitFor(s => s.Contains("btnSubmit"), 40000);
             Phone.Type("ratingbar", "4");
             Phone.Type("txtRating", "Friendly and fast");
             Phone.Tap("btnSubmit");

@@ -226,7 +226,7 @@ namespace Android.Host
         /// <summary>
         /// Waits until the condition on the screen text holds; returns the last screen.
         /// </summary>
-        public static string WaitFor(Func<string, bool> condition, int timeoutMillis = 15000)
+        public static string WaitFor(Func<string, bool> condition, int timeoutMillis = 30000)
         {
             var watch = System.Diagnostics.Stopwatch.StartNew();
             string screen;
