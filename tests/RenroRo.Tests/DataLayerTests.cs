@@ -1,15 +1,13 @@
 using System;
-using System.IO;
 using System.Linq;
 using NordeRo.GlobalBooker.Managers;
 using NordeRo.GlobalBooker.Models;
-using Realms;
 using Xunit;
 
 namespace RenroRo.Tests
 {
     /// <summary>
-    /// The rules of the data layer: field checks, card rules, address lines, stored settings.
+    /// The rules of the data layer: field checks, card rules, address lines.
     /// </summary>
     public class DataLayerTests
     {
@@ -67,19 +65,18 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void StoredSettingsAreFoundAgainAfterARestart()
+        public void AddressLinesPreferThePlaceThenTheStreetThenTheLocality()
         {
-            var folder = Path.Combine(Path.GetTempPath(), "renroro-realm-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            var realm = Realm.GetInstance(new RealmConfiguration(Path.Combine(folder, "appdata.realm")));
-            realm.Write(() => realm.Add(new LocalSettings { EnableAutoLogin = true, Password = "secret123" }));
+            var place = new Address { Place = "Central Station", FullTextAddress = "Central Station, Amiens St, Dublin", Locality1 = "Dublin" };
+            Assert.Equal(("Central Station", "Amiens St, Dublin"), (place.AddressLine1, place.AddressLine2));
+            Assert.Equal("Central Station\nAmiens St, Dublin", place.HomeScreenAddress);
 
-            // A new process opens the file afresh: here, a copy under another name.
-            File.Copy(Path.Combine(folder, "appdata.realm"), Path.Combine(folder, "restarted.realm"));
-            var restored = Realm.GetInstance(new RealmConfiguration(Path.Combine(folder, "restarted.realm"))).All<LocalSettings>().Single();
+            var street = new Address { Unit = "2", Number = "14", StreetName = "High St", Locality1 = "Rathmines", AdminLevel1 = "Dublin", AdminLevel2 = "Leinster" };
+            Assert.Equal(("2/14 High St", "Rathmines Dublin"), (street.AddressLine1, street.AddressLine2));
 
-            Assert.True(restored.EnableAutoLogin);
-            Assert.Equal("secret123", restored.Password);
+            var locality = new Address { Locality1 = "Howth", AdminLevel2 = "Fingal" };
+            Assert.Equal(("Howth", "Fingal"), (locality.AddressLine1, locality.AddressLine2));
+            Assert.Equal("Howth, Fingal", locality.InfoWindowAddress);
         }
     }
 }

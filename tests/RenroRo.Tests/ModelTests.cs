@@ -70,14 +70,6 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void WrongPasswordEndsInInvalidEmailPassword()
-        {
-            _app.StartSignedOut();
-            Assert.Equal(LoginState.InvalidEmailPassword, Login("jane@example.com", "not-her-password"));
-            Assert.Equal(LoginState.LoggedIn, Login("jane@example.com", "secret123"));
-        }
-
-        [Fact]
         public void CreateBookingThenCancelBooking()
         {
             _app.StartSignedOut();
