@@ -98,7 +98,7 @@ namespace NordeRo.GlobalBooker.Models
                     if (externalVerificationFailed)
                         AccountReValidationRequired = true;
 
-                    callbackAction?.Invoke(string.IsNullOrWhiteSpace(response.ErrorMessage) ? Application.Context.GetString(Resource.String.booking_creation_error) : response.ErrorMessage, null, externalVerificationFailed);
+                    callbackAction?.Invoke(ReplyErrorText(response.ErrorMessage, Resource.String.booking_creation_error), null, externalVerificationFailed);
                 }
             };
             request.OnFailed += (apiRequest) => { callbackAction?.Invoke(Application.Context.GetString(Resource.String.booking_creation_error), null, false); };
@@ -143,7 +143,7 @@ namespace NordeRo.GlobalBooker.Models
                 }
                 else
                 {
-                    callbackAction?.Invoke(false, string.IsNullOrWhiteSpace(response.ErrorMessage) ? Application.Context.GetString(Resource.String.booking_update_failed) : response.ErrorMessage);
+                    callbackAction?.Invoke(false, ReplyErrorText(response.ErrorMessage, Resource.String.booking_update_failed));
                 }
             };
             request.OnFailed += (apiRequest) => { callbackAction?.Invoke(false, Application.Context.GetString(Resource.String.booking_update_failed)); };
@@ -184,7 +184,7 @@ namespace NordeRo.GlobalBooker.Models
                 }
                 else
                 {
-                    callbackAction?.Invoke(false, string.IsNullOrWhiteSpace(response.ErrorMessage) ? Application.Context.GetString(Resource.String.split_payment_update_failed) : response.ErrorMessage, null);
+                    callbackAction?.Invoke(false, ReplyErrorText(response.ErrorMessage, Resource.String.split_payment_update_failed), null);
                 }
             };
             request.OnFailed += (apiRequest) => { callbackAction?.Invoke(false, Application.Context.GetString(Resource.String.split_payment_update_failed), null); };
@@ -415,7 +415,7 @@ namespace NordeRo.GlobalBooker.Models
                 }
                 else
                 {
-                    callbackAction?.Invoke(string.IsNullOrWhiteSpace(response.ErrorMessage) ? Application.Context.GetString(Resource.String.failed_to_add_trackmytaxinumbers) : response.ErrorMessage);
+                    callbackAction?.Invoke(ReplyErrorText(response.ErrorMessage, Resource.String.failed_to_add_trackmytaxinumbers));
                 }
             };
             request.OnFailed += (apiRequest) => { callbackAction?.Invoke(Application.Context.GetString(Resource.String.failed_to_add_trackmytaxinumbers)); };
@@ -452,7 +452,7 @@ namespace NordeRo.GlobalBooker.Models
                 }
                 else
                 {
-                    prompt(string.IsNullOrWhiteSpace(response.ErrorMessage) ? Application.Context.GetString(Resource.String.split_payment_update_failed) : response.ErrorMessage);
+                    prompt(ReplyErrorText(response.ErrorMessage, Resource.String.split_payment_update_failed));
                 }
             };
             request.OnFailed += (apiRequest) => { prompt(Application.Context.GetString(Resource.String.split_payment_update_failed)); };
@@ -498,7 +498,7 @@ namespace NordeRo.GlobalBooker.Models
                 }
                 else
                 {
-                    callbackAction?.Invoke(string.IsNullOrWhiteSpace(response.ErrorMessage) ? Application.Context.GetString(Resource.String.failed_to_update_defaults) : response.ErrorMessage);
+                    callbackAction?.Invoke(ReplyErrorText(response.ErrorMessage, Resource.String.failed_to_update_defaults));
                 }
             };
             request.OnFailed += (apiRequest) => { callbackAction?.Invoke(Application.Context.GetString(Resource.String.failed_to_update_defaults)); };
@@ -521,7 +521,7 @@ namespace NordeRo.GlobalBooker.Models
                 }
                 else
                 {
-                    callbackAction?.Invoke(false, string.IsNullOrWhiteSpace(response.ErrorMessage) ? Application.Context.GetString(Resource.String.profile_update_failed) : response.ErrorMessage);
+                    callbackAction?.Invoke(false, ReplyErrorText(response.ErrorMessage, Resource.String.profile_update_failed));
                 }
             };
             request.OnFailed += (apiRequest) => { callbackAction?.Invoke(false, Application.Context.GetString(Resource.String.profile_update_failed)); };
@@ -543,7 +543,7 @@ namespace NordeRo.GlobalBooker.Models
                 }
                 else
                 {
-                    callbackAction?.Invoke(false, string.IsNullOrWhiteSpace(response.ErrorMessage) ? Application.Context.GetString(Resource.String.failed_to_delete_favourite) : response.ErrorMessage);
+                    callbackAction?.Invoke(false, ReplyErrorText(response.ErrorMessage, Resource.String.failed_to_delete_favourite));
                 }
             };
             request.OnFailed += (apiRequest) => { callbackAction?.Invoke(false, Application.Context.GetString(Resource.String.failed_to_delete_favourite)); };

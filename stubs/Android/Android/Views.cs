@@ -284,12 +284,7 @@ namespace Android.Views
             }
             if (OnTouchEvent(up))
                 return true;
-            if (Click == null && _clickListeners.Count == 0)
-                return false;
-            Click?.Invoke(this, EventArgs.Empty);
-            foreach (var listener in _clickListeners.ToList())
-                listener.OnClick(this);
-            return true;
+            return CallOnClick();
         }
 
         public bool PerformLongClick()

@@ -113,15 +113,28 @@ namespace Android.Host
         {
             var types = AppAssembly.GetTypes();
             var applicationType = types.First(t => typeof(Application).IsAssignableFrom(t) && t.GetCustomAttribute<ApplicationAttribute>() != null);
-            var launcher = types.First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
             Run(() =>
             {
                 Application = (Application)Activator.CreateInstance(applicationType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null,
                     new object[] { IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer }, null);
                 Application.OnCreate();
-                StartActivity(Application, new Intent(Application, launcher), -1);
+                StartActivity(Application, new Intent(Application, Launcher), -1);
             });
         }
+
+        /// <summary>
+        /// The app's MainLauncher activity.
+        /// </summary>
+        private static Type Launcher => AppAssembly.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
+
+        /// <summary>
+        /// A class named in a layout, by its name without regard to case: in the stand-in, the app,
+        /// or any other loaded assembly; null when none has it.
+        /// </summary>
+        internal static Type FindType(IEnumerable<string> names, Type baseType) =>
+            new[] { typeof(Device).Assembly, AppAssembly }.Concat(AppDomain.CurrentDomain.GetAssemblies()).Distinct()
+                .SelectMany(a => names.Select(n => a.GetType(n, false, true)))
+                .FirstOrDefault(t => t != null && baseType.IsAssignableFrom(t));
 
         /// <summary>
         /// The user closes every screen and opens the app again from the launcher; the process
@@ -131,8 +144,7 @@ namespace Android.Host
         {
             FinishAll();
             WaitIdle();
-            var launcher = AppAssembly.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
-            Run(() => StartActivity(Application, new Intent(Application, launcher), -1));
+            Run(() => StartActivity(Application, new Intent(Application, Launcher), -1));
             WaitIdle();
         }
 

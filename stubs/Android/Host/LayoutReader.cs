@@ -100,8 +100,7 @@ namespace Android.Host
                 var candidates = name.Contains('.')
                     ? new[] { name, string.Join(".", name.Split('.').Select(s => char.ToUpperInvariant(s[0]) + s.Substring(1))) }
                     : WidgetNamespaces.Select(ns => ns + "." + name).ToArray();
-                var assemblies = new[] { typeof(View).Assembly, Device.AppAssembly }.Concat(AppDomain.CurrentDomain.GetAssemblies()).Distinct();
-                var type = assemblies.SelectMany(a => candidates.Select(c => a.GetType(c, false, true))).FirstOrDefault(t => t != null && typeof(View).IsAssignableFrom(t))
+                var type = Device.FindType(candidates, typeof(View))
                     ?? throw new InvalidOperationException("Binary XML: Error inflating class " + name);
                 Types[name] = type;
                 return type;

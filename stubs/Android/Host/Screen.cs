@@ -154,7 +154,11 @@ namespace Android.Host
         /// <summary>
         /// Presses the keyboard's action key (Go, Next, Done) in a text field.
         /// </summary>
-        public static void Enter(string id) => Act(() => ((TextView)Find(id)).OnEditorAction(((TextView)Find(id)).ImeOptions == 0 ? Android.Views.InputMethods.ImeAction.Done : ((TextView)Find(id)).ImeOptions));
+        public static void Enter(string id) => Act(() =>
+        {
+            var field = (TextView)Find(id);
+            field.OnEditorAction(field.ImeOptions == 0 ? Android.Views.InputMethods.ImeAction.Done : field.ImeOptions);
+        });
 
         public static void Item(string listId, int position) => Act(() =>
         {

@@ -470,9 +470,7 @@ namespace Android.Support.V4.App
         /// </summary>
         View IFragmentInflationHost.InflateFragment(string className, int containerId, ViewGroup container)
         {
-            var type = new[] { typeof(Fragment).Assembly, Device.AppAssembly }.Concat(AppDomain.CurrentDomain.GetAssemblies())
-                .Select(a => a.GetType(className, false, true)).First(t => t != null);
-            var fragment = (Fragment)Activator.CreateInstance(type);
+            var fragment = (Fragment)Activator.CreateInstance(Device.FindType(new[] { className }, typeof(Fragment)));
             fragment.Id = containerId;
             _added.Add(fragment);
             var view = fragment.PerformCreate(this, container);
