@@ -290,7 +290,7 @@ namespace RenroRo.Tests
             string current = null, future = null, past = null;
             SignInAsNewCustomer(_app, customer =>
             {
-                current = Seed(customer, 2, DateTime.UtcNow);
+                current = Seed(customer, 2, DateTime.UtcNow.AddMinutes(5));
                 future = Seed(customer, 2, DateTime.UtcNow.AddHours(3));
                 past = Seed(customer, 6, DateTime.UtcNow.AddDays(-1));
             });

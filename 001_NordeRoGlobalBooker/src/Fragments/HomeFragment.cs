@@ -110,9 +110,7 @@ namespace NordeRo.GlobalBooker.Fragments
             {
                 lock (_tripSummaryLock)
                 {
-                    // This reads the Seconds component of the time span, and that component is
-                    // what gets compared with 2.
-                    var diff = (DateTime.UtcNow - _lastTripSummaryLoadTime).Seconds;
+                    var diff = (DateTime.UtcNow - _lastTripSummaryLoadTime).TotalSeconds;
                     if (diff > 2)
                     {
                         _lastTripSummaryLoadTime = DateTime.UtcNow;
