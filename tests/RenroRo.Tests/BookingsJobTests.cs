@@ -143,7 +143,11 @@ namespace RenroRo.Tests
         {
             var customer = SignInAsNewCustomer(_app);
             BookToTheAirport();
-            WaitForStatus("Dispatched");
+            Phone.Menu("m_logout");
+            Phone.WaitFor(s => s.Contains("[LoggedOutActivity]"));
+            // The home screen closes three seconds after the logout.
+            Phone.Wait(3500);
+            Phone.Tap("btnLogin");
             Assert.Contains("221-D-10452", WaitForStatus("Accepted"));
             var pickedUp = WaitForStatus("Picked up");
             Assert.Contains("DESTINATION", pickedUp);
@@ -261,6 +265,10 @@ namespace RenroRo.Tests
             Assert.Contains("Thank you for rating your trip.", Phone.Screen());
             Assert.True((bool)Bookings(customer).Single()["DriverRatingSubmitted"]);
             Phone.Tap("btnOk");
+            Assert.DoesNotContain("btnSubmit", Phone.Screen());
+            _app.StartSignedIn(AppFixture.Model.Customer.Email);
+            Phone.Menu("m_bookings");
+            Phone.Item("rvBookings", 1);
             Assert.DoesNotContain("btnSubmit", Phone.Screen());
         }
 

@@ -67,6 +67,7 @@ namespace NordeRo.GlobalBooker.Fragments
         private void OpenBookingScreen()
         {
             Activity.StartActivity(new Intent(Activity, typeof(HomeActivity)));
+            ((LoggedOutActivity)Activity).ClearBackStack();
             Activity.Finish();
         }
     }

@@ -38,6 +38,7 @@ namespace NordeRo.GlobalBooker.Models
                             historyBooking.DriverRatingSubmitted = true;
                         }
                     });
+                    StoreBooking(historyBooking ?? booking);
                 }
                 callbackAction?.Invoke(response.Success, response.Success ? (response.Response as MessageResponse)?.Message : response.ErrorMessage);
             };
