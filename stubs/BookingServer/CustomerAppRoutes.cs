@@ -113,12 +113,7 @@ namespace BookingServer
             api.Add("CustomerApp/LatLongToAddress", call =>
             {
                 var location = call.Data?["GeoLocation"] ?? throw new ApiError("No location was sent.");
-                var nearest = store.Data["Addresses"].AsArray().OrderBy(a => Geo.Km(a["GEOLocation"], location)).First();
-                if (Geo.Km(nearest["GEOLocation"], location) > 1)
-                {
-                    throw new ApiError("No address was found at this location.");
-                }
-                return new { Address = nearest };
+                return new { Address = store.NearestAddress(location) ?? throw new ApiError("No address was found at this location.") };
             }, true);
 
             api.Add("CustomerApp/LatLongForAddress", call =>

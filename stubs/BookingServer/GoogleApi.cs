@@ -2,14 +2,15 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Text.Json;
+using System.Text.Json.Nodes;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Http;
 
 namespace BookingServer
 {
     /// <summary>
-    /// Stands in for the Google Places autocomplete and details, Directions and Time Zone web
-    /// APIs, answering in their public JSON shapes from the addresses in data.json.
+    /// Stands in for the Google Places autocomplete and details, Geocoding (by location),
+    /// Directions and Time Zone web APIs, answering in their public JSON shapes from the addresses in data.json.
     /// </summary>
     public class GoogleApi
     {
@@ -26,6 +27,7 @@ namespace BookingServer
             var query = context.Request.Query;
             object reply = path.EndsWith("maps/api/place/autocomplete/json") ? AutoComplete(query)
                 : path.EndsWith("maps/api/place/details/json") ? Details(query)
+                : path.EndsWith("maps/api/geocode/json") ? Geocode(query)
                 : path.EndsWith("maps/api/directions/json") ? Directions(query)
                 : path.EndsWith("maps/api/timezone/json") ? TimeZone(query)
                 : null;
@@ -71,12 +73,6 @@ namespace BookingServer
             {
                 return new { status = "NOT_FOUND" };
             }
-            var components = new[]
-            {
-                ("Place", "premise"), ("Number", "street_number"), ("StreetName", "route"), ("Locality1", "locality"),
-                ("AdminLevel2", "administrative_area_level_2"), ("AdminLevel1", "administrative_area_level_1"),
-                ("Country", "country"), ("PostCode", "postal_code")
-            };
             return new
             {
                 status = "OK",
@@ -85,12 +81,58 @@ namespace BookingServer
                     place_id = placeID,
                     name = (string)address["Place"],
                     formatted_address = (string)address["FullTextAddress"],
-                    address_components = components.Where(c => address[c.Item1] != null)
-                        .Select(c => new { long_name = (string)address[c.Item1], short_name = (string)address[c.Item1], types = new[] { c.Item2 } }),
-                    geometry = new { location = new { lat = (double)address["GEOLocation"]["Latitude"], lng = (double)address["GEOLocation"]["Longitude"] } }
+                    address_components = Components(address),
+                    geometry = Geometry(address)
                 }
             };
         }
+
+        /// <summary>
+        /// The address nearest latlng, within a kilometre, as the booking API's LatLongToAddress
+        /// finds it.
+        /// </summary>
+        private object Geocode(IQueryCollection query)
+        {
+            var point = Geo.Parse(query["latlng"]);
+            if (point == null)
+            {
+                return new { status = "INVALID_REQUEST", results = new object[0] };
+            }
+            var address = _store.NearestAddress(point);
+            if (address == null)
+            {
+                return new { status = "ZERO_RESULTS", results = new object[0] };
+            }
+            return new
+            {
+                status = "OK",
+                results = new[]
+                {
+                    new
+                    {
+                        place_id = address["PlaceID"].ToJsonString(),
+                        formatted_address = (string)address["FullTextAddress"],
+                        address_components = Components(address),
+                        geometry = Geometry(address)
+                    }
+                }
+            };
+        }
+
+        private static object Components(JsonNode address)
+        {
+            var components = new[]
+            {
+                ("Place", "premise"), ("Number", "street_number"), ("StreetName", "route"), ("Locality1", "locality"),
+                ("AdminLevel2", "administrative_area_level_2"), ("AdminLevel1", "administrative_area_level_1"),
+                ("Country", "country"), ("PostCode", "postal_code")
+            };
+            return components.Where(c => address[c.Item1] != null)
+                .Select(c => new { long_name = (string)address[c.Item1], short_name = (string)address[c.Item1], types = new[] { c.Item2 } });
+        }
+
+        private static object Geometry(JsonNode address) =>
+            new { location = new { lat = (double)address["GEOLocation"]["Latitude"], lng = (double)address["GEOLocation"]["Longitude"] } };
 
         /// <summary>
         /// One route, the straight line from origin to destination.

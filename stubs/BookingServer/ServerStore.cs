@@ -128,6 +128,12 @@ namespace BookingServer
             Data["Addresses"].AsArray().FirstOrDefault(a => a["PlaceID"].ToJsonString() == placeID);
 
         /// <summary>
+        /// The address nearest the location, or null when none is within a kilometre.
+        /// </summary>
+        public JsonNode NearestAddress(JsonNode location) =>
+            Data["Addresses"].AsArray().OrderBy(a => Geo.Km(a["GEOLocation"], location)).Where(a => Geo.Km(a["GEOLocation"], location) <= 1).FirstOrDefault();
+
+        /// <summary>
         /// The promo code entry from data.json, or a business error for an unknown code.
         /// </summary>
         public JsonNode PromoCode(string code) =>

@@ -68,6 +68,8 @@ namespace RenroRo.Tests
             Phone.Menu("my_location");
             Assert.StartsWith("St Stephen's Green Shopping Centre", Phone.Text("txtPickUpAddress"));
             Assert.Equal(53.3398, CurBooking().Pickup.Address.GEOLocation.Latitude);
+            Phone.Map(51.8977, -8.4749);
+            Assert.StartsWith("English Market", Phone.Text("txtPickUpAddress"));
 
             Phone.Map(52.5, -7.5);
             Assert.False(Phone.Shows("btnBookNow"));

@@ -579,7 +579,7 @@ namespace NordeRo.GlobalBooker.Models
                                 };
 
                                 if (!IsHomeLocation(location))
-                                    GetServiceProviderDetails(true);
+                                    GetServiceProviderDetails(false);
                             }
 
                             RetrieveShareDetails();
@@ -600,7 +600,7 @@ namespace NordeRo.GlobalBooker.Models
                             {
                                 RetrieveHostConfiguration(false);
                                 RetrieveFavorites(false);
-                                RetrieveCards(true);
+                                RetrieveCards(false);
                             }
 
                             // The skip flag works once. After a login that skips authentication it

@@ -2,7 +2,10 @@
 // and Android.Animation: what the app calls, with real values where it relies on them.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Net.Http;
+using System.Text.Json;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Android.Content;
@@ -201,11 +204,7 @@ namespace Android.Locations
 
         public string PostalCode { get; set; }
 
-        public string CountryCode { get; set; }
-
         public string CountryName { get; set; }
-
-        public string Premises { get; set; }
 
         public int MaxAddressLineIndex => _lines.Count == 0 ? -1 : _lines.Keys.Max();
 
@@ -215,23 +214,50 @@ namespace Android.Locations
     }
 
     /// <summary>
-    /// The device geocoder stand-in finds nothing.
+    /// The device geocoder asks Google's geocoding web API, as it does on a phone, at the base
+    /// address the setting RENRORO_GOOGLE_API_URL names.
     /// </summary>
     public class Geocoder : Java.Lang.Object
     {
+        private static readonly HttpClient Client = new HttpClient();
+
         public Geocoder(Context context)
         {
         }
 
-        public Geocoder(Context context, Java.Util.Locale locale)
+        public async Task<IList<Address>> GetFromLocationAsync(double latitude, double longitude, int maxResults)
         {
+            var url = string.Format(CultureInfo.InvariantCulture, "{0}maps/api/geocode/json?latlng={1},{2}",
+                Environment.GetEnvironmentVariable("RENRORO_GOOGLE_API_URL") ?? "https://maps.googleapis.com/", latitude, longitude);
+            using (var reply = JsonDocument.Parse(await Client.GetStringAsync(url)))
+            {
+                return reply.RootElement.GetProperty("results").EnumerateArray().Take(maxResults).Select(ToAddress).ToList();
+            }
         }
 
-        public static bool IsPresent => false;
-
-        public Task<IList<Address>> GetFromLocationAsync(double latitude, double longitude, int maxResults) => Task.FromResult<IList<Address>>(new List<Address>());
-
-        public Task<IList<Address>> GetFromLocationNameAsync(string locationName, int maxResults) => Task.FromResult<IList<Address>>(new List<Address>());
+        private static Address ToAddress(JsonElement result)
+        {
+            var address = new Address(Java.Util.Locale.Default);
+            address.SetAddressLine(0, result.GetProperty("formatted_address").GetString());
+            var location = result.GetProperty("geometry").GetProperty("location");
+            address.Latitude = location.GetProperty("lat").GetDouble();
+            address.Longitude = location.GetProperty("lng").GetDouble();
+            foreach (var component in result.GetProperty("address_components").EnumerateArray())
+            {
+                var name = component.GetProperty("long_name").GetString();
+                var types = component.GetProperty("types").EnumerateArray().Select(type => type.GetString()).ToList();
+                if (types.Contains("premise") || types.Contains("point_of_interest")) address.FeatureName = name;
+                else if (types.Contains("street_number")) address.SubThoroughfare = name;
+                else if (types.Contains("route")) address.Thoroughfare = name;
+                else if (types.Contains("locality")) address.Locality = name;
+                else if (types.Contains("sublocality")) address.SubLocality = name;
+                else if (types.Contains("administrative_area_level_1")) address.AdminArea = name;
+                else if (types.Contains("administrative_area_level_2")) address.SubAdminArea = name;
+                else if (types.Contains("postal_code")) address.PostalCode = name;
+                else if (types.Contains("country")) address.CountryName = name;
+            }
+            return address;
+        }
     }
 
     public class LocationManager : Java.Lang.Object
