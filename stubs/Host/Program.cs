@@ -1,8 +1,8 @@
 // The host example: does Android's part for the app on this machine. It starts the booking
 // stand-in server, points the app at it, starts the app and prints its screen, then reads one
 // action a line: tap ID, type ID TEXT, enter ID, item LIST-ID N, swipe LIST-ID N, menu ITEM-ID,
-// back, restart, map LAT LON, location LAT LON, link URL, deny-permissions, wait MS, screen,
-// quit.
+// back, restart, map LAT LON, location LAT LON, link URL, facebook ID FIRST LAST,
+// deny-permissions, wait MS, screen, quit.
 using System;
 using System.Globalization;
 using System.IO;
@@ -89,12 +89,24 @@ namespace RenroRo.Host
                 case "map": Phone.Map(Number(1), Number(2)); break;
                 case "location": Phone.Location(Number(1), Number(2)); break;
                 case "link": Phone.Link(Arg(1)); break;
+                case "facebook": SignInOnFacebook(Arg(1), Arg(2)); break;
                 case "deny-permissions": Phone.DenyPermissions(); break;
                 case "wait": Phone.Wait(int.Parse(Arg(1))); break;
                 case "screen": break;
                 default: throw new ArgumentException("unknown action: " + parts[0]);
             }
             return true;
+        }
+
+        /// <summary>
+        /// The user's part on Facebook's own sign-in page: signed in there as that Facebook user,
+        /// so the app's Facebook sign-in gets their access token and profile.
+        /// </summary>
+        private static void SignInOnFacebook(string userID, string name)
+        {
+            var names = name.Split(' ', 2);
+            Xamarin.Facebook.AccessToken.CurrentAccessToken = new Xamarin.Facebook.AccessToken("token-" + userID);
+            Xamarin.Facebook.Profile.CurrentProfile = new Xamarin.Facebook.Profile(userID, names[0], names.Length > 1 ? names[1] : string.Empty);
         }
     }
 }

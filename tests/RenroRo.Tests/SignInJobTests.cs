@@ -5,7 +5,7 @@ using Android.Host;
 using BookingServer;
 using NordeRo.GlobalBooker.Fragments;
 using NordeRo.GlobalBooker.Models;
-using Xamarin.Facebook;
+using RenroRo.Host;
 using Xunit;
 using Resource = RenroRo.Resource;
 
@@ -191,8 +191,7 @@ namespace RenroRo.Tests
             var email = "f" + userID.Substring(0, 10) + "@example.com";
             void SignInWithFacebook()
             {
-                AccessToken.CurrentAccessToken = new AccessToken("token-" + userID);
-                Profile.CurrentProfile = new Profile(userID, "Fay", "Book");
+                App.Act("facebook " + userID + " Fay Book");
                 Phone.Tap("rlLoginWithFacebook");
             }
             try

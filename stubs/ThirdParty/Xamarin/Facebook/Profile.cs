@@ -2,7 +2,7 @@ namespace Xamarin.Facebook
 {
     /// <summary>
     /// Stand-in for a Facebook user's profile. There is none until one is set as the current
-    /// profile, which only a test does; setting it tells the profile trackers.
+    /// profile, which only a test or the host's facebook action does; setting it tells the profile trackers.
     /// </summary>
     public class Profile : Java.Lang.Object
     {

@@ -5,7 +5,8 @@ namespace Xamarin.Facebook.Login
 {
     /// <summary>
     /// Stand-in for the Facebook sign-in. It never signs in by itself: a sign-in succeeds only
-    /// when a test has set AccessToken.CurrentAccessToken, and is cancelled otherwise.
+    /// when a test or the host's facebook action has set AccessToken.CurrentAccessToken, and is
+    /// cancelled otherwise.
     /// </summary>
     public class LoginManager : Java.Lang.Object
     {
