@@ -75,7 +75,7 @@ namespace RenroRo.Tests
         /// Closes every screen the way the app does (their fragment stacks cleared, which a new
         /// process would start without) and opens the app again from the launcher.
         /// </summary>
-        private static void Restart()
+        internal static void Restart()
         {
             Device.Run(() =>
             {

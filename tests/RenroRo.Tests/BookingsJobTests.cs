@@ -295,13 +295,14 @@ namespace RenroRo.Tests
         [Fact]
         public void BookingsListGroupsCurrentFutureAndPastBookings()
         {
-            string current = null, future = null, past = null;
-            SignInAsNewCustomer(_app, customer =>
+            string future = null, past = null;
+            var owner = SignInAsNewCustomer(_app, customer =>
             {
-                current = Seed(customer, 2, DateTime.UtcNow.AddMinutes(5));
                 future = Seed(customer, 2, DateTime.UtcNow.AddHours(3));
                 past = Seed(customer, 6, DateTime.UtcNow.AddDays(-1));
             });
+            BookToTheAirport();
+            var current = Bookings(owner).Select(b => (string)b["Identifier"]["Identifier"]).Single(id => id != future && id != past);
             Phone.Menu("m_bookings");
             var screen = Phone.Screen();
             var order = new[] { "\"Current\"", "#" + current + " ", "\"Future\"", "#" + future + " ", "\"Past\"", "#" + past + " " }.Select(text => screen.IndexOf(text)).ToArray();

@@ -64,7 +64,7 @@ namespace RenroRo.Tests
             Phone.DenyPermissions();
             try
             {
-                Device.Restart();
+                AppFixture.Restart();
                 var screen = Phone.WaitFor(s => s.Contains("[LoggedOutActivity]"));
                 Assert.Contains("btnSignup: \"Sign up\"", screen);
             }
@@ -80,7 +80,7 @@ namespace RenroRo.Tests
                     return _app.Store.Sessions.Values.Count(c => c.Email == "jane@example.com");
             }
             int before = Sessions();
-            Device.Restart();
+            AppFixture.Restart();
             var home = Phone.WaitFor(s => s.Contains("[HomeActivity]") && s.Contains("txtPickUpAddress"));
             Assert.Contains("txtMenuHeader: \"Jane\"", home);
             Assert.Equal(before + 1, Sessions());
