@@ -10,7 +10,8 @@ namespace BookingServer
 {
     /// <summary>
     /// Stands in for the Google Places autocomplete and details, Geocoding (by location),
-    /// Directions and Time Zone web APIs, answering in their public JSON shapes from the addresses in data.json.
+    /// Directions and Time Zone web APIs, answering in their public JSON shapes from the
+    /// addresses in data.json.
     /// </summary>
     public class GoogleApi
     {

@@ -131,7 +131,7 @@ namespace BookingServer
         /// The address nearest the location, or null when none is within a kilometre.
         /// </summary>
         public JsonNode NearestAddress(JsonNode location) =>
-            Data["Addresses"].AsArray().OrderBy(a => Geo.Km(a["GEOLocation"], location)).Where(a => Geo.Km(a["GEOLocation"], location) <= 1).FirstOrDefault();
+            Data["Addresses"].AsArray().Where(a => Geo.Km(a["GEOLocation"], location) <= 1).MinBy(a => Geo.Km(a["GEOLocation"], location));
 
         /// <summary>
         /// The promo code entry from data.json, or a business error for an unknown code.
