@@ -36,8 +36,9 @@ namespace NordeRo.GlobalBooker.Activities
         {
             base.OnResume();
             
-            // Subscribed on resume but removed only on destroy, so each resume adds another
-            // handler.
+            // Subscribed on resume and removed on destroy; any earlier subscription is removed
+            // first so only one handler is attached.
+            GlobalBookerModel.Instance.OnSplitPaymentBookingComplete -= InstanceOnOnSplitPaymentBookingComplete;
             GlobalBookerModel.Instance.OnSplitPaymentBookingComplete += InstanceOnOnSplitPaymentBookingComplete;
         }
 
