@@ -20,21 +20,24 @@ namespace NordeRo.GlobalBooker.Activities
 
             FragmentsManager.Instance.LoadFragment(this, Resource.Id.frameContainer, new FavoritesFragment());
 
-            FragmentsManager.Instance.OnCallFinish += (sender, activity) =>
+            FragmentsManager.Instance.OnCallFinish += FragmentsManagerOnCallFinish;
+        }
+
+        private void FragmentsManagerOnCallFinish(object sender, object activity)
+        {
+            // The manager serves every activity, so only a finish request aimed at this
+            // instance is acted on.
+            if (activity == this)
             {
-                // The manager serves every activity, so only a finish request aimed at this
-                // instance is acted on.
-                if (activity == this)
-                {
-                    Finish();
-                }
-            };
+                Finish();
+            }
         }
 
         protected override void OnResume()
         {
             base.OnResume();
 
+            GlobalBookerModel.Instance.OnSplitPaymentBookingComplete -= InstanceOnOnSplitPaymentBookingComplete;
             GlobalBookerModel.Instance.OnSplitPaymentBookingComplete += InstanceOnOnSplitPaymentBookingComplete;
         }
 
@@ -55,6 +58,7 @@ namespace NordeRo.GlobalBooker.Activities
             // Unsubscribes from the app-wide model so it does not keep a reference to this
             // destroyed activity.
             GlobalBookerModel.Instance.OnSplitPaymentBookingComplete -= InstanceOnOnSplitPaymentBookingComplete;
+            FragmentsManager.Instance.OnCallFinish -= FragmentsManagerOnCallFinish;
             // Releases this screen's fragment back stack kept by the shared manager, so nothing
             // from a destroyed activity is held there.
             FragmentsManager.Instance.ClearBackStack(this);
