@@ -92,7 +92,6 @@ namespace NordeRo.GlobalBooker.Activities
             // A null customer leaves the header text empty.
             txtHeader.Text = GlobalBookerModel.Instance.Customer?.FirstName;
 
-            InitializeLocationUpdateEvent();
             // The callback passed to HomeFragment signs the user out of this screen: it opens
             // LoggedOutActivity, then clears the fragment back stack and finishes.
             FragmentsManager.Instance.LoadFragment(this, Resource.Id.frameContainer, new HomeFragment(() =>
@@ -108,30 +107,54 @@ namespace NordeRo.GlobalBooker.Activities
             }));
 
             //Events
-            GlobalBookerModel.Instance.OnServiceProviderUpdated += (sender, detail) =>
-            {
-                // The handler may run on the thread that raised the event, which is why
-                // EnabledDisableCallOperator posts its UI work.
-                EnabledDisableCallOperator(detail);
-            };
-            GlobalBookerModel.Instance.BookingHistory.BookingHistoryChanged += (sender, detail) =>
-            {
-                ShowHideBookings(true);
-            };
+            GlobalBookerModel.Instance.OnServiceProviderUpdated += ServiceProviderUpdatedHandler;
+            GlobalBookerModel.Instance.BookingHistory.BookingHistoryChanged += BookingHistoryChangedHandler;
 
             SetupDrawer();
             EnabledDisableCallOperator(GlobalBookerModel.Instance.ServiceProviderDetail);
             SetupInitialLocationUpdate();
+            InitializeLocationUpdateEvent();
 
             // FragmentsManager is shared by all activities, so only a request aimed at this
             // instance finishes it.
-            FragmentsManager.Instance.OnCallFinish += (sender, activity) =>
+            FragmentsManager.Instance.OnCallFinish += CallFinishHandler;
+        }
+
+        protected override void OnDestroy()
+        {
+            GlobalBookerModel.Instance.OnServiceProviderUpdated -= ServiceProviderUpdatedHandler;
+            if (GlobalBookerModel.Instance.BookingHistory != null)
             {
-                if (activity == this)
-                {
-                    Finish();
-                }
-            };
+                GlobalBookerModel.Instance.BookingHistory.BookingHistoryChanged -= BookingHistoryChangedHandler;
+            }
+            FragmentsManager.Instance.OnCallFinish -= CallFinishHandler;
+            FragmentsManager.Instance.OnHomeActivityFragment -= HomeActivityFragmentHandler;
+            base.OnDestroy();
+        }
+
+        private void ServiceProviderUpdatedHandler(object sender, IList<ServiceProviderDetails> detail)
+        {
+            // The handler may run on the thread that raised the event, which is why
+            // EnabledDisableCallOperator posts its UI work.
+            EnabledDisableCallOperator(detail);
+        }
+
+        private void BookingHistoryChangedHandler(object sender, EventArgs e)
+        {
+            ShowHideBookings(true);
+        }
+
+        private void CallFinishHandler(object sender, object activity)
+        {
+            if (activity == this)
+            {
+                Finish();
+            }
+        }
+
+        private async void HomeActivityFragmentHandler(object sender, bool startLocationUpdate)
+        {
+            await StartStopLocationUpdate(startLocationUpdate);
         }
 
         protected override async void OnResume()
@@ -163,6 +186,7 @@ namespace NordeRo.GlobalBooker.Activities
 
                         if (_isGooglePlayServicesInstalled)
                         {
+                            _isRequestingLocationUpdates = true;
                             await StartRequestingLocationUpdates();
                             await GetLastLocationFromDevice();
                         }
@@ -183,6 +207,7 @@ namespace NordeRo.GlobalBooker.Activities
                 GlobalBookerModel.Instance.OnSplitPaymentBookingComplete += InstanceOnOnSplitPaymentBookingComplete;
                 if (_isGooglePlayServicesInstalled)
                 {
+                    _isRequestingLocationUpdates = true;
                     await StartRequestingLocationUpdates();
                     await GetLastLocationFromDevice();
                 }
@@ -197,8 +222,8 @@ namespace NordeRo.GlobalBooker.Activities
         {
             if (startLocationUpdate)
             {
-                // _isRequestingLocationUpdates is set to true in SetupInitialLocationUpdate, so
-                // start requests from fragments are ignored until a stop request has cleared it.
+                // _isRequestingLocationUpdates is set to true in SetupInitialLocationUpdate and on
+                // resume, so start requests from fragments are ignored until a stop has cleared it.
                 if (_isRequestingLocationUpdates)
                 {
                     return;
@@ -221,10 +246,7 @@ namespace NordeRo.GlobalBooker.Activities
             {
                 // Fragments raise this event with true to start location updates and false to stop
                 // them.
-                FragmentsManager.Instance.OnHomeActivityFragment += async (sender, startLocationUpdate) =>
-                {
-                    await StartStopLocationUpdate(startLocationUpdate);
-                };
+                FragmentsManager.Instance.OnHomeActivityFragment += HomeActivityFragmentHandler;
             }
         }
 
