@@ -59,20 +59,23 @@ namespace NordeRo.GlobalBooker.Activities
 
             // The finish request is shared by every activity, so only the one that matches this
             // instance closes.
-            FragmentsManager.Instance.OnCallFinish += (sender, activity) =>
+            FragmentsManager.Instance.OnCallFinish += FragmentsManagerOnCallFinish;
+        }
+
+        private void FragmentsManagerOnCallFinish(object sender, Activity activity)
+        {
+            if (activity == this)
             {
-                if (activity == this)
-                {
-                    this.Finish();
-                }
-            };
+                this.Finish();
+            }
         }
 
         protected override void OnResume()
         {
             base.OnResume();
 
-            // Subscribed on every resume but removed only in OnDestroy.
+            // Removed before subscribing so repeated resumes keep a single subscription; removed again in OnDestroy.
+            GlobalBookerModel.Instance.OnSplitPaymentBookingComplete -= InstanceOnOnSplitPaymentBookingComplete;
             GlobalBookerModel.Instance.OnSplitPaymentBookingComplete += InstanceOnOnSplitPaymentBookingComplete;
 
             if (!_permissionGranted && _checkPermissionGrantedOnResume)
@@ -137,6 +140,7 @@ namespace NordeRo.GlobalBooker.Activities
         protected override void OnDestroy()
         {
             GlobalBookerModel.Instance.OnSplitPaymentBookingComplete -= InstanceOnOnSplitPaymentBookingComplete;
+            FragmentsManager.Instance.OnCallFinish -= FragmentsManagerOnCallFinish;
             NordeRo.GlobalBooker.Managers.FragmentsManager.Instance.ClearBackStack(this);
             base.OnDestroy();
         }
