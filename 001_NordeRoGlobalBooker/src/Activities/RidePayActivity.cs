@@ -39,7 +39,8 @@ namespace NordeRo.GlobalBooker.Activities
         {
             base.OnResume();
 
-            // Added on each resume and removed only in OnDestroy.
+            // Removed first so repeated resumes keep one handler; removed in OnDestroy.
+            GlobalBookerModel.Instance.OnSplitPaymentBookingComplete -= InstanceOnOnSplitPaymentBookingComplete;
             GlobalBookerModel.Instance.OnSplitPaymentBookingComplete += InstanceOnOnSplitPaymentBookingComplete;
         }
 
