@@ -40,7 +40,8 @@ namespace NordeRo.GlobalBooker.Activities
         {
             base.OnResume();
 
-            // Added on every resume and removed only in OnDestroy.
+            // Added on every resume without duplicates and removed in OnDestroy.
+            GlobalBookerModel.Instance.OnSplitPaymentBookingComplete -= InstanceOnOnSplitPaymentBookingComplete;
             GlobalBookerModel.Instance.OnSplitPaymentBookingComplete += InstanceOnOnSplitPaymentBookingComplete;
         }
 
