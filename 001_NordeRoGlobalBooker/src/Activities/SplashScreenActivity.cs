@@ -89,6 +89,7 @@ namespace NordeRo.GlobalBooker.Activities
                 // Updates are started before the last location is read so tracking is already
                 // running when startup continues.
                 await StartRequestingLocationUpdates();
+                _isRequestingLocationUpdates = true;
                 await GetLastLocationFromDevice();
             }
             else if (_shouldCheckLocationServiceOnResume)
