@@ -89,6 +89,7 @@ namespace NordeRo.GlobalBooker.Adapters
 
         private void OnClick(int position)
         {
+            if (position == RecyclerView.NoPosition) return;
             AccountItemType type = _accountItems[position];
             _callbackAction?.Invoke(type);
         }
@@ -126,8 +127,8 @@ namespace NordeRo.GlobalBooker.Adapters
             LblDetail.Hint = Android.App.Application.Context.Resources.GetString(Resource.String.required);
             LblDetail.SetHintTextColor(Color.ParseColor(Android.App.Application.Context.Resources.GetString(Resource.String.requiredTextColor)));
 
-            // The position is read at click time. A detached holder reports -1, which indexes out
-            // of range in OnClick.
+            // The position is read at click time. A detached holder reports -1, which OnClick
+            // ignores.
             ItemView.Click += (sender, args) => listener(AdapterPosition);
         }
     }

@@ -17,6 +17,8 @@ namespace Android.Support.V7.Widget
 {
     public class RecyclerView : ViewGroup
     {
+        public const int NoPosition = -1;
+
         private Adapter _adapter;
         private LayoutManager _layoutManager;
         private bool _rebindPosted;
@@ -170,7 +172,7 @@ namespace Android.Support.V7.Widget
 
             internal RecyclerView Owner { get; set; }
 
-            public int AdapterPosition => Owner?.PositionOf(this) ?? -1;
+            public int AdapterPosition => Owner?.PositionOf(this) ?? NoPosition;
 
             public int LayoutPosition => AdapterPosition;
 
