@@ -32,7 +32,7 @@ namespace NordeRo.GlobalBooker.Adapters
             SelectedCostCentre = selectedCostCentre;
             // A first entry with a blank Identifier marks the free-text cost centre; only then are
             // rows 0 and 1 given to it.
-            if (string.IsNullOrWhiteSpace(costCentres?.FirstOrDefault()?.Identifier))
+            if (costCentres?.FirstOrDefault() != null && string.IsNullOrWhiteSpace(costCentres.First().Identifier))
             {
                 _freeformCostCentreHeaderIndex = 0;
                 _freeformCostCentreIndex = 1;
