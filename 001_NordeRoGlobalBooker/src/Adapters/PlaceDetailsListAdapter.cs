@@ -77,9 +77,16 @@ namespace NordeRo.GlobalBooker.Adapters
         #region Event handlers
 
         /// <summary>
-        /// Indexes _dataFields directly, so a click during layout with position -1 would throw.
+        /// Ignores a click during layout, when the position is -1 (NoPosition).
         /// </summary>
-        void OnClick(int position) => _callbackAction?.Invoke(_dataFields[position]);
+        void OnClick(int position)
+        {
+            if (position == RecyclerView.NoPosition)
+            {
+                return;
+            }
+            _callbackAction?.Invoke(_dataFields[position]);
+        }
 
         #endregion
 
