@@ -20,9 +20,9 @@ namespace NordeRo.GlobalBooker.Adapters
     public class PromoCodesListAdapter : RecyclerView.Adapter, ITouchHelperAdapter
     {
         #region fields
-        private readonly List<CustomerPromocode> _customerPromoCodes;
-        private readonly List<CurrentPromoCode> _currentPromoCodes;
-        private readonly CustomerPromocode _freeformPromocode;
+        private List<CustomerPromocode> _customerPromoCodes;
+        private List<CurrentPromoCode> _currentPromoCodes;
+        private CustomerPromocode _freeformPromocode;
         private int _customerPromotionsHeaderIndex;
         private readonly int _creditStatusHeaderIndex = 1;
         private readonly int _creditStatusIndex = 2;
@@ -63,8 +63,8 @@ namespace NordeRo.GlobalBooker.Adapters
 
 
         /// <summary>
-        /// Sets _dataUpdated so ItemCount stops reporting 0. It recomputes the customer header
-        /// index from the lists the adapter already holds.
+        /// Sets _dataUpdated so ItemCount stops reporting 0. It stores the given data and
+        /// recomputes the customer header index from the new lists.
         /// </summary>
         public void UpdateDataSet(
             CustomerPromocode freeformPromocode,
@@ -72,6 +72,10 @@ namespace NordeRo.GlobalBooker.Adapters
             List<CustomerPromocode> customerPromocodes,
             object selectedPromocode)
         {
+            _freeformPromocode = freeformPromocode;
+            _currentPromoCodes = currentPromoCodes;
+            _customerPromoCodes = customerPromocodes;
+            SelectedPromocode = selectedPromocode;
             _dataUpdated = true;
             _customerPromotionsHeaderIndex = _currentPromoCodes.Count + 4;
         }
