@@ -54,7 +54,7 @@ namespace NordeRo.GlobalBooker.Adapters
                 ChkPromoCode = itemView.FindViewById<CheckBox>(Resource.Id.chkPromoCode);
                 // Touching the text box forwards to the row click, so typing a code also reports
                 // the row to the listener.
-                LblFreeFormPromocode.Touch += (sender, args) => { itemView.PerformClick(); };
+                LblFreeFormPromocode.Touch += (sender, args) => { args.Handled = false; if (args.Event.Action == MotionEventActions.Up) itemView.PerformClick(); };
                 // AdapterPosition is read at click time, not at bind time, so the listener gets
                 // the row's current position.
                 itemView.Click += (s, e) => listener(AdapterPosition);
