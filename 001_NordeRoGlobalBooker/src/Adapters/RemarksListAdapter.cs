@@ -26,6 +26,7 @@ namespace NordeRo.GlobalBooker.Adapters
         private int _freeformRemarkIndex;
         private int _standardRemarksHeaderIndex;
         private int _standardRemarksStartIndex;
+        private EventHandler<TextChangedEventArgs> _freeFormTextChanged;
         #endregion
 
         #region events
@@ -38,7 +39,7 @@ namespace NordeRo.GlobalBooker.Adapters
             // A blank first Identifier marks a free-form entry. Its indices are 0 and 1, so the
             // standard header falls at 2. Without one, both free-form indices are -1, so the
             // standard header falls at 0 and standard items start at 1.
-            if (string.IsNullOrWhiteSpace(remarks?.FirstOrDefault()?.Identifier))
+            if (remarks?.FirstOrDefault() != null && string.IsNullOrWhiteSpace(remarks.FirstOrDefault().Identifier))
             {
                 _freeformRemarkHeaderIndex = 0;
                 _freeformRemarkIndex = 1;
@@ -68,6 +69,7 @@ namespace NordeRo.GlobalBooker.Adapters
             if (position == _freeformRemarkIndex)
             {
                 FreeFomRemarksViewHolder = remarksViewHolder;
+                remarksViewHolder.LblFreeFormRemark.TextChanged -= _freeFormTextChanged;
                 if (!string.IsNullOrWhiteSpace(_remarks?.FirstOrDefault()?.Name))
                 {
                     remarksViewHolder.LblFreeFormRemark.Text = _remarks?.FirstOrDefault()?.Name;
@@ -80,7 +82,7 @@ namespace NordeRo.GlobalBooker.Adapters
                 }
                 // Non-blank text selects the first remark and writes the typed text into its Name.
                 // Blank text leaves SelectedRemark unchanged.
-                remarksViewHolder.LblFreeFormRemark.TextChanged += (sender, args) =>
+                _freeFormTextChanged = (sender, args) =>
                 {
                     if (!string.IsNullOrWhiteSpace(args?.Text?.ToString()))
                     {
@@ -88,6 +90,7 @@ namespace NordeRo.GlobalBooker.Adapters
                         SelectedRemark.Name = args.Text.ToString();
                     }
                 };
+                remarksViewHolder.LblFreeFormRemark.TextChanged += _freeFormTextChanged;
 
                 remarksViewHolder.ChkRemark.Visibility = remarksViewHolder.ChkRemark.Checked
                     ? ViewStates.Visible
