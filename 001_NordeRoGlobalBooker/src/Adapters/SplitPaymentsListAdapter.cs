@@ -70,6 +70,11 @@ namespace NordeRo.GlobalBooker.Adapters
                     _sentInvitationsHeaderIndex = 0;
                     _sentInvitationsCount = _sentInvitations?.Count > 0 ? _sentInvitations.Count : 0;
                 }
+                else
+                {
+                    _sentInvitationsHeaderIndex = -1;
+                    _sentInvitationsCount = 0;
+                }
                 // With no sent invitations the new header takes row 0, and the sent header index
                 // stays -1.
                 _newInvitationsHeaderIndex = _sentInvitations?.Count > 0 ? _sentInvitationsCount + 1 : 0;
