@@ -342,8 +342,8 @@ namespace NordeRo.GlobalBooker.CustomControl
 
             canvas.Translate(0, 0);
             canvas.Scale(
-                (float)(targetFrame.Width()),
-                (float)(targetFrame.Height()));
+                1f,
+                1f);
 
             Path ovalPath = CacheForDrawTopView.BezierPath;
             ovalPath.Reset();
