@@ -10,7 +10,7 @@ namespace NordeRo.GlobalBooker.CustomControl
 		int _width;
 		int _height;
 		/// <summary>
-		/// Resource id defaults, replaced by ARGB values from XML attributes when present.
+		/// Resource id defaults, resolved to ARGB values in Init or replaced by XML attributes when present.
 		/// </summary>
 		int _fillColor = Resource.Color.iconFillColor;
 		int _innerFillColor = Resource.Color.iconInnerFillColor;   
@@ -53,8 +53,8 @@ namespace NordeRo.GlobalBooker.CustomControl
 		{
 			// Load attributes
 			var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.BookingSettingsView, defStyle, 0);
-			_fillColor = a.GetColor(Resource.Styleable.BookingSettingsView_fillColor, _fillColor);
-			_innerFillColor = a.GetColor(Resource.Styleable.BookingSettingsView_innerFillColor, _innerFillColor);
+			_fillColor = a.GetColor(Resource.Styleable.BookingSettingsView_fillColor, Context.Resources.GetColor(_fillColor));
+			_innerFillColor = a.GetColor(Resource.Styleable.BookingSettingsView_innerFillColor, Context.Resources.GetColor(_innerFillColor));
 			a.Recycle();
 		}
 	}
