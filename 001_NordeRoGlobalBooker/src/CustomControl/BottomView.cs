@@ -66,7 +66,7 @@ namespace NordeRo.GlobalBooker.CustomControl
 		{
 			// Load attributes
 			var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.BottomView, defStyle, 0);
-			_fillColor = a.GetColor(Resource.Styleable.BottomView_fillColor, _fillColor);
+			_fillColor = a.GetColor(Resource.Styleable.BottomView_fillColor, Context.Resources.GetColor(_fillColor).ToArgb());
 			a.Recycle();
 		}
 	}

@@ -61,11 +61,11 @@ namespace Android.Content.Res
 
         public string GetString(int id) => Device.Resources.GetString(id);
 
-        public int GetColor(int id) => Device.Resources.GetColor(id);
+        public Android.Graphics.Color GetColor(int id) => new Android.Graphics.Color(Device.Resources.GetColor(id));
 
         public int GetColor(int id, Theme theme) => Device.Resources.GetColor(id);
 
-        public ColorStateList GetColorStateList(int id) => ColorStateList.ValueOf(new Android.Graphics.Color(GetColor(id)));
+        public ColorStateList GetColorStateList(int id) => ColorStateList.ValueOf(GetColor(id));
 
         public Drawable GetDrawable(int id) => new ColorDrawable(Android.Graphics.Color.Transparent);
 
