@@ -10,7 +10,7 @@ namespace NordeRo.GlobalBooker.CustomControl
 		int _width;
 		int _height;
 		/// <summary>
-		/// A resource id default, not a colour value, used when no fillColor attribute is given.
+		/// A resource id default, resolved to a colour value in Init when no fillColor attribute is given.
 		/// </summary>
 		int _fillColor = Resource.Color.shareAppImageFillColor;
 
@@ -59,7 +59,7 @@ namespace NordeRo.GlobalBooker.CustomControl
 		{
 			// Load attributes
 			var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.CircleView, defStyle, 0);
-			_fillColor = a.GetColor(Resource.Styleable.CircleView_fillColor, _fillColor);
+			_fillColor = a.GetColor(Resource.Styleable.CircleView_fillColor, Context.Resources.GetColor(_fillColor).ToArgb());
 			a.Recycle();
 		}
 	}
