@@ -10,8 +10,8 @@ namespace NordeRo.GlobalBooker.CustomControl
 		int _width;
 		int _height;
 		/// <summary>
-		/// The defaults are colour resource ids rather than ARGB values until XML attributes
-		/// replace them.
+		/// The defaults are colour resource ids, resolved to ARGB values in Init before XML
+		/// attributes may replace them.
 		/// </summary>
 		int _fillColor = Resource.Color.iconFillColor;
 		int _innerFillColor = Resource.Color.iconInnerFillColor;   
@@ -52,6 +52,8 @@ namespace NordeRo.GlobalBooker.CustomControl
 		/// </summary>
 		private void Init(IAttributeSet attrs, int defStyle)
 		{
+			_fillColor = Context.Resources.GetColor(_fillColor).ToArgb();
+			_innerFillColor = Context.Resources.GetColor(_innerFillColor).ToArgb();
 			// Load attributes
 			var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.ContactNumberIconView, defStyle, 0);
 			_fillColor = a.GetColor(Resource.Styleable.ContactNumberIconView_fillColor, _fillColor);
