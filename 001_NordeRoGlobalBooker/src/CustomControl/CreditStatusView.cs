@@ -10,8 +10,8 @@ namespace NordeRo.GlobalBooker.CustomControl
 		int _width;
 		int _height;
 		/// <summary>
-		/// Both defaults are resource ids, so an icon drawn without XML attributes uses these raw
-		/// ids as colours.
+		/// Both defaults are resource ids, resolved to colours in Init when no XML attribute
+		/// sets them.
 		/// </summary>
 		int _fillColor = Resource.Color.iconFillColor;
 		int _innerFillColor = Resource.Color.iconInnerFillColor;   
@@ -54,8 +54,8 @@ namespace NordeRo.GlobalBooker.CustomControl
 		{
 			// Load attributes
 			var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.CreditStatusView, defStyle, 0);
-			_fillColor = a.GetColor(Resource.Styleable.CreditStatusView_fillColor, _fillColor);
-			_innerFillColor = a.GetColor(Resource.Styleable.CreditStatusView_innerFillColor, _innerFillColor);
+			_fillColor = a.GetColor(Resource.Styleable.CreditStatusView_fillColor, Context.Resources.GetColor(_fillColor));
+			_innerFillColor = a.GetColor(Resource.Styleable.CreditStatusView_innerFillColor, Context.Resources.GetColor(_innerFillColor));
 			a.Recycle();
 		}
 	}
