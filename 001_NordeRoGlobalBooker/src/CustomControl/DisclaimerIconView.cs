@@ -56,8 +56,8 @@ namespace NordeRo.GlobalBooker.CustomControl
             // Colours resolve from layout attributes, then the theme style named by defStyleAttr,
             // then the field defaults.
             var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.DisclaimerIconView, defStyle, 0);
-            _fillColor = (int)a.GetColor(Resource.Styleable.DisclaimerIconView_fillColor, _fillColor);
-            _innerFillColor = (int)a.GetColor(Resource.Styleable.DisclaimerIconView_innerFillColor, _innerFillColor);
+            _fillColor = (int)a.GetColor(Resource.Styleable.DisclaimerIconView_fillColor, Context.Resources.GetColor(_fillColor).ToArgb());
+            _innerFillColor = (int)a.GetColor(Resource.Styleable.DisclaimerIconView_innerFillColor, Context.Resources.GetColor(_innerFillColor).ToArgb());
             // The pooled TypedArray must not be read after this call.
             a.Recycle();
         }
