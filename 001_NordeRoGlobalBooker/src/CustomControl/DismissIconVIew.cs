@@ -10,7 +10,7 @@ namespace NordeRo.GlobalBooker.CustomControl
 		int _width;
 		int _height;
 		/// <summary>
-		/// Resource id default, used as the colour only when the XML sets no fillColor.
+		/// Resource id default, resolved to a colour when the XML sets no fillColor.
 		/// </summary>
 		int _fillColor = Resource.Color.homeScreenDismissIconColor;
 
@@ -59,7 +59,7 @@ namespace NordeRo.GlobalBooker.CustomControl
 		{
 			// Load attributes
 			var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.DismissView, defStyle, 0);
-			_fillColor = a.GetColor(Resource.Styleable.DismissView_fillColor, _fillColor);
+			_fillColor = a.GetColor(Resource.Styleable.DismissView_fillColor, Context.Resources.GetColor(_fillColor).ToArgb());
 			a.Recycle();
 		}
 	}
