@@ -10,7 +10,7 @@ namespace NordeRo.GlobalBooker.CustomControl
         int _width;
 		int _height;
 		/// <summary>
-		/// Resource id default until a fillColor attribute overrides it.
+		/// Resource id until Init resolves it to a colour or a fillColor attribute overrides it.
 		/// </summary>
 		int _fillColor = Resource.Color.homeScreenDownArrowColor;
 
@@ -59,6 +59,7 @@ namespace NordeRo.GlobalBooker.CustomControl
 		{
 			// Load attributes
 			var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.DownArrowView, defStyle, 0);
+			_fillColor = Context.Resources.GetColor(Resource.Color.homeScreenDownArrowColor).ToArgb();
 			_fillColor = a.GetColor(Resource.Styleable.DownArrowView_fillColor, _fillColor);
 			a.Recycle();
 		}
