@@ -57,8 +57,8 @@ namespace NordeRo.GlobalBooker.CustomControl
             // A theme style passed as defStyleAttr can override the colours. Explicit layout
             // attributes still win over it.
             var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.EmailShareView, defStyle, 0);
-            _fillColor = (int)a.GetColor(Resource.Styleable.EmailShareView_fillColor, _fillColor);
-            _shareFillColor = (int)a.GetColor(Resource.Styleable.EmailShareView_shareFillColor, _shareFillColor);
+            _fillColor = (int)a.GetColor(Resource.Styleable.EmailShareView_fillColor, (int)Context.Resources.GetColor(_fillColor));
+            _shareFillColor = (int)a.GetColor(Resource.Styleable.EmailShareView_shareFillColor, (int)Context.Resources.GetColor(_shareFillColor));
             // Returned to the pool. Reading the array after this is not allowed.
             a.Recycle();
         }
