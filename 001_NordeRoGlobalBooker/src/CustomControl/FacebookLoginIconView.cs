@@ -55,8 +55,8 @@ namespace NordeRo.GlobalBooker.CustomControl
         {
             // Layout attributes override the theme style. Missing entries keep the field values.
             var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.FacebookLoginIconView, defStyle, 0);
-            _textColor = (int)a.GetColor(Resource.Styleable.FacebookLoginIconView_textColor, _textColor);
-            _buttonColor = (int)a.GetColor(Resource.Styleable.FacebookLoginIconView_buttonColor, _buttonColor);
+            _textColor = (int)a.GetColor(Resource.Styleable.FacebookLoginIconView_textColor, (int)Context.Resources.GetColor(_textColor));
+            _buttonColor = (int)a.GetColor(Resource.Styleable.FacebookLoginIconView_buttonColor, (int)Context.Resources.GetColor(_buttonColor));
             // The pooled TypedArray is returned after both reads.
             a.Recycle();
         }
