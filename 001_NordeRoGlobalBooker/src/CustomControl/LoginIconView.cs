@@ -51,10 +51,10 @@ namespace NordeRo.GlobalBooker.CustomControl
 
         private void Init(IAttributeSet attrs, int defStyle)
         {
-            // A missing fillColor attribute keeps the field default. No fallback style resource is
+            // A missing fillColor attribute uses the loginIconFillColor colour resource. No fallback style resource is
             // set.
             var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.LoginIconView, defStyle, 0);
-            _fillColor = (int)a.GetColor(Resource.Styleable.LoginIconView_fillColor, _fillColor);
+            _fillColor = (int)a.GetColor(Resource.Styleable.LoginIconView_fillColor, (int)Context.Resources.GetColor(_fillColor));
             // Released to the pool, so the array must not be used afterwards.
             a.Recycle();
         }
