@@ -57,8 +57,8 @@ namespace NordeRo.GlobalBooker.CustomControl
             // Attributes come from the MessageShareView styleable. defStyleRes 0 means no built-in
             // fallback style.
             var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.MessageShareView, defStyle, 0);
-            _fillColor = (int)a.GetColor(Resource.Styleable.MessageShareView_fillColor, _fillColor);
-            _shareFillColor = (int)a.GetColor(Resource.Styleable.MessageShareView_shareFillColor, _shareFillColor);
+            _fillColor = (int)a.GetColor(Resource.Styleable.MessageShareView_fillColor, (int)Context.Resources.GetColor(_fillColor));
+            _shareFillColor = (int)a.GetColor(Resource.Styleable.MessageShareView_shareFillColor, (int)Context.Resources.GetColor(_shareFillColor));
             // The TypedArray must be released only after both reads.
             a.Recycle();
         }
