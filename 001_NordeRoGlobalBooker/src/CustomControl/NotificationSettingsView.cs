@@ -10,8 +10,8 @@ namespace NordeRo.GlobalBooker.CustomControl
 		int _width;
 		int _height;
 		/// <summary>
-		/// This holds a resource id, not a colour; it becomes an ARGB colour only if the styled
-		/// attribute is set.
+		/// This starts as a resource id and is resolved to an ARGB colour in Init; the styled
+		/// attribute overrides it when set.
 		/// </summary>
 		int _fillColor = Resource.Color.iconFillColor;
 		int _innerFillColor = Resource.Color.iconInnerFillColor;   
@@ -53,6 +53,8 @@ namespace NordeRo.GlobalBooker.CustomControl
 		/// </summary>
 		private void Init(IAttributeSet attrs, int defStyle)
 		{
+			_fillColor = Context.Resources.GetColor(_fillColor).ToArgb();
+			_innerFillColor = Context.Resources.GetColor(_innerFillColor).ToArgb();
 			// Load attributes
 			var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.NotificationSettingsView, defStyle, 0);
 			_fillColor = a.GetColor(Resource.Styleable.NotificationSettingsView_fillColor, _fillColor);
