@@ -53,10 +53,10 @@ namespace NordeRo.GlobalBooker.CustomControl
 
         private void Init(IAttributeSet attrs, int defStyle)
         {
-            // Reads the OrView styleable. Each attribute falls back to its field's current value.
+            // Reads the OrView styleable. Each attribute falls back to the colour resource its field names.
             var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.OrView, defStyle, 0);
-            _textColor = (int)a.GetColor(Resource.Styleable.OrView_textColor, _textColor);
-            _viewColor = (int)a.GetColor(Resource.Styleable.OrView_viewColor, _viewColor);
+            _textColor = (int)a.GetColor(Resource.Styleable.OrView_textColor, (int)Context.Resources.GetColor(_textColor));
+            _viewColor = (int)a.GetColor(Resource.Styleable.OrView_viewColor, (int)Context.Resources.GetColor(_viewColor));
             // The TypedArray is released after both colours are read.
             a.Recycle();
         }
