@@ -55,8 +55,8 @@ namespace NordeRo.GlobalBooker.CustomControl
         {
             // Reads the PromocodeIconView styleable. defStyleRes 0 means no fallback style.
             var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.PromocodeIconView, defStyle, 0);
-            _fillColor = (int)a.GetColor(Resource.Styleable.PromocodeIconView_fillColor, _fillColor);
-            _innerFillColor = (int)a.GetColor(Resource.Styleable.PromocodeIconView_innerFillColor, _innerFillColor);
+            _fillColor = (int)a.GetColor(Resource.Styleable.PromocodeIconView_fillColor, Context.Resources.GetColor(_fillColor).ToArgb());
+            _innerFillColor = (int)a.GetColor(Resource.Styleable.PromocodeIconView_innerFillColor, Context.Resources.GetColor(_innerFillColor).ToArgb());
             // The TypedArray is released only after both colours are read.
             a.Recycle();
         }
