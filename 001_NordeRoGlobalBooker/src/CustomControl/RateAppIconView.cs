@@ -54,8 +54,8 @@ namespace NordeRo.GlobalBooker.CustomControl
         {
             // Reads the RateAppIconView styleable. Absent entries keep the field defaults.
             var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.RateAppIconView, defStyle, 0);
-            _fillColor = (int)a.GetColor(Resource.Styleable.RateAppIconView_fillColor, _fillColor);
-            _innerFillColor = (int)a.GetColor(Resource.Styleable.RateAppIconView_innerFillColor, _innerFillColor);
+            _fillColor = (int)a.GetColor(Resource.Styleable.RateAppIconView_fillColor, (int)Context.Resources.GetColor(_fillColor));
+            _innerFillColor = (int)a.GetColor(Resource.Styleable.RateAppIconView_innerFillColor, (int)Context.Resources.GetColor(_innerFillColor));
             // The pooled TypedArray is returned here and must not be read again.
             a.Recycle();
         }
