@@ -52,7 +52,7 @@ namespace NordeRo.GlobalBooker.CustomControl
 		{
 			// Load attributes
 			var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.RidePayView, defStyle, 0);
-			_fillColor = a.GetColor(Resource.Styleable.RidePayView_fillColor, _fillColor);
+			_fillColor = a.GetColor(Resource.Styleable.RidePayView_fillColor, Context.Resources.GetColor(_fillColor));
 			a.Recycle();
 		}
 	}
