@@ -55,10 +55,10 @@ namespace NordeRo.GlobalBooker.CustomControl
 
         private void Init(IAttributeSet attrs, int defStyle)
         {
-            // Each missing attribute falls back to the value the field already holds.
+            // Each missing attribute falls back to the colour of the resource the field already holds.
             var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.SearchView, defStyle, 0);
-            _fillColor = (int)a.GetColor(Resource.Styleable.SearchView_fillColor, _fillColor);
-            _innerFillColor = (int)a.GetColor(Resource.Styleable.SearchView_innerFillColor, _innerFillColor);
+            _fillColor = (int)a.GetColor(Resource.Styleable.SearchView_fillColor, Context.Resources.GetColor(_fillColor).ToArgb());
+            _innerFillColor = (int)a.GetColor(Resource.Styleable.SearchView_innerFillColor, Context.Resources.GetColor(_innerFillColor).ToArgb());
             // The TypedArray is released once both colours are read.
             a.Recycle();
         }
