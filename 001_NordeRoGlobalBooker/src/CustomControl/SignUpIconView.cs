@@ -57,7 +57,7 @@ namespace NordeRo.GlobalBooker.CustomControl
             var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.SignupIconView, defStyle, 0);
             // Any fillColor attribute replaces the field initializer's value, which is only the
             // fallback.
-            _fillColor = a.GetColor(Resource.Styleable.SignupIconView_fillColor, _fillColor);
+            _fillColor = a.GetColor(Resource.Styleable.SignupIconView_fillColor, Context.Resources.GetColor(_fillColor));
 
             // TypedArray must be recycled once the values are read.
             a.Recycle();
