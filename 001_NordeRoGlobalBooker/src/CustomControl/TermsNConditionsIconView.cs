@@ -56,8 +56,8 @@ namespace NordeRo.GlobalBooker.CustomControl
             // Reads the TermsNConditionsIconView styleable with defStyleAttr and no default style
             // resource.
             var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.TermsNConditionsIconView, defStyle, 0);
-            _fillColor = (int)a.GetColor(Resource.Styleable.TermsNConditionsIconView_fillColor, _fillColor);
-            _innerFillColor = (int)a.GetColor(Resource.Styleable.TermsNConditionsIconView_innerFillColor, _innerFillColor);
+            _fillColor = (int)a.GetColor(Resource.Styleable.TermsNConditionsIconView_fillColor, (int)Context.Resources.GetColor(_fillColor));
+            _innerFillColor = (int)a.GetColor(Resource.Styleable.TermsNConditionsIconView_innerFillColor, (int)Context.Resources.GetColor(_innerFillColor));
             // The TypedArray is released once both values are read.
             a.Recycle();
         }
