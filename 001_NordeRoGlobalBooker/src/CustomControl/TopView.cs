@@ -74,7 +74,7 @@ namespace NordeRo.GlobalBooker.CustomControl
             // Any fillColor attribute replaces the field initializer's value, which is only the
             // fallback.
             var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.TopView, defStyle, 0);
-            _fillColor = a.GetColor(Resource.Styleable.TopView_fillColor, _fillColor);
+            _fillColor = a.GetColor(Resource.Styleable.TopView_fillColor, Context.Resources.GetColor(_fillColor).ToArgb());
 
             a.Recycle();
         }
