@@ -54,7 +54,10 @@ namespace NordeRo.GlobalBooker.CustomControl
 
         private void Init(IAttributeSet attrs, int defStyle)
         {
-            // Each attribute that is present overrides its own field initializer. The two colours
+            _fillColor = Context.Resources.GetColor(Resource.Color.iconFillColor).ToArgb();
+            _innerFillColor = Context.Resources.GetColor(Resource.Color.iconInnerFillColor).ToArgb();
+
+            // Each attribute that is present overrides its own default colour. The two colours
             // are resolved independently.
             var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.UserIconView, defStyle, 0);
             _fillColor = a.GetColor(Resource.Styleable.UserIconView_fillColor, _fillColor);
