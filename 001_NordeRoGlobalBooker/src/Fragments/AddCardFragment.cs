@@ -412,12 +412,11 @@ namespace NordeRo.GlobalBooker.Fragments
                 };
             }
 
-            // The button path skips validation because EnableButton only enables the button once
-            // expiry, CVV, name and profile name pass. The card number itself is checked in the
-            // TextChanged handler.
+            // The button path runs full validation, because EnableButton only checks expiry, CVV,
+            // name and profile name and does not recheck the card number.
             _btnSave.Click += (sender, args) =>
             {
-                SaveCard(true, false);
+                SaveCard(true);
             };
 
             _progressBar = view.FindViewById<ProgressBar>(Resource.Id.progressBar);
