@@ -128,8 +128,8 @@ namespace NordeRo.GlobalBooker.Fragments
 				{
 					var routingService = NordeRo.GlobalBooker.Models.GlobalBookerModel.Instance.RoutingService;
 
-					// The callback can arrive after OnCreateView, and it reads Activity and
-					// _llBookingDetails, both of which exist only once the view is created.
+					// The callback can arrive before OnCreateView or after detach, so it reads
+					// _llBookingDetails only when the view has been created.
 					routingService.GetDirections(booking.Pickup.Address.GEOLocation, booking.Destination.Address.GEOLocation, (System.String routeResponse) =>
 					{
 						if (!string.IsNullOrWhiteSpace(routeResponse))
@@ -164,11 +164,11 @@ namespace NordeRo.GlobalBooker.Fragments
 
 									_bookingRoute.Geodesic(true);
 
-									_bookingRoute.InvokeColor(ContextCompat.GetColor(Activity, Resource.Color.routeColor));
+									_bookingRoute.InvokeColor(ContextCompat.GetColor(Android.App.Application.Context, Resource.Color.routeColor));
 
 									// The route is drawn immediately only while the details panel
 									// is hidden. Otherwise ShowHideDetails(true) draws it later.
-									if (_llBookingDetails.Visibility == ViewStates.Gone)
+									if (_llBookingDetails?.Visibility == ViewStates.Gone)
 									{
 										ShowRoute();
 									}
@@ -1124,7 +1124,7 @@ namespace NordeRo.GlobalBooker.Fragments
 
 				if (_map != null)
 				{
-					if (_booking?.Destination != null && _destinationMarker == null)
+					if (_booking?.Destination?.Address?.GEOLocation?.IsValidLocation() == true && _destinationMarker == null)
 					{
 						var dropOffMarkerOptions = new Android.Gms.Maps.Model.MarkerOptions();
 						dropOffMarkerOptions.SetPosition(new Android.Gms.Maps.Model.LatLng(_booking.Destination.Address.GEOLocation.Latitude, _booking.Destination.Address.GEOLocation.Longitude));
@@ -1577,11 +1577,11 @@ namespace NordeRo.GlobalBooker.Fragments
 			{
 				Activity?.RunOnUiThread(() =>
 				{
-					// The rationale snackbar stays until tapped, then asks through the activity.
-					// The result then arrives at the activity.
+					// The rationale snackbar stays until tapped, then asks through the fragment.
+					// The result then arrives at OnRequestPermissionsResult below.
 					Snackbar.Make(_rootLayout, Resource.String.enable_contact_permission, Snackbar.LengthIndefinite).SetAction(Resource.String.ok, delegate (View a)
 				   {
-					   Android.Support.V4.App.ActivityCompat.RequestPermissions(Activity, new[] { Android.Manifest.Permission.ReadContacts }, RcLastContactPermissionCheck);
+					   RequestPermissions(new[] { Android.Manifest.Permission.ReadContacts }, RcLastContactPermissionCheck);
 				   }).Show();
 				});
 			}
