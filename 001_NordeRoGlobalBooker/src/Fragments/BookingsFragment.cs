@@ -124,12 +124,12 @@ namespace NordeRo.GlobalBooker.Fragments
 
         private void OnBookingHistoryChanged(object sender, EventArgs e)
         {
-            BindBookings();
+            Activity?.RunOnUiThread(() => BindBookings());
         }
 
         private void OnActiveBookingsChanged(object sender, EventArgs e)
         {
-            BindBookings(true);
+            Activity?.RunOnUiThread(() => BindBookings(true));
         }
 
         /// <summary>
