@@ -31,16 +31,24 @@ namespace NordeRo.GlobalBooker.Fragments.BottomSheetDialogFragments
             _addressSelectionCheckHandler = new Android.OS.Handler();
             _addressSelectionCheckRunnable = new Java.Lang.Runnable(CheckActiveFragment);
 
-            // The handler is a lambda that is never removed, so the singleton keeps this instance
-            // alive and can call Dismiss on it after it has gone.
-            Managers.FragmentsManager.Instance.OnAddressActivityFragment += (object sender, EventArgs args) =>
-            {
-                Dismiss();
-            };
+            // The handler is removed in OnDestroy, so the singleton does not keep this instance
+            // alive or call Dismiss on it after it has gone.
+            Managers.FragmentsManager.Instance.OnAddressActivityFragment += HandleAddressActivityFragment;
 
             // Posted 100 ms later rather than run here, so the close happens on the main looper
             // after construction, not inside the constructor.
             _addressSelectionCheckHandler.PostDelayed(_addressSelectionCheckRunnable, 100);
+        }
+
+        private void HandleAddressActivityFragment(object sender, EventArgs args)
+        {
+            Dismiss();
+        }
+
+        public override void OnDestroy()
+        {
+            Managers.FragmentsManager.Instance.OnAddressActivityFragment -= HandleAddressActivityFragment;
+            base.OnDestroy();
         }
 
         private void CheckActiveFragment()
