@@ -57,11 +57,11 @@ namespace NordeRo.GlobalBooker.Fragments.BottomSheetDialogFragments
             _countryPicker.DescendantFocusability = DescendantFocusability.Blocksdescendants;
             _countryPicker.ValueChanged += (object sender, ValueChangeEventArgs args) =>
             {
-                // Entries are "flag name". Removing the first space-separated token leaves the
-                // name with its leading space, so " France" is returned, not "France".
+                // Entries are "flag name". Everything after the first space is the name, so
+                // "France" is returned.
                 var separated = _countries[args.NewVal].Split(' ');
                 var selection = _countries[args.NewVal];
-                _currentSelection = selection?.Replace(separated[0], "");
+                _currentSelection = selection?.Substring(selection.IndexOf(' ') + 1);
             };
 
             BindCountryPicker();
