@@ -79,10 +79,9 @@ namespace NordeRo.GlobalBooker.Fragments.BottomSheetDialogFragments
                             selectedDate.Year, selectedDate.Month, selectedDate.Day,
                             localDateTime.Hour, localDateTime.Minute, 0,DateTimeKind.Unspecified);
                         var utcTime = Utils.Utils.Instance.GetUtcTime(_timeZone, localDateTimeSelected);
-                        // Only the UTC date is taken from the conversion, while the previous UTC
-                        // hour and minute are kept. This keeps the original clock time when the
-                        // zone offset doesn't move the day across midnight.
-                        _selectedDateTime = new DateTime(utcTime.Year,  utcTime.Month, utcTime.Day, _selectedDateTime.Value.Hour, _selectedDateTime.Value.Minute, 0, DateTimeKind.Utc);
+                        // The whole converted UTC value is taken, so the local clock time is
+                        // kept even when the zone offset differs on the new day.
+                        _selectedDateTime = new DateTime(utcTime.Year,  utcTime.Month, utcTime.Day, utcTime.Hour, utcTime.Minute, 0, DateTimeKind.Utc);
                         Activity?.RunOnUiThread(() =>
                         {
                             _btnDateSelection.Text = Utils.Utils.Instance.HomeScreenDate(_timeZone, _selectedDateTime.Value);
