@@ -73,14 +73,14 @@ namespace NordeRo.GlobalBooker.Fragments.BottomSheetDialogFragments
                     if (selectedDate.Day != localDateTime.Day || selectedDate.Month != localDateTime.Month || selectedDate.Year != localDateTime.Year)
                     {
                         // The new day is combined with the old local hour and minute, then
-                        // converted to UTC to find the UTC date.
+                        // converted to UTC.
                         var localDateTimeSelected = new DateTime(
                             selectedDate.Year, selectedDate.Month, selectedDate.Day,
                             localDateTime.Hour, localDateTime.Minute, 0, DateTimeKind.Unspecified);
                         var utcTime = Utils.Utils.Instance.GetUtcTime(_timeZone, localDateTimeSelected);
-                        // Only the UTC date is taken from the conversion, while the old UTC hour
-                        // and minute are kept.
-                        _scheduledDateTime = new DateTime(utcTime.Year, utcTime.Month, utcTime.Day, _scheduledDateTime.Value.Hour, _scheduledDateTime.Value.Minute, 0, DateTimeKind.Utc);
+                        // The whole converted UTC time is kept, so the local hour and minute stay
+                        // the same across an offset change.
+                        _scheduledDateTime = utcTime;
                         Activity?.RunOnUiThread(() =>
                         {
                             _btnDateSelection.Text = Utils.Utils.Instance.HomeScreenDate(_timeZone, _scheduledDateTime.Value);
