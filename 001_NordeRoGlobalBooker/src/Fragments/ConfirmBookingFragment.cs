@@ -97,12 +97,12 @@ namespace NordeRo.GlobalBooker.Fragments
 								}
 								_bookingRoute.Add(new LatLng((_booking?.Destination?.Address?.GEOLocation?.Latitude).Value, (_booking?.Destination?.Address?.GEOLocation?.Longitude).Value));
 								_bookingRoute.Geodesic(true);
-								_bookingRoute.InvokeColor(ContextCompat.GetColor(Activity, Resource.Color.routeColor));
+								_bookingRoute.InvokeColor(ContextCompat.GetColor(Android.App.Application.Context, Resource.Color.routeColor));
 								// This callback can arrive before OnCreateView has set
 								// _llBookingDetails, or after the fragment is detached and
 								// Activity is null; the route is only drawn at once when the
 								// details panel is already hidden.
-								if (_llBookingDetails.Visibility == ViewStates.Gone)
+								if (_llBookingDetails?.Visibility == ViewStates.Gone)
 								{
 									ShowRoute();
 								}
@@ -318,6 +318,8 @@ namespace NordeRo.GlobalBooker.Fragments
 				{
 					// The bottom padding keeps the route clear of the button area when zooming to
 					// its points.
+					if (_map == null)
+						return;
 					_map.SetPadding(0, 0, 0, 45);
 					_route = _map?.AddPolyline(_bookingRoute);
 					ReZoom();
@@ -350,6 +352,10 @@ namespace NordeRo.GlobalBooker.Fragments
 				return;
 			}
 			_map = googleMap;
+			if (_hideDetails)
+			{
+				ShowRoute();
+			}
 			googleMap.UiSettings.CompassEnabled = false;
 			googleMap.UiSettings.RotateGesturesEnabled = false;
 			googleMap.UiSettings.ScrollGesturesEnabled = false;
@@ -706,7 +712,7 @@ namespace NordeRo.GlobalBooker.Fragments
 				{
 					// When outside verification failed and a second payment method exists, the
 					// user is offered a retry with that method.
-					if (externalVerificationFailed && _booking?.CoPaymentMethod != BookingPaymentMethod.None)
+					if (externalVerificationFailed && _booking?.CoPaymentMethod != null && _booking.CoPaymentMethod != BookingPaymentMethod.None)
 					{
 						var paymentMethodType = _fleetServiceSettings?.PaymentMethodDescription((_booking?.CoPaymentMethod).Value);
 						if (string.IsNullOrWhiteSpace(paymentMethodType))
