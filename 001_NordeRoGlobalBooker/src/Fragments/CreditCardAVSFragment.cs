@@ -39,6 +39,10 @@ namespace NordeRo.GlobalBooker.Fragments
 
         AVSAddressDetails _addressDetails;
 
+        public CreditCardAVSFragment() : this(null, null)
+        {
+        }
+
         public CreditCardAVSFragment(AVSAddressDetails addressDetails, Action<AVSAddressDetails, CreditCardAVSFragment> callbackAction)
         {
             // Works on a copy so edits made here never reach the caller's object unless Save hands
