@@ -47,9 +47,10 @@ namespace NordeRo.GlobalBooker.Fragments.DialogFragments {
                         } else if (args.HourOfDay == _minTime.Hour) {
                             if (args.Minute < _minTime.Minute) {
                                 // When the minimum hour is chosen, a minute below the minimum
-                                // restores the previous minute. For example, with a minimum of
+                                // restores the previous minute, or the minimum minute if the
+                                // previous one is also below it. For example, with a minimum of
                                 // 14:30, choosing 14:10 reverts to the earlier minute.
-                                _timePicker.Minute = _localTime.Minute;
+                                _timePicker.Minute = Math.Max(_localTime.Minute, _minTime.Minute);
                             }
                         }
                     }
