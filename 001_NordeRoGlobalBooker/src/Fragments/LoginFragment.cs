@@ -31,6 +31,10 @@ namespace NordeRo.GlobalBooker.Fragments
         private Button _loginButton;
         private ProgressBar _progressBar;
 
+        public LoginFragment()
+        {
+        }
+
         public LoginFragment(Action<bool> onDone, Action<LoginFragment> onBack)
         {
             _onDoneAction = onDone;
