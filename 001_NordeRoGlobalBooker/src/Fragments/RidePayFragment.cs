@@ -187,7 +187,7 @@ namespace NordeRo.GlobalBooker.Fragments
                 bool shouldAddCard = true;
                 // The proposed card is used directly when its provider identifier matches any
                 // active gateway.
-                foreach (PaymentGatewaySettings gateway in model.HomeServiceDetails?.PaymentGateways?.Where(pg => pg.IsActive))
+                foreach (PaymentGatewaySettings gateway in model.HomeServiceDetails?.PaymentGateways?.Where(pg => pg.IsActive) ?? Enumerable.Empty<PaymentGatewaySettings>())
                 {
                     if (ridePaycard?.ProviderIdentifier == gateway.Identifier)
                     {
