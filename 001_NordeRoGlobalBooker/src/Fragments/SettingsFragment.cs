@@ -131,10 +131,9 @@ namespace NordeRo.GlobalBooker.Fragments
                                 if (string.IsNullOrWhiteSpace(errorMessage))
                                 {
                                     MessageDisplayManager.Instance.DisplayAlertBox(Resources.GetString(Resource.String.booking_settings), Resources.GetString(Resource.String.settings_change_success), this.Activity, false, null);
-                                    // After success the field points at the model's own instance
-                                    // rather than a clone. Later edits in this screen then change
-                                    // the shared model object directly.
-                                    _homeBookingDefaults = GlobalBookerModel.Instance.HomeBookingDefaults;
+                                    // After success the field gets a fresh clone of the model's
+                                    // instance, so later edits stay local until the next save.
+                                    _homeBookingDefaults = GlobalBookerModel.Instance.HomeBookingDefaults?.Clone() as CustomerBookingDefaults;
                                     _homeSettingsAdapter.NotifyDataSetChanged();
                                 }
                                 else
@@ -162,7 +161,7 @@ namespace NordeRo.GlobalBooker.Fragments
                                 if (string.IsNullOrWhiteSpace(errorMessage))
                                 {
                                     MessageDisplayManager.Instance.DisplayAlertBox(Resources.GetString(Resource.String.booking_settings), Resources.GetString(Resource.String.settings_change_success), this.Activity, false, null);
-                                    _roamingBookingDefaults = GlobalBookerModel.Instance.RoamingBookingDefaults;
+                                    _roamingBookingDefaults = GlobalBookerModel.Instance.RoamingBookingDefaults?.Clone() as CustomerBookingDefaults;
                                     _roamingSettingsAdapter.NotifyDataSetChanged();
                                 }
                                 else
@@ -199,9 +198,8 @@ namespace NordeRo.GlobalBooker.Fragments
                         }
                         else 
                         {
-                            // The failure dialog opens only when errorMessage is blank, so a
-                            // failure that carries a message shows nothing.
-                            if (string.IsNullOrWhiteSpace(errorMessage)) 
+                            // The failure dialog opens only when errorMessage is not blank.
+                            if (!string.IsNullOrWhiteSpace(errorMessage)) 
                             {
                                 new LORRIRIAAlertDialogFragment(Resources.GetString(Resource.String.notification_settings_update_failed), errorMessage, null).Show(FragmentManager, "Notification Settings Update Failed Dialog");
                             }
