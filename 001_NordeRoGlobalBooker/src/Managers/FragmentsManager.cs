@@ -376,12 +376,23 @@ namespace NordeRo.GlobalBooker.Managers
                 transaction?.SetTransition(FragmentTransaction.TransitFragmentFade);
                 transaction?.CommitAllowingStateLoss();
 
-                // Runs before the push, so it pops the previous top entry, which is expected to be
-                // fragmentToRemove.
-                if (fragmentToRemove != null)
+                // The new fragment goes beneath the previous top entry, which is expected to be
+                // fragmentToRemove, so the removal pops that entry without emptying the stack.
+                if (fragmentToRemove != null &&
+                    ActivityFragmentBackStack.TryGetValue(activity, out var current) && current?.Count > 0)
+                {
+                    var top = current.Pop();
+                    current.Push(fragment);
+                    current.Push(top);
                     RemoveFragment(activity, fragmentToRemove, true, false);
+                }
+                else
+                {
+                    if (fragmentToRemove != null)
+                        RemoveFragment(activity, fragmentToRemove, true, false);
 
-                AddToBackStack(activity, fragment);
+                    AddToBackStack(activity, fragment);
+                }
 
                 // Tells HomeActivity listeners that home is covered once more than its root
                 // fragment is stacked.
