@@ -30,9 +30,9 @@ namespace NordeRo.GlobalBooker.Managers
 
         public bool IsValidFullName(string name)
         {
-            // Inside the brackets "'-+" is a range from apostrophe to plus, so it also admits
-            // parentheses and asterisk, along with letters, digits, underscore and space.
-            return !string.IsNullOrWhiteSpace(name) && Regex.IsMatch(name, @"^[a-z0-9""'-+_ ']{1,100}$",
+            // Inside the brackets the hyphen is escaped, so only letters, digits, quotes,
+            // apostrophes, hyphens, plus, underscore and space are admitted.
+            return !string.IsNullOrWhiteSpace(name) && Regex.IsMatch(name, @"^[a-z0-9""'\-+_ ']{1,100}$",
                 RegexOptions.IgnoreCase, TimeSpan.FromMilliseconds(250));
         }
 
