@@ -88,7 +88,7 @@ namespace NordeRo.GlobalBooker.Models
                 // Without a Place, AdminLevel1 is preferred over AdminLevel2, and Locality1 is put
                 // in front of it only when a street line exists.
                 var addressLine2 = !string.IsNullOrWhiteSpace(Place)
-                                       ? !FullTextAddress.Contains(Place) ? FullTextAddress : FullTextAddress.Replace(Place, "")
+                                       ? FullTextAddress?.Contains(Place) != true ? FullTextAddress : FullTextAddress.Replace(Place, "")
                                        : string.IsNullOrWhiteSpace(StreetAddress)
                                            ? string.IsNullOrWhiteSpace(AdminLevel1)
                                                  ? AdminLevel2
