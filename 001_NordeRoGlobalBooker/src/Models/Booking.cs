@@ -713,9 +713,13 @@ namespace NordeRo.GlobalBooker.Models
 
         public bool Equals(Booking other)
         {
-            // Two bookings are equal when their Identifier values are equal. BkIdentifier and the
-            // other fields are not compared.
-            return Identifier.Equals(other.Identifier);
+            // Two bookings are equal when their Identifier values are equal; one without an
+            // Identifier equals only itself. BkIdentifier and the other fields are not compared.
+            if (ReferenceEquals(other, null))
+            {
+                return false;
+            }
+            return Identifier?.Equals(other.Identifier) ?? ReferenceEquals(this, other);
         }
 
         public object Clone()
