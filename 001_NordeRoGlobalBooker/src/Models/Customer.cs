@@ -45,9 +45,8 @@ namespace NordeRo.GlobalBooker.Models
                 IsDebugModeActive = customerDetails.IsDebugModeActive;
                 TermsAndConditionsAccepted = customerDetails.TNCAccepted;
                 RevalidateAccount = customerDetails.RevalidateAccount;
-                // This assigns the property to itself, so CashOnlyEnabled stays false when a new
-                // object is built.
-                CashOnlyEnabled = CashOnlyEnabled;
+                // CashOnlyEnabled is taken from the details when a new object is built.
+                CashOnlyEnabled = customerDetails.CashOnlyEnabled;
             }
         }
 
@@ -83,8 +82,8 @@ namespace NordeRo.GlobalBooker.Models
                 IsDebugModeActive = customerDetails.IsDebugModeActive;
                 TermsAndConditionsAccepted = customerDetails.TNCAccepted;
                 RevalidateAccount = customerDetails.RevalidateAccount;
-                // A self-assignment, so the stored CashOnlyEnabled value is left unchanged.
-                CashOnlyEnabled = CashOnlyEnabled;
+                // The stored CashOnlyEnabled value is taken from the details.
+                CashOnlyEnabled = customerDetails.CashOnlyEnabled;
                 t.Commit();
             }
         }
