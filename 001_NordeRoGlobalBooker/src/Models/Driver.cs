@@ -46,7 +46,7 @@ namespace NordeRo.GlobalBooker.Models {
 			this.DriverIdentifier = driver.DriverIdentifier?.Clone() as string;
 			this.AverageRating = driver.AverageRating;
 			this.DriverNumber = driver.DriverNumber;
-			if (isDifferentDriver && this.DriverPhoto != null) this.DriverPhoto = driver.DriverPhoto?.Clone() as byte[];
+			if (isDifferentDriver || this.DriverPhoto == null) this.DriverPhoto = driver.DriverPhoto?.Clone() as byte[];
 			this.DriverTaxiLicenceNumber = driver.DriverTaxiLicenceNumber?.Clone() as string;
 			
 		}
