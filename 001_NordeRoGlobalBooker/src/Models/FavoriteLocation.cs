@@ -36,6 +36,7 @@ namespace NordeRo.GlobalBooker.Models {
             favoriteLocation.Name = this.Name?.Clone() as string;
             favoriteLocation.Address = this.Address?.Clone() as Address;
             favoriteLocation.PlaceID = this.PlaceID;
+            favoriteLocation.IsHome = this.IsHome;
 
             return favoriteLocation;
         }
@@ -70,7 +71,6 @@ namespace NordeRo.GlobalBooker.Models {
             unchecked {
                 int hashCode = (this.Identifier != null ? this.Identifier.GetHashCode() : 0);
                 hashCode = (hashCode * 397) ^ (this.Name != null ? this.Name.GetHashCode() : 0);
-		        hashCode = (hashCode * 397) ^ (this.Address != null ? this.Address.GetHashCode() : 0);
 		return hashCode;
             }
         }
