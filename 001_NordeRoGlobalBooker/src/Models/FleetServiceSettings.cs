@@ -194,7 +194,7 @@ namespace NordeRo.GlobalBooker.Models
 				if (PaymentMethods == null)
 					PaymentMethods = new List<BookingPaymentMethod>();
 
-				PaymentMethods.Add(paymentMethod);
+				PaymentMethodsInt.Add((int)paymentMethod);
 			}
 
 			DefaultPaymentMethod = fleetServiceSettings.DefaultPaymentMethod;
