@@ -117,8 +117,8 @@ namespace NordeRo.GlobalBooker.Networking.GeocodeService.Google
         public bool IsHome { get; set; } = false;
 
         /// <summary>
-        /// The callback runs only when the response has no error message and carries a result. It
-        /// gets null if building the address throws.
+        /// The callback runs when the response has no error message and carries a result. It
+        /// gets null if the query fails or building the address throws.
         /// </summary>
         public async void RetrievePlaceDetail(string placeID, Action<Models.Address> callbackAction)
         {
@@ -130,7 +130,23 @@ namespace NordeRo.GlobalBooker.Networking.GeocodeService.Google
                 Fields = NordeRo.GlobalBooker.Networking.GeocodeService.Google.API.Places.Details.Request.Enums.FieldTypes.Basic
             };
 
-            var response = await GooglePlaces.Details.QueryAsync(request);
+            var failed = false;
+            var response = await GooglePlaces.Details.QueryAsync(request).ContinueWith(t =>
+            {
+                if (t.IsFaulted || t.IsCanceled)
+                {
+                    Console.WriteLine(t.Exception);
+                    failed = true;
+                    return null;
+                }
+                return t.Result;
+            });
+
+            if (failed)
+            {
+                callbackAction?.Invoke(null);
+                return;
+            }
 
             if (string.IsNullOrWhiteSpace(response?.ErrorMessage))
             {
