@@ -89,7 +89,8 @@ namespace NordeRo.GlobalBooker.PaymentServices.BPoint
         {
             // Success needs both a SUCCESS code and a non-blank token. Anything else reports null
             // to the caller.
-            if (args?.response?.ResponseCode == ResponseCode.SUCCESS &&
+            if (args != null && args.Error == null && !args.Cancelled &&
+                args.response?.ResponseCode == ResponseCode.SUCCESS &&
                 !string.IsNullOrWhiteSpace(args?.Result?.Token))
             {
                 _addCardCallbackAction?.Invoke(args.Result.Token);
@@ -108,8 +109,9 @@ namespace NordeRo.GlobalBooker.PaymentServices.BPoint
 
         private void OnDeleteTokenCompleted(object sender, DeleteTokenCompletedEventArgs args)
         {
-            // Unlike the other handlers, this one dereferences args.Result without a null check.
-            _deleteCardCallbackAction?.Invoke(args.Result.ResponseCode == ResponseCode.SUCCESS);
+            // A failed or cancelled call reports false to the caller.
+            _deleteCardCallbackAction?.Invoke(args != null && args.Error == null && !args.Cancelled &&
+                args.Result?.ResponseCode == ResponseCode.SUCCESS);
         }
     }
 }
