@@ -139,8 +139,8 @@ namespace NordeRo.GlobalBooker.PaymentServices.LORRIRIA
 				//Evaluate response
 				var rccir = new RcciResult
 				{
-					ResultStatus = response.ResponseDoc.GetElementsByTagName("Code")[0].InnerText.Trim().ToLower()
-									   .Equals("success")
+					ResultStatus = response.ResponseDoc.GetElementsByTagName("Code")[0]?.InnerText.Trim().ToLower()
+									   .Equals("success") == true
 						? RcciResult.ResultCode.Success
 						: RcciResult.ResultCode.Error,
 					StatusDescription = response.ResponseDoc.GetElementsByTagName("StatusDescription")[0]?.InnerText,
