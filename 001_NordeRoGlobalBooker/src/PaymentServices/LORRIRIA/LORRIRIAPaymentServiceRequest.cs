@@ -114,7 +114,7 @@ namespace NordeRo.GlobalBooker.PaymentServices.LORRIRIA
 
 			try {
 				using (var requestStream = request.GetRequestStream ()) {
-					using (var stream = new StreamWriter (request.GetRequestStream ())) {
+					using (var stream = new StreamWriter (requestStream)) {
 						stream.Write (strRequest);
 						stream.Flush ();
 						stream.Close ();
