@@ -23,13 +23,15 @@ namespace NordeRo.GlobalBooker.Activities
 
             // The manager event is shared by all activities, so only a request naming this one
             // finishes it.
-            FragmentsManager.Instance.OnCallFinish += (sender, activity) =>
+            FragmentsManager.Instance.OnCallFinish += FragmentsManagerOnCallFinish;
+        }
+
+        private void FragmentsManagerOnCallFinish(object sender, object activity)
+        {
+            if (activity == this)
             {
-                if (activity == this)
-                {
-                    Finish();
-                }
-            };
+                Finish();
+            }
         }
 
         protected override void OnResume()
@@ -58,6 +60,7 @@ namespace NordeRo.GlobalBooker.Activities
         {
             GlobalBookerModel.Instance.OnSplitPaymentBookingComplete -= InstanceOnOnSplitPaymentBookingComplete;
             
+            FragmentsManager.Instance.OnCallFinish -= FragmentsManagerOnCallFinish;
             FragmentsManager.Instance.ClearBackStack(this);
             
             base.OnDestroy();

@@ -49,6 +49,7 @@ namespace NordeRo.GlobalBooker.Activities
         {
             base.OnResume();
 
+            GlobalBookerModel.Instance.OnSplitPaymentBookingComplete -= InstanceOnOnSplitPaymentBookingComplete;
             GlobalBookerModel.Instance.OnSplitPaymentBookingComplete += InstanceOnOnSplitPaymentBookingComplete;
 
             // A split booking is shown first and cleared from the model at once, so it shows only
@@ -137,6 +138,7 @@ namespace NordeRo.GlobalBooker.Activities
         {
             GlobalBookerModel.Instance.OnSplitPaymentBookingComplete -= InstanceOnOnSplitPaymentBookingComplete;
             
+            FragmentsManager.Instance.OnCallFinish -= InstanceOnOnCallFinish;
             FragmentsManager.Instance.ClearBackStack(this);
 
             base.OnDestroy();

@@ -22,21 +22,23 @@ namespace NordeRo.GlobalBooker.Activities
             FragmentsManager.Instance.LoadFragment(this, Resource.Id.frameContainer, new BookingsFragment());
 
             // Only finish when the shared finish request names this activity.
-            FragmentsManager.Instance.OnCallFinish += (sender, activity) =>
+            FragmentsManager.Instance.OnCallFinish += FragmentsManagerOnCallFinish;
+        }
+
+        private void FragmentsManagerOnCallFinish(object sender, object activity)
+        {
+            if (activity == this)
             {
-                if (activity == this)
-                {
-                    Finish();
-                }
-            };
+                Finish();
+            }
         }
 
         protected override void OnResume()
         {
             base.OnResume();
             
-            // Added on each resume and removed once on destroy, so repeated resumes stack
-            // handlers.
+            // Removed first so repeated resumes keep one handler; removed in OnDestroy.
+            GlobalBookerModel.Instance.OnSplitPaymentBookingComplete -= InstanceOnOnSplitPaymentBookingComplete;
             GlobalBookerModel.Instance.OnSplitPaymentBookingComplete += InstanceOnOnSplitPaymentBookingComplete;
         }
 
@@ -56,6 +58,7 @@ namespace NordeRo.GlobalBooker.Activities
         {
             GlobalBookerModel.Instance.OnSplitPaymentBookingComplete -= InstanceOnOnSplitPaymentBookingComplete;
             
+            FragmentsManager.Instance.OnCallFinish -= FragmentsManagerOnCallFinish;
             FragmentsManager.Instance.ClearBackStack(this);
             
             base.OnDestroy();

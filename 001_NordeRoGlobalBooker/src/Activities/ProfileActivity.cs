@@ -28,20 +28,23 @@ namespace NordeRo.GlobalBooker.Activities
 
             // The finish request is shared across activities, so only this instance is closed when
             // it is the target.
-            FragmentsManager.Instance.OnCallFinish += (sender, activity) =>
+            FragmentsManager.Instance.OnCallFinish += FragmentsManagerOnCallFinish;
+        }
+
+        private void FragmentsManagerOnCallFinish(object sender, object activity)
+        {
+            if (activity == this)
             {
-                if (activity == this)
-                {
-                    this.Finish();
-                }
-            };
+                this.Finish();
+            }
         }
 
          protected override void OnResume()
         {
             base.OnResume();
 
-            // Subscribed on each resume and removed only in OnDestroy.
+            // Removed first so repeated resumes keep one handler; removed in OnDestroy.
+            GlobalBookerModel.Instance.OnSplitPaymentBookingComplete -= InstanceOnOnSplitPaymentBookingComplete;
             GlobalBookerModel.Instance.OnSplitPaymentBookingComplete += InstanceOnOnSplitPaymentBookingComplete;
         }
 
@@ -60,6 +63,7 @@ namespace NordeRo.GlobalBooker.Activities
         {
             GlobalBookerModel.Instance.OnSplitPaymentBookingComplete -= InstanceOnOnSplitPaymentBookingComplete;
 
+            FragmentsManager.Instance.OnCallFinish -= FragmentsManagerOnCallFinish;
             NordeRo.GlobalBooker.Managers.FragmentsManager.Instance.ClearBackStack(this);
             base.OnDestroy();
         }

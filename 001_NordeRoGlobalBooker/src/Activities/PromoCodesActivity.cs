@@ -29,20 +29,23 @@ namespace NordeRo.GlobalBooker.Activities
             NordeRo.GlobalBooker.Managers.FragmentsManager.Instance.LoadFragment(this, Resource.Id.frameContainer, new PromoCodesFragment());
 
             // Shared finish event; only the matching instance closes itself.
-            FragmentsManager.Instance.OnCallFinish += (sender, activity) =>
+            FragmentsManager.Instance.OnCallFinish += FragmentsManagerOnCallFinish;
+        }
+
+        private void FragmentsManagerOnCallFinish(object sender, object activity)
+        {
+            if (activity == this)
             {
-                if (activity == this)
-                {
-                    this.Finish();
-                }
-            };
+                this.Finish();
+            }
         }
 
         protected override void OnResume()
         {
             base.OnResume();
 
-            // Added on each resume, removed in OnDestroy.
+            // Removed first so repeated resumes keep one handler; removed in OnDestroy.
+            GlobalBookerModel.Instance.OnSplitPaymentBookingComplete -= InstanceOnOnSplitPaymentBookingComplete;
             GlobalBookerModel.Instance.OnSplitPaymentBookingComplete += InstanceOnOnSplitPaymentBookingComplete;
         }
 
@@ -61,6 +64,7 @@ namespace NordeRo.GlobalBooker.Activities
         {
             GlobalBookerModel.Instance.OnSplitPaymentBookingComplete -= InstanceOnOnSplitPaymentBookingComplete;
 
+            FragmentsManager.Instance.OnCallFinish -= FragmentsManagerOnCallFinish;
             NordeRo.GlobalBooker.Managers.FragmentsManager.Instance.ClearBackStack(this);
             base.OnDestroy();
         }

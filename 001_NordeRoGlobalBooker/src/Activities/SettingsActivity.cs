@@ -27,13 +27,15 @@ namespace NordeRo.GlobalBooker.Activities
             NordeRo.GlobalBooker.Managers.FragmentsManager.Instance.LoadFragment(this, Resource.Id.frameContainer, new SettingsFragment());
 
             // OnCallFinish fires for every activity; the check keeps other screens open.
-            FragmentsManager.Instance.OnCallFinish += (sender, activity) =>
+            FragmentsManager.Instance.OnCallFinish += FragmentsManagerOnCallFinish;
+        }
+
+        private void FragmentsManagerOnCallFinish(object sender, object activity)
+        {
+            if (activity == this)
             {
-                if (activity == this)
-                {
-                    this.Finish();
-                }
-            };
+                this.Finish();
+            }
         }
 
         protected override void OnResume()
@@ -59,6 +61,7 @@ namespace NordeRo.GlobalBooker.Activities
         {
             GlobalBookerModel.Instance.OnSplitPaymentBookingComplete -= InstanceOnOnSplitPaymentBookingComplete;
 
+            FragmentsManager.Instance.OnCallFinish -= FragmentsManagerOnCallFinish;
             NordeRo.GlobalBooker.Managers.FragmentsManager.Instance.ClearBackStack(this);
             base.OnDestroy();
         }

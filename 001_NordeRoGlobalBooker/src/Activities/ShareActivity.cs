@@ -28,14 +28,16 @@ namespace NordeRo.GlobalBooker.Activities
 
             // The handler fires for every activity, so it only acts when the finishing activity is
             // this instance.
-            FragmentsManager.Instance.OnCallFinish += (sender, activity) =>
+            FragmentsManager.Instance.OnCallFinish += FragmentsManagerOnCallFinish;
+        }
+
+        private void FragmentsManagerOnCallFinish(object sender, object activity)
+        {
+            // If a OnCallFinish for a fragment is the same as the activity then close the activity
+            if (activity == this)
             {
-                // If a OnCallFinish for a fragment is the same as the activity then close the activity
-                if (activity == this)
-                {
-                    Finish();
-                }
-            };
+                Finish();
+            }
         }
 
         public override bool OnOptionsItemSelected(IMenuItem item)
@@ -58,8 +60,9 @@ namespace NordeRo.GlobalBooker.Activities
         {
             base.OnResume();
 
-            // Subscribed on every resume but removed only in OnDestroy, so each resume adds
-            // another handler to the singleton.
+            // Removed first so repeated resumes keep one handler on the singleton; removed in
+            // OnDestroy.
+            GlobalBookerModel.Instance.OnSplitPaymentBookingComplete -= InstanceOnOnSplitPaymentBookingComplete;
             GlobalBookerModel.Instance.OnSplitPaymentBookingComplete += InstanceOnOnSplitPaymentBookingComplete;
         }
 
@@ -69,6 +72,7 @@ namespace NordeRo.GlobalBooker.Activities
             // activity or calling into it afterwards.
             GlobalBookerModel.Instance.OnSplitPaymentBookingComplete -= InstanceOnOnSplitPaymentBookingComplete;
 
+            FragmentsManager.Instance.OnCallFinish -= FragmentsManagerOnCallFinish;
             FragmentsManager.Instance.ClearBackStack(this);
 
             base.OnDestroy();
