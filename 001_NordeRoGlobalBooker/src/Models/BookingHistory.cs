@@ -129,7 +129,7 @@ namespace NordeRo.GlobalBooker.Models
                 // must be made in all of them.
                 if (booking?.Status == DispatchStatus.PickedUp || booking?.Status == DispatchStatus.Accepted || booking?.Status == DispatchStatus.Dispatched || booking?.Status == DispatchStatus.Pending || booking?.Status == DispatchStatus.Updating)
                 {
-                    if (ActiveBookings?.FirstOrDefault((Booking b) => b.Identifier.Equals(booking.Identifier)) == null)
+                    if (ActiveBookings?.FirstOrDefault((Booking b) => b.Identifier?.Equals(booking.Identifier) == true) == null)
                     {
                         // historyBooking may be an existing entry whose status is older than this
                         // booking's status. Only the status of the incoming booking decides
@@ -168,7 +168,7 @@ namespace NordeRo.GlobalBooker.Models
                     realm.Add(booking);
                 });
             }
-            if (ActiveBookings?.FirstOrDefault((Booking b) => b.Identifier.Equals(booking.Identifier)) == null)
+            if (ActiveBookings?.FirstOrDefault((Booking b) => b.Identifier?.Equals(booking.Identifier) == true) == null)
             {
                 ActiveBookings?.Add(historyBooking);
             }
@@ -209,7 +209,7 @@ namespace NordeRo.GlobalBooker.Models
                         realm.Add(booking);
                     });
                 }
-                if ((booking?.Status == DispatchStatus.PickedUp || booking?.Status == DispatchStatus.Accepted || booking?.Status == DispatchStatus.Dispatched || booking?.Status == DispatchStatus.Pending || booking?.Status == DispatchStatus.Updating) && ActiveBookings?.FirstOrDefault((Booking b) => b.Identifier.Equals(booking.Identifier)) == null)
+                if ((booking?.Status == DispatchStatus.PickedUp || booking?.Status == DispatchStatus.Accepted || booking?.Status == DispatchStatus.Dispatched || booking?.Status == DispatchStatus.Pending || booking?.Status == DispatchStatus.Updating) && ActiveBookings?.FirstOrDefault((Booking b) => b.Identifier?.Equals(booking.Identifier) == true) == null)
                 {
                     ActiveBookings?.Add(historyBooking);
                 }

@@ -59,10 +59,12 @@ namespace NordeRo.GlobalBooker.Models
 
         /// <summary>
         /// Equality uses only Identifier (ordinal) and IsRoaming. SystemID and the references are
-        /// ignored. A null other throws, and GetHashCode is not overridden to match.
+        /// ignored. A null other is not equal, and GetHashCode is not overridden to match.
         /// </summary>
         public bool Equals(BookingIdentifier other)
         {
+            if (other == null)
+                return false;
             if (string.CompareOrdinal(Identifier, other.Identifier) == 0)
             {
                 return IsRoaming == other.IsRoaming;

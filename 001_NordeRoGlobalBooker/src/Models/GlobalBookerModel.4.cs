@@ -665,7 +665,7 @@ namespace NordeRo.GlobalBooker.Models
 
                             lock (_bookingHistoryLock)
                             {
-                                historyBooking = BookingHistory?.ActiveBookings?.FirstOrDefault(b => b.Identifier.Equals(responseData.Booking?.Identifier));
+                                historyBooking = BookingHistory?.ActiveBookings?.FirstOrDefault(b => b.Identifier?.Equals(responseData.Booking?.Identifier) == true);
 
                                 if (historyBooking != null)
                                 {

@@ -104,7 +104,7 @@ namespace NordeRo.GlobalBooker.PaymentServices.BPoint
         private void OnSearchTokensCompleted(object sender, SearchTokensCompletedEventArgs args)
         {
             // The first argument is whether the search succeeded. The second is always true.
-            _checkCardCallbackAction?.Invoke(args?.response?.ResponseCode == ResponseCode.SUCCESS, true);
+            _checkCardCallbackAction?.Invoke(args != null && args.Error == null && !args.Cancelled && args.response?.ResponseCode == ResponseCode.SUCCESS, true);
         }
 
         private void OnDeleteTokenCompleted(object sender, DeleteTokenCompletedEventArgs args)
