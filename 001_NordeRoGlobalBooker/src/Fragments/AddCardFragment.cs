@@ -892,7 +892,7 @@ namespace NordeRo.GlobalBooker.Fragments
                      Snackbar enableCameraPermissionSnackbar = Snackbar.Make(_rootLayout, Resource.String.enable_camera_permission, Snackbar.LengthIndefinite);
                      enableCameraPermissionSnackbar.SetAction(Resource.String.ok, (Android.Views.View view) =>
                      {
-                         ActivityCompat.RequestPermissions(Activity, new string[] { Manifest.Permission.Camera }, RcLastCameraPermissionCheck);
+                         RequestPermissions(new string[] { Manifest.Permission.Camera }, RcLastCameraPermissionCheck);
                      });
                      enableCameraPermissionSnackbar.Show();
                  });

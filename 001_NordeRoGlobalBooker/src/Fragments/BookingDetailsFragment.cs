@@ -211,6 +211,10 @@ namespace NordeRo.GlobalBooker.Fragments
 			}
 
 			_map = googleMap;
+			if (_hideDetails)
+			{
+				ShowRoute();
+			}
 
 			// All gestures start disabled. UpdateUI enables them only for Accepted and PickedUp.
 			googleMap.UiSettings.CompassEnabled = false;
@@ -1285,7 +1289,7 @@ namespace NordeRo.GlobalBooker.Fragments
 				// Waits for the panel visibility change to lay out before zooming.
 				await Task.Delay(500);
 
-				_map.SetPadding(0, 0, 0, 0);
+				_map?.SetPadding(0, 0, 0, 0);
 
 				// Throws if the pickup has no coordinates, because .Value is taken on a null
 				// nullable.
@@ -1438,8 +1442,8 @@ namespace NordeRo.GlobalBooker.Fragments
 				if (string.IsNullOrWhiteSpace(_booking?.Pickup?.Remark?.Identifier) || _booking?.Pickup?.Remark?.Identifier == "-1")
 				{
 					// Index 0 carries a custom remark only when it is the free-form entry, i.e.
-					// has an empty identifier. Throws if the list is empty.
-					if (copyRemarks?.ElementAt(0) != null)
+					// has an empty identifier.
+					if (copyRemarks?.FirstOrDefault() != null)
 					{
 						if (string.IsNullOrWhiteSpace(copyRemarks?.ElementAt(0).Identifier))
 						{
@@ -1647,6 +1651,8 @@ namespace NordeRo.GlobalBooker.Fragments
 				Activity?.RunOnUiThread(() =>
 				{
 					// Bottom padding keeps the route clear of the bottom edge when zooming.
+					if (_map == null)
+						return;
 					_map.SetPadding(0, 0, 0, 45);
 
 					_route = _map?.AddPolyline(_bookingRoute);
@@ -2101,7 +2107,7 @@ namespace NordeRo.GlobalBooker.Fragments
 			{
 				var valid = false;
 				// The fast path compares only the first registered card with each active gateway.
-				foreach (var paymentGateway in _splitBookingServiceDetails?.PaymentGateways)
+				foreach (var paymentGateway in _splitBookingServiceDetails?.PaymentGateways ?? Enumerable.Empty<PaymentGatewaySettings>())
 				{
 					if (paymentGateway.IsActive)
 					{

@@ -302,9 +302,9 @@ namespace NordeRo.GlobalBooker.Fragments
 			{
 				_route?.Remove();
 				// The wait lets the layout settle after the visibility change before the camera
-				// moves; _map must be set by then or this throws.
+				// moves.
 				await Task.Delay(500);
-				_map.SetPadding(0, 0, 0, 0);
+				_map?.SetPadding(0, 0, 0, 0);
 				Utils.Utils.Instance.ZoomMap(_map, new LatLng((_booking?.Pickup?.Address?.GEOLocation?.Latitude).Value, (_booking?.Pickup?.Address?.GEOLocation?.Longitude).Value));
 			}
 		}

@@ -1903,7 +1903,7 @@ namespace NordeRo.GlobalBooker.Fragments
             {
                 if (string.IsNullOrWhiteSpace(CurBooking?.Pickup?.Remark?.Identifier))
                 {
-                    if (remarks?.ElementAt(0) != null)
+                    if (remarks?.FirstOrDefault() != null)
                     {
                         if (string.IsNullOrWhiteSpace(remarks?.ElementAt(0).Identifier))
                         {
@@ -2829,7 +2829,7 @@ namespace NordeRo.GlobalBooker.Fragments
                                 // When external verification fails and a co-payment method is set,
                                 // the rider can retry with that method. The retry moves the
                                 // co-payment into the main method and drops the account.
-                                if (CurBooking?.CoPaymentMethod != BookingPaymentMethod.None)
+                                if (CurBooking?.CoPaymentMethod != null && CurBooking.CoPaymentMethod != BookingPaymentMethod.None)
                                 {
                                     var paymentType = fleetSetting?.PaymentMethodDescription((BookingPaymentMethod)CurBooking?.CoPaymentMethod);
                                     if (string.IsNullOrWhiteSpace(paymentType))

@@ -306,7 +306,7 @@ namespace NordeRo.GlobalBooker.Fragments
                             // Card screens save on their own, so on return the defaults are
                             // re-read from the model instead of the local copy. This discards any
                             // unsaved home edits made before opening the card screen.
-                            _homeBookingDefaults = GlobalBookerModel.Instance.HomeBookingDefaults;
+                            _homeBookingDefaults = GlobalBookerModel.Instance.HomeBookingDefaults?.Clone() as CustomerBookingDefaults;
                             _homeSettingsAdapter.NotifyDataSetChanged();
                         }));
                     }
@@ -315,7 +315,7 @@ namespace NordeRo.GlobalBooker.Fragments
                         FragmentsManager.Instance.AddFragment((AppCompatActivity)Activity, Resource.Id.frameContainer, new AddCardFragment(defaultPaymentGatewaySettings, true, false, false, (isSuccess, registration, addCardFragment) =>
                         {
                             FragmentsManager.Instance.RemoveFragment((AppCompatActivity)Activity, addCardFragment, true, true);
-                            _homeBookingDefaults = GlobalBookerModel.Instance.HomeBookingDefaults;
+                            _homeBookingDefaults = GlobalBookerModel.Instance.HomeBookingDefaults?.Clone() as CustomerBookingDefaults;
                             _homeSettingsAdapter.NotifyDataSetChanged();
                         }, IsValidProfileName));
                     }
@@ -402,7 +402,7 @@ namespace NordeRo.GlobalBooker.Fragments
                         FragmentsManager.Instance.AddFragment((AppCompatActivity)(Activity), Resource.Id.frameContainer, new RegisteredCardsFragment(false, defaultPaymentGatewaySettings, null, (registeredCardsFragment) =>
                         {
                             FragmentsManager.Instance.RemoveFragment((AppCompatActivity)Activity, registeredCardsFragment, true, true);
-                            _roamingBookingDefaults = GlobalBookerModel.Instance.RoamingBookingDefaults;
+                            _roamingBookingDefaults = GlobalBookerModel.Instance.RoamingBookingDefaults?.Clone() as CustomerBookingDefaults;
                             _roamingSettingsAdapter.NotifyDataSetChanged();
                         }));
                     }
@@ -411,7 +411,7 @@ namespace NordeRo.GlobalBooker.Fragments
                         FragmentsManager.Instance.AddFragment((AppCompatActivity)Activity, Resource.Id.frameContainer, new AddCardFragment(defaultPaymentGatewaySettings, false, false, false, (isSuccess, registration, addCardFragment) =>
                         {
                             FragmentsManager.Instance.RemoveFragment((AppCompatActivity)Activity, addCardFragment, true, true);
-                            _roamingBookingDefaults = GlobalBookerModel.Instance.RoamingBookingDefaults;
+                            _roamingBookingDefaults = GlobalBookerModel.Instance.RoamingBookingDefaults?.Clone() as CustomerBookingDefaults;
                             _roamingSettingsAdapter.NotifyDataSetChanged();
                         }, IsValidProfileName));
                     }
