@@ -74,6 +74,7 @@ namespace NordeRo.GlobalBooker.Adapters
         /// </summary>
         private void OnClick(int position)
         {
+            if (position == RecyclerView.NoPosition) return;
             object place = _addresses[position];
 
             switch (place)
@@ -120,7 +121,7 @@ namespace NordeRo.GlobalBooker.Adapters
             LblAddressLine1 = itemView.FindViewById<TextView>(Resource.Id.lblAddressLine1);
             LblAddressLine2 = itemView.FindViewById<TextView>(Resource.Id.lblAddressLine2);
             // AdapterPosition is read at click time, so the current row is reported. It is -1 if
-            // the holder has been detached, which indexes out of range.
+            // the holder has been detached, which OnClick ignores.
             itemView.Click += (s, e) => listener(AdapterPosition);
 
         }

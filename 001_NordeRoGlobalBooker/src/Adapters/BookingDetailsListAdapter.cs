@@ -76,7 +76,7 @@ namespace NordeRo.GlobalBooker.Adapters
                     break;
             }
             var itemView = LayoutInflater.From(parent.Context).Inflate(layout, parent, false);
-            return new BookingDetailsViewHolder(itemView, position => _callbackAction?.Invoke(_itemTypes[position]));
+            return new BookingDetailsViewHolder(itemView, position => { if (position == RecyclerView.NoPosition) return; _callbackAction?.Invoke(_itemTypes[position]); });
         }
 
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)

@@ -68,7 +68,7 @@ namespace NordeRo.GlobalBooker.Adapters
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             var itemView = LayoutInflater.From(parent.Context).Inflate(viewType == 0 ? Resource.Layout.HeaderItemLayout : Resource.Layout.BookingsItemLayout, parent, false);
-            return new BookingsViewHolder(itemView, viewType == 0, position => _callbackAction?.Invoke(_rows[position] as Booking));
+            return new BookingsViewHolder(itemView, viewType == 0, position => { if (position == RecyclerView.NoPosition) return; _callbackAction?.Invoke(_rows[position] as Booking); });
         }
 
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)

@@ -138,6 +138,7 @@ namespace NordeRo.GlobalBooker.Adapters
 
         private void OnClick(int position)
         {
+            if (position == RecyclerView.NoPosition) return;
             var fragment = _homeFragment?.Invoke();
             switch (_bookingFeatures[position].BookingFeatureType)
             {

@@ -95,6 +95,7 @@ namespace NordeRo.GlobalBooker.Adapters
 
         private void OnClick(int position, Android.Widget.CheckBox checkBox)
         {
+            if (position == RecyclerView.NoPosition) return;
             
             var item = !_showFilteredContacts ? _contacts?.ElementAt(position) : _filteredContacts?.ElementAt(position);
             // The tick state is flipped on the box itself and then copied to the model, so the

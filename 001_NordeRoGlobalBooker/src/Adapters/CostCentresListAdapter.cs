@@ -26,6 +26,7 @@ namespace NordeRo.GlobalBooker.Adapters
         private readonly int _freeformCostCentreHeaderIndex;
         private readonly int _freeformCostCentreIndex;
         private readonly int _standardCostCentresHeaderIndex;
+        private EventHandler<TextChangedEventArgs> _freeFormTextChanged;
         public CostCentresListAdapter(List<NameIdentifierPair> costCentres, NameIdentifierPair selectedCostCentre)
         {
             _costCentres = costCentres;
@@ -62,6 +63,7 @@ namespace NordeRo.GlobalBooker.Adapters
             {
                 // Kept so callers can reach the free-text field after binding.
                 FreeFomCostCentreViewHolder = costCentresViewHolder;
+                costCentresViewHolder.LblFreeFormCostCentre.TextChanged -= _freeFormTextChanged;
 
                 if (!string.IsNullOrWhiteSpace(_costCentres?.FirstOrDefault()?.Name))
                 {
@@ -75,9 +77,9 @@ namespace NordeRo.GlobalBooker.Adapters
                     costCentresViewHolder.ChkCostCentre.Checked = false;
                 }
 
-                // A handler is added on every bind of this row, so repeated binds stack handlers
-                // on the same field.
-                costCentresViewHolder.LblFreeFormCostCentre.TextChanged += (sender, args) =>
+                // The previous bind's handler is removed first, so setting the text does not
+                // change the selection.
+                _freeFormTextChanged = (sender, args) =>
                 {
                     if (!string.IsNullOrWhiteSpace(args?.Text?.ToString()))
                     {
@@ -87,6 +89,7 @@ namespace NordeRo.GlobalBooker.Adapters
                         SelectedCostCentre.Name = args.Text.ToString();
                     }
                 };
+                costCentresViewHolder.LblFreeFormCostCentre.TextChanged += _freeFormTextChanged;
 
                 costCentresViewHolder.ChkCostCentre.Visibility = costCentresViewHolder.ChkCostCentre.Checked
                     ? ViewStates.Visible
@@ -153,6 +156,7 @@ namespace NordeRo.GlobalBooker.Adapters
 
         private void OnClick(int position)
         {
+            if (position == RecyclerView.NoPosition) return;
             if (position == _freeformCostCentreIndex)
             {
                 // Selecting the free-text row redraws every row so the fixed list loses its tick,

@@ -80,7 +80,11 @@ namespace NordeRo.GlobalBooker.Adapters
         /// <summary>
         /// Reports the row index (0 name, 1 address). It is not a model object.
         /// </summary>
-        void OnClick(int position) => _callbackAction?.Invoke(position);
+        void OnClick(int position)
+        {
+            if (position == RecyclerView.NoPosition) return;
+            _callbackAction?.Invoke(position);
+        }
 
         #endregion
 

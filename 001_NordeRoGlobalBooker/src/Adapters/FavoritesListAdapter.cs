@@ -57,8 +57,8 @@ namespace NordeRo.GlobalBooker.Adapters
 
         private void OnClick(int position)
         {
-            // Throws if the position is out of range, such as the -1 AdapterPosition a row has
-            // while detached.
+            // A -1 click, the AdapterPosition a row has while detached, is ignored.
+            if (position == RecyclerView.NoPosition) return;
             var location = _favouriteLocations.ElementAt(position);
             _callbackAction?.Invoke(location);
         }

@@ -107,6 +107,7 @@ namespace NordeRo.GlobalBooker.Adapters
         /// </summary>
         void OnClick(int position)
         {
+            if (position == RecyclerView.NoPosition) return;
             var item = _settings[position];
             _callbackAction?.Invoke(item);
         }

@@ -94,6 +94,7 @@ namespace NordeRo.GlobalBooker.Adapters
         /// </summary>
         private void OnClick(int position)
         {
+            if (position == RecyclerView.NoPosition) return;
             var item = GlobalBookerModel.Instance.BookingHistory?.RecentLocations[position-1];
             _callbackAction?.Invoke(item);
         }

@@ -92,6 +92,7 @@ namespace NordeRo.GlobalBooker.Adapters
 
         void OnClick(int position)
         {
+            if (position == RecyclerView.NoPosition) return;
             var item = _cards[position];
             CardSelected?.Invoke(this, item);
         }

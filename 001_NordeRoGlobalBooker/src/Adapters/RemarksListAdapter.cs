@@ -175,6 +175,7 @@ namespace NordeRo.GlobalBooker.Adapters
 
         private void OnClick(int position)
         {
+            if (position == RecyclerView.NoPosition) return;
             // Choosing the free-form row updates the selection and redraws the list, but does not
             // raise CurrentRemarkChanged.
             if (position == _freeformRemarkIndex)

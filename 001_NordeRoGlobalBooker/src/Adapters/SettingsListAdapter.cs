@@ -170,6 +170,7 @@ namespace NordeRo.GlobalBooker.Adapters
 
         private void OnClick(int position)
         {           
+            if (position == RecyclerView.NoPosition) return;
             var item = _settings[position];
             _callbackAction?.Invoke(item);
         }
