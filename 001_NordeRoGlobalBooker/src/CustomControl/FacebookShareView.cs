@@ -56,8 +56,8 @@ namespace NordeRo.GlobalBooker.CustomControl
             // Layout attributes override the theme style given by defStyleAttr. Absent attributes
             // keep the field values.
             var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.FacebookShareView, defStyle, 0);
-            _fillColor = (int)a.GetColor(Resource.Styleable.FacebookShareView_fillColor, _fillColor);
-            _shareFillColor = (int)a.GetColor(Resource.Styleable.FacebookShareView_shareFillColor, _shareFillColor);
+            _fillColor = (int)a.GetColor(Resource.Styleable.FacebookShareView_fillColor, (int)Context.Resources.GetColor(_fillColor));
+            _shareFillColor = (int)a.GetColor(Resource.Styleable.FacebookShareView_shareFillColor, (int)Context.Resources.GetColor(_shareFillColor));
             // The TypedArray is released after both reads.
             a.Recycle();
         }

@@ -10,7 +10,7 @@ namespace NordeRo.GlobalBooker.CustomControl
 		int _width;
 		int _height;
 		/// <summary>
-		/// Defaults are colour resource ids; styled attributes replace them with ARGB values.
+		/// Defaults are colour resource ids, resolved to ARGB values unless styled attributes replace them.
 		/// </summary>
 		int _fillColor = Resource.Color.iconFillColor;
 		int _innerFillColor = Resource.Color.iconInnerFillColor;   
@@ -53,8 +53,8 @@ namespace NordeRo.GlobalBooker.CustomControl
 		{
 			// Load attributes
 			var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.FavouriteView, defStyle, 0);
-			_fillColor = a.GetColor(Resource.Styleable.FavouriteView_fillColor, _fillColor);
-			_innerFillColor = a.GetColor(Resource.Styleable.FavouriteView_innerFillColor, _innerFillColor);
+			_fillColor = a.GetColor(Resource.Styleable.FavouriteView_fillColor, (int)Context.Resources.GetColor(_fillColor));
+			_innerFillColor = a.GetColor(Resource.Styleable.FavouriteView_innerFillColor, (int)Context.Resources.GetColor(_innerFillColor));
 			a.Recycle();
 		}
 	}

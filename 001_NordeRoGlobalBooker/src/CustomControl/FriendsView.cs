@@ -54,7 +54,7 @@ namespace NordeRo.GlobalBooker.CustomControl
             // A missing fillColor attribute keeps the field default. defStyleRes 0 gives no
             // fallback style.
             var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.FriendsView, defStyle, 0);
-            _fillColor = (int)a.GetColor(Resource.Styleable.FriendsView_fillColor, _fillColor);
+            _fillColor = (int)a.GetColor(Resource.Styleable.FriendsView_fillColor, (int)Context.Resources.GetColor(_fillColor));
             // Released to the pool, so the array must not be reused.
             a.Recycle();
         }

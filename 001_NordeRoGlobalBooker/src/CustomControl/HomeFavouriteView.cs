@@ -57,8 +57,8 @@ namespace NordeRo.GlobalBooker.CustomControl
             // The third argument passes defStyleAttr through, so a theme style can supply the
             // colours. defStyleRes is 0, so there is no fallback style resource.
             var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.HomeFavouriteView, defStyle, 0);
-            _fillColor = (int)a.GetColor(Resource.Styleable.HomeFavouriteView_fillColor, _fillColor);
-            _innerFillColor = (int)a.GetColor(Resource.Styleable.HomeFavouriteView_innerFillColor, _innerFillColor);
+            _fillColor = (int)a.GetColor(Resource.Styleable.HomeFavouriteView_fillColor, (int)Context.Resources.GetColor(_fillColor));
+            _innerFillColor = (int)a.GetColor(Resource.Styleable.HomeFavouriteView_innerFillColor, (int)Context.Resources.GetColor(_innerFillColor));
             // The TypedArray goes back to a shared pool, so it must not be read after this call.
             a.Recycle();
         }

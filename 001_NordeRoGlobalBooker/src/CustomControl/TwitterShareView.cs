@@ -56,8 +56,8 @@ namespace NordeRo.GlobalBooker.CustomControl
             // The lookup goes through the TwitterShareView styleable, with defStyleAttr taken from
             // the caller.
             var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.TwitterShareView, defStyle, 0);
-            _fillColor = (int)a.GetColor(Resource.Styleable.TwitterShareView_fillColor, _fillColor);
-            _shareFillColor = (int)a.GetColor(Resource.Styleable.TwitterShareView_shareFillColor, _shareFillColor);
+            _fillColor = (int)a.GetColor(Resource.Styleable.TwitterShareView_fillColor, (int)Context.Resources.GetColor(_fillColor));
+            _shareFillColor = (int)a.GetColor(Resource.Styleable.TwitterShareView_shareFillColor, (int)Context.Resources.GetColor(_shareFillColor));
             // The pooled TypedArray is released after use.
             a.Recycle();
         }

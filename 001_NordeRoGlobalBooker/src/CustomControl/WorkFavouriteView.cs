@@ -10,7 +10,7 @@ namespace NordeRo.GlobalBooker.CustomControl
 		int _width;
 		int _height;
 		/// <summary>
-		/// Colour resource ids as defaults until styled attributes supply ARGB values.
+		/// Colour resource ids as defaults, resolved to ARGB values unless styled attributes supply them.
 		/// </summary>
 		int _fillColor = Resource.Color.iconFillColor;
 		int _innerFillColor = Resource.Color.iconInnerFillColor;   
@@ -53,8 +53,8 @@ namespace NordeRo.GlobalBooker.CustomControl
 		{
 			// Load attributes
 			var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.WorkFavouriteView, defStyle, 0);
-			_fillColor = a.GetColor(Resource.Styleable.WorkFavouriteView_fillColor, _fillColor);
-			_innerFillColor = a.GetColor(Resource.Styleable.WorkFavouriteView_innerFillColor, _innerFillColor);
+			_fillColor = a.GetColor(Resource.Styleable.WorkFavouriteView_fillColor, (int)Context.Resources.GetColor(_fillColor));
+			_innerFillColor = a.GetColor(Resource.Styleable.WorkFavouriteView_innerFillColor, (int)Context.Resources.GetColor(_innerFillColor));
 			a.Recycle();
 		}
 	}
