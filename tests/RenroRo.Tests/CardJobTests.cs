@@ -103,6 +103,37 @@ namespace RenroRo.Tests
         }
 
         /// <summary>
+        /// Save checks the card number again, though editing the other fields enables it; a
+        /// hyphenated holder name is taken.
+        /// </summary>
+        [Fact]
+        public void SaveChecksTheNumberAndTakesAHyphenatedName()
+        {
+            var customer = BookingsJobTests.SignInAsNewCustomer(_app);
+            Phone.Menu("m_settings");
+            Phone.Item("rvHomeSettings", 5);
+            Phone.Type("txtCardNumber", "4111");
+            Phone.Type("txtCardExpiry", "1230");
+            Phone.Type("txtCVV", "123");
+            Phone.Type("txtCardHolderName", "Mary Smith-Jones");
+            Phone.Type("txtCardProfileName", "Personal");
+            Gateways.Accept = true;
+            try
+            {
+                Phone.Tap("btnSave");
+                Assert.Contains("Enter a valid card number.", Phone.Screen());
+                Phone.Tap("android:button1");
+                Phone.Type("txtCardNumber", "4111111111111111");
+                Phone.Tap("btnSave");
+            }
+            finally
+            {
+                Gateways.Accept = false;
+            }
+            Assert.Equal(new[] { "Personal" }, CardNames(customer));
+        }
+
+        /// <summary>
         /// The gateway refuses the card: the user is told and nothing is registered.
         /// </summary>
         [Fact]

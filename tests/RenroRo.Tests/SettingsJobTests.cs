@@ -59,6 +59,9 @@ namespace RenroRo.Tests
             Phone.Tap("btnSave");
             Assert.Contains("Your settings have been saved.", Phone.Screen());
             Phone.Tap("android:button1");
+            Phone.Item("rvHomeSettings", 3);
+            Phone.Type("txtValue", "34");
+            Phone.Tap("btnOk");
 
             Phone.Tap("roaming_settings");
             Phone.Item("rvRoamingSettings", 0);
@@ -73,6 +76,7 @@ namespace RenroRo.Tests
                 Assert.Equal("NRK-TAXI", (string)customer.Defaults[1]["FleetID"]);
             }
             Assert.Equal("ESTATE", AppFixture.Model.HomeBookingDefaults.CarTypeID);
+            Assert.Equal(12, AppFixture.Model.HomeBookingDefaults.PreferredDriverNumber);
             Assert.Equal("NRK-TAXI", AppFixture.Model.RoamingBookingDefaults.FleetID);
         }
 
