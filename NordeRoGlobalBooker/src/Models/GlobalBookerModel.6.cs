@@ -27,7 +27,7 @@ namespace NordeRo.GlobalBooker.Models
         /// </summary>
         public void Logout(Action callbackAction)
         {
-            var request = new LogoutRequest(RequestType.Default) { Delegate = this };
+            var request = new LogoutRequest(RequestType.Default) { Delegate = this, SendWhenLoggedOut = true };
             Action loggedOut = () =>
             {
                 _bookingStatusUpdateHandler?.RemoveCallbacks(_bookingStatusUpdateRunnable);
@@ -41,10 +41,11 @@ namespace NordeRo.GlobalBooker.Models
             };
             request.OnSuccess += (apiRequest, response) => loggedOut();
             request.OnFailed += (apiRequest) => loggedOut();
-            request.Execute();
 
-            // Requests made while the logout is under way are dropped.
+            // Requests made while the logout is under way are dropped. The state is set first,
+            // as the reply can arrive before Execute returns.
             LoginState = LoginState.LoggingOut;
+            request.Execute();
         }
 
         /// <summary>
