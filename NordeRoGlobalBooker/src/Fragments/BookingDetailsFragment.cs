@@ -516,13 +516,13 @@ namespace NordeRo.GlobalBooker.Fragments
 
 			// Tips initially require a Tip already set on the booking.
 			var showTips = _booking.PaymentMethod == NordeRo.GlobalBooker.Models.BookingPaymentMethod.Card && _fleetServiceSettings?.TipsEnabled == true && serviceDetails?.Tips?.Count > 0 && _booking.Tip != null;
-			var payRideShare = _booking?.Destination != null && _booking?.Price?.Type == NordeRo.GlobalBooker.Models.BookingPriceType.Bid;
-			var payRideShareUpWEN = _booking?.Destination != null && _booking?.Price?.Type == NordeRo.GlobalBooker.Models.BookingPriceType.Quote && _booking?.Price?.Amount > 0;
+			var displayBid = _booking?.Destination != null && _booking?.Price?.Type == NordeRo.GlobalBooker.Models.BookingPriceType.Bid;
+			var displayQuote = _booking?.Destination != null && _booking?.Price?.Type == NordeRo.GlobalBooker.Models.BookingPriceType.Quote && _booking?.Price?.Amount > 0;
 
 			// Fallback when neither tips nor a bid were found. Tips are allowed without a preset
 			// Tip. A bid row appears from an estimate, but only with fixed-price bids enabled and
 			// no positive quote.
-			if (!showTips && !payRideShare)
+			if (!showTips && !displayBid)
 			{
 				if (_booking.PaymentMethod == NordeRo.GlobalBooker.Models.BookingPaymentMethod.Card)
 				{
@@ -532,11 +532,11 @@ namespace NordeRo.GlobalBooker.Fragments
 					}
 				}
 
-				if (!payRideShareUpWEN)
+				if (!displayQuote)
 				{
 					if (_fleetServiceSettings?.FixedPriceBidEnabled == true)
 					{
-						payRideShare = _booking?.Destination != null && _booking?.Price?.Estimate > 0;
+						displayBid = _booking?.Destination != null && _booking?.Price?.Estimate > 0;
 					}
 				}
 			}
@@ -547,11 +547,11 @@ namespace NordeRo.GlobalBooker.Fragments
 			}
 
 			// Quote and bid are exclusive. A positive quote wins.
-			if (payRideShareUpWEN)
+			if (displayQuote)
 			{
 				_bookingItemTypes.Add(NordeRo.GlobalBooker.Models.BookingItemType.Quote);
 			}
-			else if (payRideShare)
+			else if (displayBid)
 			{
 				_bookingItemTypes.Add(NordeRo.GlobalBooker.Models.BookingItemType.Bid);
 			}

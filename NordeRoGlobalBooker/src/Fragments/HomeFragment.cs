@@ -1250,11 +1250,11 @@ namespace NordeRo.GlobalBooker.Fragments
             {
                 return;
             }
-            var setReservationFee = false;
+            var fleetOrCarTypeChanged = false;
             // Both null means "any", which clears the fleet and car type.
             if (fleet == null && carType == null)
             {
-                setReservationFee = true;
+                fleetOrCarTypeChanged = true;
                 CurBooking.CarType = null;
                 CurBooking.Fleet = null;
             }
@@ -1266,7 +1266,7 @@ namespace NordeRo.GlobalBooker.Fragments
                 // type does not reset the price.
                 if (string.CompareOrdinal(CurBooking?.CarType?.Identifier, selectedCarType?.Identifier) != 0)
                 {
-                    setReservationFee = true;
+                    fleetOrCarTypeChanged = true;
                     CurBooking.CarType = new NameIdentifierPair()
                     {
                         Identifier = selectedCarType?.Identifier?.Clone() as string,
@@ -1275,7 +1275,7 @@ namespace NordeRo.GlobalBooker.Fragments
                 }
                 if (string.CompareOrdinal(CurBooking?.Fleet?.Identifier, selectedFleet?.Identifier) != 0)
                 {
-                    setReservationFee = true;
+                    fleetOrCarTypeChanged = true;
                     CurBooking.Fleet = new NameIdentifierPair()
                     {
                         Identifier = selectedFleet?.Identifier?.Clone() as string,
@@ -1301,7 +1301,7 @@ namespace NordeRo.GlobalBooker.Fragments
 
             // Follow-up work runs only for a real change to a concrete fleet and car type, not for
             // "any".
-            if (setReservationFee && carType != null && fleet != null)
+            if (fleetOrCarTypeChanged && carType != null && fleet != null)
             {
                 if (CurBooking.Pickup != null && CurBooking.Destination != null)
                 {

@@ -211,10 +211,10 @@ namespace NordeRo.GlobalBooker.Fragments
                         {
                             // Cards match a gateway either by provider identifier or by provider
                             // global identifier.
-                            List<CreditCardRegistration> cbrPayCards = (from card in registeredCards where card.ProviderIdentifier == paymentGateway.Identifier select card).ToList();
-                            if (cbrPayCards.Any())
+                            List<CreditCardRegistration> providerCards = (from card in registeredCards where card.ProviderIdentifier == paymentGateway.Identifier select card).ToList();
+                            if (providerCards.Any())
                             {
-                                validCards.AddRange(cbrPayCards);
+                                validCards.AddRange(providerCards);
                             }
 
                             List<CreditCardRegistration> tokenizedCards = (from card in registeredCards where card.ProviderGlobalIdentifier == paymentGateway.GlobalIdentifier select card).ToList();
