@@ -1195,81 +1195,81 @@ namespace NordeRo.GlobalBooker.Fragments
 					}
 				}
 
-				var builder_2 = new System.Text.StringBuilder();
+				var builder = new System.Text.StringBuilder();
 
-				builder_2.Append("\n");
-				var Text_222 = builder_2.ToString();
-				var length_string_222 = Text_222?.Length - 1;
-				var start_2_222 = length_string_222;
-				builder_2.Append(Resources.GetString(Resource.String.booking).ToUpper());
-				builder_2.Append("\n");
-				var Text2_2_22 = builder_2.ToString();
-				var length_string_2_2_22 = Text2_2_22?.Length - 1;
-				var startaddress_2_22 = length_string_2_2_22;
-				var primaryString_2_22 = "#" + _booking.Identifier?.UserBookingReference;
-				var output_length_string_2_2 = primaryString_2_22?.Length;
-				builder_2.Append(primaryString_2_22.ToUpper());
-				var makeColorUpperText_2_22 = Android.Graphics.Color.ParseColor(base.Resources.GetString(Resource.String.bookingTopViewHeadTextColor));
-				var makeColorLowerText_2_22 = Android.Graphics.Color.ParseColor(base.Resources.GetString(Resource.String.bookingTopViewDetailColor));
-				builder_2.Append("\n" + "\n");
-				var Text3_2_22 = builder_2.ToString();
-				var start_2_22_2 = Text3_2_22?.Length - 1;
-				builder_2.Append(Resources.GetString(Resource.String.pickup).ToUpper());
-				builder_2.Append("\n");
-				var Text2_2_222 = builder_2.ToString();
-				var length_string_2_22_2 = Text2_2_222?.Length - 1;
-				var startaddress_2_22_2 = length_string_2_22_2;
-				var primaryString_2_22_2 = !string.IsNullOrWhiteSpace(_booking?.Pickup?.Address?.AddressLine1) && !string.IsNullOrWhiteSpace(_booking?.Pickup?.Address?.AddressLine2) ? _booking?.Pickup?.Address?.AddressLine1 + ", " + _booking?.Pickup?.Address?.AddressLine2 : _booking?.Pickup?.Address?.AddressLine1 + _booking?.Pickup?.Address?.AddressLine2;
-				var output_length_string_2_2_2 = primaryString_2_22_2?.Length;
-				builder_2.Append(primaryString_2_22_2.ToUpper());
+				builder.Append("\n");
+				var Text = builder.ToString();
+				var length_string = Text?.Length - 1;
+				var start = length_string;
+				builder.Append(Resources.GetString(Resource.String.booking).ToUpper());
+				builder.Append("\n");
+				var Text2 = builder.ToString();
+				var length_string_address = Text2?.Length - 1;
+				var startaddress = length_string_address;
+				var primaryString = "#" + _booking.Identifier?.UserBookingReference;
+				var output_length_string = primaryString?.Length;
+				builder.Append(primaryString.ToUpper());
+				var makeColorUpperText = Android.Graphics.Color.ParseColor(base.Resources.GetString(Resource.String.bookingTopViewHeadTextColor));
+				var makeColorLowerText = Android.Graphics.Color.ParseColor(base.Resources.GetString(Resource.String.bookingTopViewDetailColor));
+				builder.Append("\n" + "\n");
+				var Text3 = builder.ToString();
+				var startPickup = Text3?.Length - 1;
+				builder.Append(Resources.GetString(Resource.String.pickup).ToUpper());
+				builder.Append("\n");
+				var Text4 = builder.ToString();
+				var length_string_pickup = Text4?.Length - 1;
+				var startPickupAddress = length_string_pickup;
+				var pickupAddress = !string.IsNullOrWhiteSpace(_booking?.Pickup?.Address?.AddressLine1) && !string.IsNullOrWhiteSpace(_booking?.Pickup?.Address?.AddressLine2) ? _booking?.Pickup?.Address?.AddressLine1 + ", " + _booking?.Pickup?.Address?.AddressLine2 : _booking?.Pickup?.Address?.AddressLine1 + _booking?.Pickup?.Address?.AddressLine2;
+				var output_length_pickup = pickupAddress?.Length;
+				builder.Append(pickupAddress.ToUpper());
 
-				SpannableStringBuilder str_2_22 = null;
+				SpannableStringBuilder str = null;
 
 				if (_booking?.Destination?.Address?.GEOLocation?.IsValidLocation() == true)
 				{
-					builder_2.Append("\n" + "\n");
-					var Text5_2 = builder_2.ToString();
-					var length_string_2_2_2 = Text5_2?.Length - 1;
-					var start2_2_22 = length_string_2_2_2;
+					builder.Append("\n" + "\n");
+					var Text5 = builder.ToString();
+					var length_string_2 = Text5?.Length - 1;
+					var start2 = length_string_2;
 					var upperStr = Resources.GetString(Resource.String.destination).ToUpper();
-					var upperStr_length_string_2_2 = upperStr.Length;
-					builder_2.Append(upperStr);
-					builder_2.Append("\n");
-					var Text6_2_2 = builder_2.ToString();
-					var length_string_address6_2 = Text6_2_2?.Length - 1;
-					var startaddress2_2 = length_string_address6_2;
-					var upperStrDropAdress6_2 = !string.IsNullOrWhiteSpace(_booking?.Destination?.Address?.AddressLine1) && !string.IsNullOrWhiteSpace(_booking?.Destination?.Address?.AddressLine2) ? _booking?.Destination?.Address?.AddressLine1 + ", " + _booking?.Destination?.Address?.AddressLine2 : _booking?.Destination?.Address?.AddressLine1 + _booking?.Destination?.Address?.AddressLine2;
-					var output_length_string_2_2_22 = upperStrDropAdress6_2?.Length;
-					builder_2.Append(upperStrDropAdress6_2.ToUpper());
-					builder_2.Append("\n");
+					var upperStr_length_string_2 = upperStr.Length;
+					builder.Append(upperStr);
+					builder.Append("\n");
+					var Text6 = builder.ToString();
+					var length_string_address6 = Text6?.Length - 1;
+					var startaddress2 = length_string_address6;
+					var destinationAddress = !string.IsNullOrWhiteSpace(_booking?.Destination?.Address?.AddressLine1) && !string.IsNullOrWhiteSpace(_booking?.Destination?.Address?.AddressLine2) ? _booking?.Destination?.Address?.AddressLine1 + ", " + _booking?.Destination?.Address?.AddressLine2 : _booking?.Destination?.Address?.AddressLine1 + _booking?.Destination?.Address?.AddressLine2;
+					var output_length_string_2 = destinationAddress?.Length;
+					builder.Append(destinationAddress.ToUpper());
+					builder.Append("\n");
 
-					str_2_22 = new Android.Text.SpannableStringBuilder(builder_2.ToString());
+					str = new Android.Text.SpannableStringBuilder(builder.ToString());
 					// The same offset scheme is used here for three label/value pairs. Every span
 					// begins on the newline just before its text and is one character longer than
 					// that text. Any change to the appended strings or newlines must keep these
 					// start positions in step, or the colours shift onto the wrong characters.
-					str_2_22.SetSpan(new Android.Text.Style.ForegroundColorSpan(makeColorUpperText_2_22), (int)start_2_222, (int)(start_2_222 + (Resources.GetString(Resource.String.booking).Length) + 1), Android.Text.SpanTypes.ExclusiveExclusive);
-					str_2_22.SetSpan(new Android.Text.Style.ForegroundColorSpan(makeColorLowerText_2_22), (int)startaddress_2_22, (int)(startaddress_2_22 + output_length_string_2_2 + 1), Android.Text.SpanTypes.ExclusiveExclusive);
+					str.SetSpan(new Android.Text.Style.ForegroundColorSpan(makeColorUpperText), (int)start, (int)(start + (Resources.GetString(Resource.String.booking).Length) + 1), Android.Text.SpanTypes.ExclusiveExclusive);
+					str.SetSpan(new Android.Text.Style.ForegroundColorSpan(makeColorLowerText), (int)startaddress, (int)(startaddress + output_length_string + 1), Android.Text.SpanTypes.ExclusiveExclusive);
 
-					str_2_22.SetSpan(new Android.Text.Style.ForegroundColorSpan(makeColorUpperText_2_22), (int)start_2_22_2, (int)(start_2_22_2 + (Resources.GetString(Resource.String.pickup).Length) + 1), Android.Text.SpanTypes.ExclusiveExclusive);
-					str_2_22.SetSpan(new Android.Text.Style.ForegroundColorSpan(makeColorLowerText_2_22), (int)startaddress_2_22_2, (int)(startaddress_2_22_2 + output_length_string_2_2_2 + 1), Android.Text.SpanTypes.ExclusiveExclusive);
+					str.SetSpan(new Android.Text.Style.ForegroundColorSpan(makeColorUpperText), (int)startPickup, (int)(startPickup + (Resources.GetString(Resource.String.pickup).Length) + 1), Android.Text.SpanTypes.ExclusiveExclusive);
+					str.SetSpan(new Android.Text.Style.ForegroundColorSpan(makeColorLowerText), (int)startPickupAddress, (int)(startPickupAddress + output_length_pickup + 1), Android.Text.SpanTypes.ExclusiveExclusive);
 
-					str_2_22.SetSpan(new Android.Text.Style.ForegroundColorSpan(makeColorUpperText_2_22), (int)start2_2_22, (int)(start2_2_22 + upperStr_length_string_2_2 + 1), Android.Text.SpanTypes.ExclusiveExclusive);
-					str_2_22.SetSpan(new Android.Text.Style.ForegroundColorSpan(makeColorLowerText_2_22), (int)startaddress2_2, (int)(startaddress2_2 + output_length_string_2_2_22 + 1), Android.Text.SpanTypes.ExclusiveExclusive);
+					str.SetSpan(new Android.Text.Style.ForegroundColorSpan(makeColorUpperText), (int)start2, (int)(start2 + upperStr_length_string_2 + 1), Android.Text.SpanTypes.ExclusiveExclusive);
+					str.SetSpan(new Android.Text.Style.ForegroundColorSpan(makeColorLowerText), (int)startaddress2, (int)(startaddress2 + output_length_string_2 + 1), Android.Text.SpanTypes.ExclusiveExclusive);
 				}
 				else
 				{
-					builder_2.Append("\n");
+					builder.Append("\n");
 
-					str_2_22 = new Android.Text.SpannableStringBuilder(builder_2.ToString());
-					str_2_22.SetSpan(new Android.Text.Style.ForegroundColorSpan(makeColorUpperText_2_22), (int)start_2_222, (int)(start_2_222 + (Resources.GetString(Resource.String.booking).Length) + 1), Android.Text.SpanTypes.ExclusiveExclusive);
-					str_2_22.SetSpan(new Android.Text.Style.ForegroundColorSpan(makeColorLowerText_2_22), (int)startaddress_2_22, (int)(startaddress_2_22 + output_length_string_2_2 + 1), Android.Text.SpanTypes.ExclusiveExclusive);
+					str = new Android.Text.SpannableStringBuilder(builder.ToString());
+					str.SetSpan(new Android.Text.Style.ForegroundColorSpan(makeColorUpperText), (int)start, (int)(start + (Resources.GetString(Resource.String.booking).Length) + 1), Android.Text.SpanTypes.ExclusiveExclusive);
+					str.SetSpan(new Android.Text.Style.ForegroundColorSpan(makeColorLowerText), (int)startaddress, (int)(startaddress + output_length_string + 1), Android.Text.SpanTypes.ExclusiveExclusive);
 
-					str_2_22.SetSpan(new Android.Text.Style.ForegroundColorSpan(makeColorUpperText_2_22), (int)start_2_22_2, (int)(start_2_22_2 + (Resources.GetString(Resource.String.pickup).Length) + 1), Android.Text.SpanTypes.ExclusiveExclusive);
-					str_2_22.SetSpan(new Android.Text.Style.ForegroundColorSpan(makeColorLowerText_2_22), (int)startaddress_2_22_2, (int)(startaddress_2_22_2 + output_length_string_2_2_2 + 1), Android.Text.SpanTypes.ExclusiveExclusive);
+					str.SetSpan(new Android.Text.Style.ForegroundColorSpan(makeColorUpperText), (int)startPickup, (int)(startPickup + (Resources.GetString(Resource.String.pickup).Length) + 1), Android.Text.SpanTypes.ExclusiveExclusive);
+					str.SetSpan(new Android.Text.Style.ForegroundColorSpan(makeColorLowerText), (int)startPickupAddress, (int)(startPickupAddress + output_length_pickup + 1), Android.Text.SpanTypes.ExclusiveExclusive);
 				}
 
-				_lblAddressInfo.SetText(str_2_22, TextView.BufferType.Spannable);
+				_lblAddressInfo.SetText(str, TextView.BufferType.Spannable);
 			}
 		}
 
