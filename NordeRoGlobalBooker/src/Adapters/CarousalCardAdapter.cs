@@ -88,7 +88,7 @@ namespace NordeRo.GlobalBooker.Adapters
 
             cardViewHolder.LblCarousal.Text = caption;
             var color = inUse ? ContextCompat.GetColor(Application.Context, Resource.Color.carousalHighlightColor)
-                              : (int)Color.ParseColor(Application.Context.Resources.GetString(Resource.String.carousalNormalColor));
+                              : Color.ParseColor(Application.Context.Resources.GetString(Resource.String.carousalNormalColor));
             cardViewHolder.ImgItem.SetImageBitmap(Icon(feature.BookingFeatureType, booking?.PaymentMethod, color));
         }
 

@@ -55,8 +55,8 @@ namespace NordeRo.GlobalBooker.CustomControl
         {
             // Colours resolve from layout attributes, then the defStyleAttr theme style, then the
             // field defaults.
-            _fillColor = (int)Context.Resources.GetColor(_fillColor);
-            _innerFillColor = (int)Context.Resources.GetColor(_innerFillColor);
+            _fillColor = Context.Resources.GetColor(_fillColor);
+            _innerFillColor = Context.Resources.GetColor(_innerFillColor);
             var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.PrivacyPolicyIconView, defStyle, 0);
             _fillColor = (int)a.GetColor(Resource.Styleable.PrivacyPolicyIconView_fillColor, _fillColor);
             _innerFillColor = (int)a.GetColor(Resource.Styleable.PrivacyPolicyIconView_innerFillColor, _innerFillColor);
