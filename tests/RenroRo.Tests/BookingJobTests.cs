@@ -11,7 +11,7 @@ using Xunit;
 namespace RenroRo.Tests
 {
     /// <summary>
-    /// Jobs B1-B8: booking a taxi from the home map, with its options, as a user does it; and the
+    /// Booking a taxi from the home map, with its options, as a user does it; and the
     /// rules of the carousel and of the address search they rest on.
     /// </summary>
     [Collection("app")]
@@ -59,7 +59,7 @@ namespace RenroRo.Tests
             ((Android.Support.V7.App.AppCompatActivity)Device.TopActivity).SupportFragmentManager.Fragments.OfType<HomeFragment>().Single().CurBooking);
 
         [Fact]
-        public void B1_MovingTheMapOrMyLocationSetsThePickup()
+        public void MovingTheMapOrMyLocationSetsThePickup()
         {
             StartAsNewCustomer();
             Phone.Map(53.3438, -6.2546);
@@ -78,7 +78,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void B2_SearchingAnAddressSetsTheDestination()
+        public void SearchingAnAddressSetsTheDestination()
         {
             StartAsNewCustomer();
             Phone.Tap("rlDestinationDetails");
@@ -111,7 +111,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void B3_BookNowCreatesTheBookingAfterTheConfirmScreen()
+        public void BookNowCreatesTheBookingAfterTheConfirmScreen()
         {
             var email = StartAsNewCustomer();
             Assert.Contains("btnBookNow (disabled)", Phone.Screen());
@@ -136,7 +136,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void B4_BookForLaterSendsTheChosenTime()
+        public void BookForLaterSendsTheChosenTime()
         {
             var email = StartAsNewCustomer();
             ChooseDestination("connolly", "Connolly Station");
@@ -161,7 +161,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void B5_EstimateCardAsksForADestinationThenQuotesAFixedPrice()
+        public void EstimateCardAsksForADestinationThenQuotesAFixedPrice()
         {
             var email = StartAsNewCustomer();
             TapCard("Estimate fare");
@@ -178,7 +178,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void B6_BookingOptionsChangeCarTypePaymentTipRemarkAndPreferredService()
+        public void BookingOptionsChangeCarTypePaymentTipRemarkAndPreferredService()
         {
             StartAsNewCustomer();
             ChooseDestination("connolly", "Connolly Station");
@@ -219,7 +219,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void B7_PromoCodeGoesOnTheBooking()
+        public void PromoCodeGoesOnTheBooking()
         {
             var email = StartAsNewCustomer();
             ChooseDestination("connolly", "Connolly Station");
@@ -237,7 +237,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void B8_MapShowsThePromotionAndNearbyCarsAndCallsTheOperator()
+        public void MapShowsThePromotionAndNearbyCarsAndCallsTheOperator()
         {
             StartAsNewCustomer();
             var screen = Phone.Screen();

@@ -9,7 +9,7 @@ using Xunit;
 namespace RenroRo.Tests
 {
     /// <summary>
-    /// Jobs C1-C9: the bookings list, following, cancelling and changing a booking, split fares,
+    /// The bookings list, following, cancelling and changing a booking, split fares,
     /// sharing the trip, rating it, and Ride Pay; and the list's grouping of the bookings.
     /// </summary>
     [Collection("app")]
@@ -119,7 +119,7 @@ namespace RenroRo.Tests
         #endregion
 
         [Fact]
-        public void C1_ListTheBookingsAndOpenOne()
+        public void ListTheBookingsAndOpenOne()
         {
             var customer = SignInAsNewCustomer(_app);
             BookToTheAirport();
@@ -139,7 +139,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void C2_FollowABookingUntilTheTripSummary()
+        public void FollowABookingUntilTheTripSummary()
         {
             var customer = SignInAsNewCustomer(_app);
             BookToTheAirport();
@@ -160,7 +160,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void C3_CancelABooking()
+        public void CancelABooking()
         {
             var customer = SignInAsNewCustomer(_app);
             BookToTheAirport();
@@ -177,7 +177,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void C4_ChangeTheRemarksOfABooking()
+        public void ChangeTheRemarksOfABooking()
         {
             var customer = SignInAsNewCustomer(_app);
             BookToTheAirport();
@@ -190,7 +190,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void C5_SplitTheFareOfACardBooking()
+        public void SplitTheFareOfACardBooking()
         {
             var customer = SignInAsNewCustomer(_app);
             BookToTheAirport();
@@ -214,7 +214,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void C6_AcceptASplitFareInvitation()
+        public void AcceptASplitFareInvitation()
         {
             var owner = SignInAsNewCustomer(_app);
             BookByCardAndSplitTheFare();
@@ -236,7 +236,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void C7_ShareTheLiveTripWithContacts()
+        public void ShareTheLiveTripWithContacts()
         {
             AddPhoneContacts();
             SignInAsNewCustomer(_app);
@@ -254,7 +254,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void C8_RateAFinishedTrip()
+        public void RateAFinishedTrip()
         {
             var customer = SignInAsNewCustomer(_app);
             BookToTheAirport();
@@ -273,7 +273,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void C9_PayARideWithRidePay()
+        public void PayARideWithRidePay()
         {
             var customer = SignInAsNewCustomer(_app);
             AddCardInSettings("Personal");

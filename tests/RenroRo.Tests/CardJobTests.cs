@@ -6,7 +6,7 @@ using Xunit;
 namespace RenroRo.Tests
 {
     /// <summary>
-    /// Jobs D1-D2: register a card, then choose or remove the registered cards; and a refused
+    /// Register a card, then choose or remove the registered cards; and a refused
     /// registration reported to the user.
     /// </summary>
     [Collection("app")]
@@ -50,7 +50,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void D1_RegisterACardInTheSettings()
+        public void RegisterACardInTheSettings()
         {
             var customer = BookingsJobTests.SignInAsNewCustomer(_app);
             Phone.Menu("m_settings");
@@ -72,7 +72,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void D2_ChooseAndRemoveRegisteredCards()
+        public void ChooseAndRemoveRegisteredCards()
         {
             var customer = BookingsJobTests.SignInAsNewCustomer(_app);
             BookingsJobTests.AddCardInSettings("Personal");

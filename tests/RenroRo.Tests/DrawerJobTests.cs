@@ -7,8 +7,8 @@ using Xunit;
 namespace RenroRo.Tests
 {
     /// <summary>
-    /// Jobs G1-G5 (promo codes, sharing, the parent tracker, about, rating the app) from the
-    /// drawer, and H1-H2 (push registration, log messages) as the server receives them; and the
+    /// Promo codes, sharing, the parent tracker, about and rating the app, from the
+    /// drawer, push registration and log messages as the server receives them; and the
     /// parent tracker's PIN rules.
     /// </summary>
     [Collection("app")]
@@ -53,7 +53,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void G1_PromoCodesWalletListsAndChecksCodes()
+        public void PromoCodesWalletListsAndChecksCodes()
         {
             var customer = SettingsJobTests.SignInAsNewCustomer(_app);
             // The drawer offers the wallet once the home host's settings are known: from the
@@ -82,7 +82,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void G2_ShareTheApp()
+        public void ShareTheApp()
         {
             _app.StartSignedIn();
             Phone.Menu("m_share");
@@ -94,7 +94,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void G3_ParentTrackerAddsAndRemovesContactsWithAPin()
+        public void ParentTrackerAddsAndRemovesContactsWithAPin()
         {
             var customer = SettingsJobTests.SignInAsNewCustomer(_app);
             AddTwoTrackingContacts();
@@ -139,7 +139,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void G4_AboutShowsTermsPrivacyPolicyAndDisclaimer()
+        public void AboutShowsTermsPrivacyPolicyAndDisclaimer()
         {
             _app.StartSignedIn();
             Phone.Menu("m_about");
@@ -152,7 +152,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void G5_RateTheApp()
+        public void RateTheApp()
         {
             var customer = SettingsJobTests.SignInAsNewCustomer(_app);
             Phone.Menu("m_about");
@@ -172,7 +172,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void H1_LoginRegistersTheDeviceForPush()
+        public void LoginRegistersTheDeviceForPush()
         {
             var customer = SettingsJobTests.SignInAsNewCustomer(_app);
             lock (_app.Store)
@@ -183,7 +183,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void H2_LogInIsLoggedOnTheServer()
+        public void LogInIsLoggedOnTheServer()
         {
             int before;
             lock (_app.Store)

@@ -7,7 +7,7 @@ using Xunit;
 namespace RenroRo.Tests
 {
     /// <summary>
-    /// Jobs E1-E4: list, add, edit and delete favourites.
+    /// List, add, edit and delete favourites.
     /// </summary>
     [Collection("app")]
     public class FavouriteJobTests
@@ -60,7 +60,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void E1_ListTheFavourites()
+        public void ListTheFavourites()
         {
             OpenTwoFavourites();
             var screen = Phone.Screen();
@@ -70,7 +70,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void E2_AddAFavourite()
+        public void AddAFavourite()
         {
             var customer = BookingsJobTests.SignInAsNewCustomer(_app);
             Phone.Menu("m_favorites");
@@ -91,7 +91,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void E3_EditAFavourite()
+        public void EditAFavourite()
         {
             var customer = OpenTwoFavourites();
             Phone.Item("rvFavourites", 0);
@@ -102,7 +102,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void E4_DeleteAFavourite()
+        public void DeleteAFavourite()
         {
             var customer = OpenTwoFavourites();
             Phone.Swipe("rvFavourites", 1);

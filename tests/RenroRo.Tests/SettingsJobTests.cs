@@ -7,7 +7,7 @@ using Xunit;
 namespace RenroRo.Tests
 {
     /// <summary>
-    /// Jobs F1-F5: booking defaults, notification settings, the business account, the profile and
+    /// Booking defaults, notification settings, the business account, the profile and
     /// the password, from the app's drawer as a user does them.
     /// </summary>
     [Collection("app")]
@@ -42,7 +42,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void F1_SaveTheHomeAndRoamingBookingDefaults()
+        public void SaveTheHomeAndRoamingBookingDefaults()
         {
             var customer = SignInAsNewCustomer(_app);
             Phone.Menu("m_settings");
@@ -81,7 +81,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void F2_SaveTheNotificationSettings()
+        public void SaveTheNotificationSettings()
         {
             var customer = SignInAsNewCustomer(_app);
             Phone.Menu("m_settings");
@@ -99,7 +99,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void F3_LinkABusinessAccountWithACostCentre()
+        public void LinkABusinessAccountWithACostCentre()
         {
             var customer = SignInAsNewCustomer(_app);
             Phone.Menu("m_settings");
@@ -133,7 +133,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void F4_EditTheProfile()
+        public void EditTheProfile()
         {
             var customer = SignInAsNewCustomer(_app);
             Phone.Menu("m_profile");
@@ -151,7 +151,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void F5_ChangeThePassword()
+        public void ChangeThePassword()
         {
             var customer = SignInAsNewCustomer(_app);
             Phone.Menu("m_profile");

@@ -12,7 +12,7 @@ using Resource = RenroRo.Resource;
 namespace RenroRo.Tests
 {
     /// <summary>
-    /// Jobs A1-A7: start, sign-in, sign-up, sign-out, from the app's start as a user does them.
+    /// Start, sign-in, sign-up, sign-out, from the app's start as a user does them.
     /// </summary>
     [Collection("app")]
     public class SignInJobTests
@@ -58,7 +58,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void A1_StartOpensTheSignedOutScreenOrLogsInAgain()
+        public void StartOpensTheSignedOutScreenOrLogsInAgain()
         {
             _app.StartSignedOut();
             Phone.DenyPermissions();
@@ -87,7 +87,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void A2_LogInWithEmailAndPasswordOpensTheHomeMap()
+        public void LogInWithEmailAndPasswordOpensTheHomeMap()
         {
             var email = OpenLoginWithOldPassword();
             Assert.Contains("The email address or password is not correct.", Phone.Screen());
@@ -112,7 +112,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void A3_ForgottenPasswordSendsTheResetEmail()
+        public void ForgottenPasswordSendsTheResetEmail()
         {
             var email = OpenLoginWithOldPassword();
             Phone.Tap("android:button1");
@@ -132,7 +132,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void A4_SignUpThenCancelOrResendAndVerify()
+        public void SignUpThenCancelOrResendAndVerify()
         {
             var email = "s" + Guid.NewGuid().ToString("N").Substring(0, 10) + "@example.com";
             _app.StartSignedOut();
@@ -185,7 +185,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void A5_FacebookLoginSignsUpAnUnknownUserThenLogsIn()
+        public void FacebookLoginSignsUpAnUnknownUserThenLogsIn()
         {
             var userID = Guid.NewGuid().ToString("N");
             var email = "f" + userID.Substring(0, 10) + "@example.com";
@@ -220,7 +220,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void A6_LogOutWithBackOrFromTheDrawer()
+        public void LogOutWithBackOrFromTheDrawer()
         {
             _app.StartSignedIn();
             Phone.Back();
@@ -241,7 +241,7 @@ namespace RenroRo.Tests
         }
 
         [Fact]
-        public void A7_CustomerAcceptsTheTermsAndConditions()
+        public void CustomerAcceptsTheTermsAndConditions()
         {
             var email = NewCustomer(_app.Store, false);
             var screen = _app.StartSignedIn(email);
