@@ -59,7 +59,7 @@ namespace NordeRo.GlobalBooker.CustomControl
 		{
 			// Load attributes
 			var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.DownArrowView, defStyle, 0);
-			_fillColor = Context.Resources.GetColor(Resource.Color.homeScreenDownArrowColor).ToArgb();
+			_fillColor = Context.Resources.GetColor(_fillColor).ToArgb();
 			_fillColor = a.GetColor(Resource.Styleable.DownArrowView_fillColor, _fillColor);
 			a.Recycle();
 		}

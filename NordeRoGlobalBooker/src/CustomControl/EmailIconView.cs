@@ -54,8 +54,8 @@ namespace NordeRo.GlobalBooker.CustomControl
         {
             // Reads the EmailIconView styleable with the caller's defStyleAttr and no default
             // style resource.
-            _fillColor = Context.Resources.GetColor(Resource.Color.iconFillColor);
-            _innerFillColor = Context.Resources.GetColor(Resource.Color.iconInnerFillColor);
+            _fillColor = Context.Resources.GetColor(_fillColor);
+            _innerFillColor = Context.Resources.GetColor(_innerFillColor);
             var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.EmailIconView, defStyle, 0);
             _fillColor = (int)a.GetColor(Resource.Styleable.EmailIconView_fillColor, _fillColor);
             _innerFillColor = (int)a.GetColor(Resource.Styleable.EmailIconView_innerFillColor, _innerFillColor);

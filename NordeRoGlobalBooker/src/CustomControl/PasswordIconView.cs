@@ -54,8 +54,8 @@ namespace NordeRo.GlobalBooker.CustomControl
         {
             // Layout attributes override the theme style. A missing attribute keeps the field
             // value.
-            _fillColor = Context.Resources.GetColor(Resource.Color.iconFillColor);
-            _innerFillColor = Context.Resources.GetColor(Resource.Color.iconInnerFillColor);
+            _fillColor = Context.Resources.GetColor(_fillColor);
+            _innerFillColor = Context.Resources.GetColor(_innerFillColor);
             var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.PasswordIconView, defStyle, 0);
             _fillColor = (int)a.GetColor(Resource.Styleable.PasswordIconView_fillColor, _fillColor);
             _innerFillColor = (int)a.GetColor(Resource.Styleable.PasswordIconView_innerFillColor, _innerFillColor);

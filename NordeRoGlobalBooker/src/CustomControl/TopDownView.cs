@@ -62,7 +62,7 @@ namespace NordeRo.GlobalBooker.CustomControl
         {
             // Load attributes
             var a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.TopView, defStyle, 0);
-            _fillColor = a.GetColor(Resource.Styleable.TopView_fillColor, Context.Resources.GetColor(Resource.Color.loginIconFillColor).ToArgb());
+            _fillColor = a.GetColor(Resource.Styleable.TopView_fillColor, Context.Resources.GetColor(_fillColor).ToArgb());
             a.Recycle();
         }
     }

@@ -54,8 +54,8 @@ namespace NordeRo.GlobalBooker.CustomControl
 
         private void Init(IAttributeSet attrs, int defStyle)
         {
-            _fillColor = Context.Resources.GetColor(Resource.Color.iconFillColor).ToArgb();
-            _innerFillColor = Context.Resources.GetColor(Resource.Color.iconInnerFillColor).ToArgb();
+            _fillColor = Context.Resources.GetColor(_fillColor).ToArgb();
+            _innerFillColor = Context.Resources.GetColor(_innerFillColor).ToArgb();
 
             // Each attribute that is present overrides its own default colour. The two colours
             // are resolved independently.

@@ -130,20 +130,14 @@ namespace NordeRo.GlobalBooker.Networking.GeocodeService.Google
                 Fields = NordeRo.GlobalBooker.Networking.GeocodeService.Google.API.Places.Details.Request.Enums.FieldTypes.Basic
             };
 
-            var failed = false;
-            var response = await GooglePlaces.Details.QueryAsync(request).ContinueWith(t =>
+            PlacesDetailsResponse response;
+            try
             {
-                if (t.IsFaulted || t.IsCanceled)
-                {
-                    Console.WriteLine(t.Exception);
-                    failed = true;
-                    return null;
-                }
-                return t.Result;
-            });
-
-            if (failed)
+                response = await GooglePlaces.Details.QueryAsync(request);
+            }
+            catch (Exception e)
             {
+                Console.WriteLine(e);
                 callbackAction?.Invoke(null);
                 return;
             }
