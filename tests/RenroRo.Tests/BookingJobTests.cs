@@ -218,6 +218,26 @@ namespace RenroRo.Tests
             Assert.Equal(new[] { "Estimate fare", "EXECUTIVE", "Card", "Tips", "Help the driver", "Promo code" }, Cards());
         }
 
+        /// <summary>
+        /// Saved defaults whose fleet the area lacks fall back to the area's first fleet, and the
+        /// saved remarks are offered though free-form remarks are not allowed.
+        /// </summary>
+        [Fact]
+        public void DefaultsTheAreaLacksFallBackAndSavedRemarksAreOffered()
+        {
+            BookingsJobTests.SignInAsNewCustomer(_app, customer => customer.Defaults[0] = new JsonObject
+            {
+                ["PaymentMethod"] = 1, ["FleetID"] = "GONE", ["CarTypeID"] = "GONE", ["FareType"] = 0, ["AllowFreeFormRemarks"] = false
+            });
+            Phone.Map(53.3494, -6.2603);
+            ChooseDestination("connolly", "Connolly Station");
+            Assert.DoesNotContain("btnBookNow (disabled)", Phone.Screen());
+            Assert.Equal("SALOON", CurBooking().CarType.Identifier);
+            TapCard("Help the driver");
+            Phone.Item("rvNotes", 3);
+            Assert.Equal("Waiting at reception", CurBooking().Pickup.Remark?.Name);
+        }
+
         [Fact]
         public void PromoCodeGoesOnTheBooking()
         {

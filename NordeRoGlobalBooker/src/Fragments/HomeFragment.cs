@@ -895,7 +895,7 @@ namespace NordeRo.GlobalBooker.Fragments
                                                             defaultFleet = fleets[0];
                                                             defaultCarType = defaultFleet?.DefaultCarType;
                                                             var cutomerFleet = _hostConfiguration.GetFleet(customerDefault?.FleetID);
-                                                            var cutomerCarType = cutomerFleet.FindCarType(customerDefault?.CarTypeID);
+                                                            var cutomerCarType = cutomerFleet?.FindCarType(customerDefault?.CarTypeID);
                                                             if (!string.IsNullOrWhiteSpace(cutomerCarType?.Name))
                                                             {
                                                                 var title = Resources.GetString(Resource.String.car_type);
@@ -1086,8 +1086,8 @@ namespace NordeRo.GlobalBooker.Fragments
         }
 
         /// <summary>
-        /// Animates to the last known location at the configured zoom (15 when it is unset). Always
-        /// returns true.
+        /// Animates the map, once it is ready, to the last known location at the configured zoom (15
+        /// when it is unset). Always returns true.
         /// </summary>
         private bool UpdateCurrentLocation()
         {
@@ -1098,7 +1098,7 @@ namespace NordeRo.GlobalBooker.Fragments
             builder.Zoom((float)(model.AppConfiguration?.DefaultBookingAcceptZoomLevel > 0 ? model.AppConfiguration?.DefaultBookingAcceptZoomLevel : 15));
             CameraPosition cameraPosition = builder.Build();
             CameraUpdate cameraUpdate = CameraUpdateFactory.NewCameraPosition(cameraPosition);
-            _map.AnimateCamera(cameraUpdate);
+            _map?.AnimateCamera(cameraUpdate);
             return true;
         }
 
@@ -1198,11 +1198,12 @@ namespace NordeRo.GlobalBooker.Fragments
                                               else
                                               {
                                                   // When the area is not serviced, the whole map
-                                                  // overlay is cleared. The marker dictionary is left
-                                                  // as it is.
+                                                  // overlay is cleared, and the marker dictionary
+                                                  // with it.
                                                   Activity?.RunOnUiThread(() =>
                                                   {
                                                       _map?.Clear();
+                                                      _vehicleMarkers?.Clear();
                                                   });
                                               }
                                           });
@@ -1212,9 +1213,8 @@ namespace NordeRo.GlobalBooker.Fragments
         }
 
         /// <summary>
-        /// Builds the remark choices. The list is always [None] at minimum. With free-form remarks
-        /// allowed it becomes [blank free-form slot, None, customer remarks...]. RemarksPressed
-        /// relies on that blank first slot.
+        /// Builds the remark choices: [None, customer remarks...]. With free-form remarks allowed a
+        /// blank free-form slot goes first. RemarksPressed relies on that blank first slot.
         /// </summary>
         private void SetRemarks(bool isHome)
         {
@@ -1227,15 +1227,15 @@ namespace NordeRo.GlobalBooker.Fragments
             _remarks.Clear();
             // "MTICLEARREMARK" is the identifier that marks the None choice.
             _remarks.Add(new NameIdentifierPair() {Identifier = "MTICLEARREMARK", Name = Resources.GetString(Resource.String.none)});
+            if (customerRemarks != null)
+            {
+                foreach (var pair in customerRemarks)
+                {
+                    _remarks.Add(pair);
+                }
+            }
             if (defaults?.AllowFreeFormRemarks == true)
             {
-                if (customerRemarks != null)
-                {
-                    foreach (var pair in customerRemarks)
-                    {
-                        _remarks.Add(pair);
-                    }
-                }
                 _remarks.Insert(0, new NameIdentifierPair() {Identifier = string.Empty, Name = string.Empty});
             }
         }
@@ -2127,6 +2127,8 @@ namespace NordeRo.GlobalBooker.Fragments
                                                                                  _bookingDetailsFragment = new BookingDetailsFragment(booking, false,
                                                                                                                                       (detailsFragment, showTripRating) =>
                                                                                                                                       {
+                                                                                                                                          // Cleared once the details close, so a later booking shows its own details.
+                                                                                                                                          _bookingDetailsFragment = null;
                                                                                                                                           FragmentsManager.Instance.RemoveFragment(
                                                                                                                                              Activity as AppCompatActivity, detailsFragment,
                                                                                                                                              false,
