@@ -54,6 +54,9 @@ namespace RenroRo.Tests
         {
             var customer = BookingsJobTests.SignInAsNewCustomer(_app);
             Phone.Menu("m_settings");
+            Phone.Item("rvHomeSettings", 3);
+            Phone.Type("txtValue", "12");
+            Phone.Tap("btnOk");
             Phone.Item("rvHomeSettings", 5);
             Phone.Type("txtCardNumber", "6011111111111117");
             Assert.Contains("Discover cards are not supported.", Phone.Screen());
@@ -68,6 +71,7 @@ namespace RenroRo.Tests
             var screen = Phone.Screen();
             Assert.Contains("txtTitle: \"Payment\"\n      txtValue: \"Card\"", screen.Replace("\r", ""));
             Assert.Contains("txtTitle: \"Registered credit card\"", screen);
+            Assert.Contains("txtTitle: \"Driver\"\n      txtValue: \"12\"", screen.Replace("\r", ""));
             Assert.Equal(new[] { "Personal" }, CardNames(customer));
         }
 

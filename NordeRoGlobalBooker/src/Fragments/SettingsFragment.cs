@@ -303,10 +303,10 @@ namespace NordeRo.GlobalBooker.Fragments
                         FragmentsManager.Instance.AddFragment((AppCompatActivity)(Activity), Resource.Id.frameContainer, new RegisteredCardsFragment(true, defaultPaymentGatewaySettings, null, (registeredCardsFragment) =>
                         {
                             FragmentsManager.Instance.RemoveFragment((AppCompatActivity)Activity, registeredCardsFragment, true, true);
-                            // Card screens save on their own, so on return the defaults are
-                            // re-read from the model instead of the local copy. This discards any
-                            // unsaved home edits made before opening the card screen.
-                            _homeBookingDefaults = GlobalBookerModel.Instance.HomeBookingDefaults?.Clone() as CustomerBookingDefaults;
+                            // Card screens save on their own, so on return the payment method
+                            // and tip they may have saved are taken from the model; the other
+                            // unsaved home edits stay.
+                            _homeBookingDefaults = WithSavedCardChoices(_homeBookingDefaults, GlobalBookerModel.Instance.HomeBookingDefaults);
                             _homeSettingsAdapter.NotifyDataSetChanged();
                         }));
                     }
@@ -315,7 +315,7 @@ namespace NordeRo.GlobalBooker.Fragments
                         FragmentsManager.Instance.AddFragment((AppCompatActivity)Activity, Resource.Id.frameContainer, new AddCardFragment(defaultPaymentGatewaySettings, true, false, false, (isSuccess, registration, addCardFragment) =>
                         {
                             FragmentsManager.Instance.RemoveFragment((AppCompatActivity)Activity, addCardFragment, true, true);
-                            _homeBookingDefaults = GlobalBookerModel.Instance.HomeBookingDefaults?.Clone() as CustomerBookingDefaults;
+                            _homeBookingDefaults = WithSavedCardChoices(_homeBookingDefaults, GlobalBookerModel.Instance.HomeBookingDefaults);
                             _homeSettingsAdapter.NotifyDataSetChanged();
                         }, IsValidProfileName));
                     }
@@ -402,7 +402,7 @@ namespace NordeRo.GlobalBooker.Fragments
                         FragmentsManager.Instance.AddFragment((AppCompatActivity)(Activity), Resource.Id.frameContainer, new RegisteredCardsFragment(false, defaultPaymentGatewaySettings, null, (registeredCardsFragment) =>
                         {
                             FragmentsManager.Instance.RemoveFragment((AppCompatActivity)Activity, registeredCardsFragment, true, true);
-                            _roamingBookingDefaults = GlobalBookerModel.Instance.RoamingBookingDefaults?.Clone() as CustomerBookingDefaults;
+                            _roamingBookingDefaults = WithSavedCardChoices(_roamingBookingDefaults, GlobalBookerModel.Instance.RoamingBookingDefaults);
                             _roamingSettingsAdapter.NotifyDataSetChanged();
                         }));
                     }
@@ -411,7 +411,7 @@ namespace NordeRo.GlobalBooker.Fragments
                         FragmentsManager.Instance.AddFragment((AppCompatActivity)Activity, Resource.Id.frameContainer, new AddCardFragment(defaultPaymentGatewaySettings, false, false, false, (isSuccess, registration, addCardFragment) =>
                         {
                             FragmentsManager.Instance.RemoveFragment((AppCompatActivity)Activity, addCardFragment, true, true);
-                            _roamingBookingDefaults = GlobalBookerModel.Instance.RoamingBookingDefaults?.Clone() as CustomerBookingDefaults;
+                            _roamingBookingDefaults = WithSavedCardChoices(_roamingBookingDefaults, GlobalBookerModel.Instance.RoamingBookingDefaults);
                             _roamingSettingsAdapter.NotifyDataSetChanged();
                         }, IsValidProfileName));
                     }
@@ -510,6 +510,21 @@ namespace NordeRo.GlobalBooker.Fragments
             {
                 _homeSettingsAdapter.NotifyDataSetChanged();
             });
+        }
+
+        /// <summary>
+        /// Card screens save the payment method and tip on their own: those two are taken from
+        /// the saved defaults, and the other unsaved edits stay. With either side missing, the
+        /// result is a copy of the saved defaults.
+        /// </summary>
+        private static CustomerBookingDefaults WithSavedCardChoices(CustomerBookingDefaults edited, CustomerBookingDefaults saved)
+        {
+            if (edited == null || saved == null)
+                return saved?.Clone() as CustomerBookingDefaults;
+
+            edited.PaymentMethod = saved.PaymentMethod;
+            edited.TipID = saved.TipID;
+            return edited;
         }
 
         /// <summary>
