@@ -55,18 +55,17 @@ namespace NordeRo.GlobalBooker.Fragments
                 try
                 {
                     // The address comes from app configuration; a missing configuration or address
-                    // makes Parse or the launch throw, and the handler logs then rethrows.
+                    // makes Parse or the launch throw, and the handler logs it and does nothing more.
                     Android.Net.Uri uri = Android.Net.Uri.Parse(GlobalBookerModel.Instance.AppConfiguration?.TermsAndConditionsUrl);
                     Intent intent = new Intent(Intent.ActionView);
                     intent.SetData(uri);
                     // Opens the page in whatever app handles a view intent; with no such app the
-                    // launch throws and is rethrown.
+                    // launch throws and is logged.
                     Activity.StartActivity(intent);
                 }
                 catch (Exception e)
                 {
                     Console.WriteLine(e);
-                    throw;
                 }
 
             };
@@ -84,7 +83,6 @@ namespace NordeRo.GlobalBooker.Fragments
                 catch (Exception e)
                 {
                     Console.WriteLine(e);
-                    throw;
                 }
             };
 
