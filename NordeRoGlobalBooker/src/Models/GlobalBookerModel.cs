@@ -110,8 +110,8 @@ namespace NordeRo.GlobalBooker.Models
             };
             try
             {
-                // If opening the Realm throws, the error is swallowed. The handler and runnable
-                // then stay null, and LocalSettings may be unset.
+                // If opening the Realm throws, the error is logged and thrown on, so the model is
+                // never used without its store, settings, handler and runnable.
                 _appDataRealm = Realm.GetInstance(config);
                 var localSettings = _appDataRealm.All<LocalSettings>();
                 // A singleton row is used only when exactly one exists. Otherwise a new
@@ -135,6 +135,8 @@ namespace NordeRo.GlobalBooker.Models
             }
             catch (Exception ex)
             {
+                Console.WriteLine(ex);
+                throw;
             }
         }
 
