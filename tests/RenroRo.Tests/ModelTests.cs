@@ -1,15 +1,19 @@
 using System;
 using System.Linq;
+using System.Net.Http;
 using System.Text.Json.Nodes;
 using System.Threading;
+using System.Threading.Tasks;
 using NordeRo.GlobalBooker.Models;
+using NordeRo.GlobalBooker.Networking.GlobalBookerWebAPI;
 using Xunit;
 
 namespace RenroRo.Tests
 {
     /// <summary>
     /// GlobalBookerModel against the stand-in server: the login cascade, a refused login, a
-    /// booking made and cancelled, and the silent re-login when the server forgets the session.
+    /// booking made and cancelled, the silent re-login when the server forgets the session, and a
+    /// shared web client's timeout.
     /// </summary>
     [Collection("app")]
     public class ModelTests
@@ -109,6 +113,17 @@ namespace RenroRo.Tests
             Assert.NotEqual(staleToken, Model.LoginSessionToken);
             lock (_app.Store)
                 Assert.Equal(email, _app.Store.Sessions[Model.LoginSessionToken].Email);
+        }
+
+        /// <summary>
+        /// A shared web client that has sent requests still takes a caller's own timeout.
+        /// </summary>
+        [Fact]
+        public async Task SharedWebClientTakesATimeoutOnEachCall()
+        {
+            string reply = null;
+            await GlobalBookerWebAPIClient.DefaultInstance.SendRequest("CustomerApp/AppConfiguration", HttpMethod.Post, new { }, (string json) => reply = json, null, TimeSpan.FromSeconds(30));
+            Assert.NotNull(reply);
         }
     }
 }

@@ -8,6 +8,7 @@ using System.Net.Http.Headers;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace NordeRo.GlobalBooker.Networking.GlobalBookerWebAPI
@@ -131,8 +132,9 @@ namespace NordeRo.GlobalBooker.Networking.GlobalBookerWebAPI
                 });
 
             _baseURL = baseURL;
-            // This is the fallback that SendRequest restores whenever a caller passes no timeout.
-            Timeout = new TimeSpan(0, 0, 0, 20); //default timeout to 20 seconds
+            // A client that has sent a request refuses any change to its Timeout, so each
+            // SendRequest applies its own, 20 seconds when the caller passes none.
+            Timeout = System.Threading.Timeout.InfiniteTimeSpan;
             _isImageResponse = isImageResponse;
 
             DefaultRequestHeaders.Accept.Clear();
@@ -148,19 +150,9 @@ namespace NordeRo.GlobalBooker.Networking.GlobalBookerWebAPI
         /// </summary>
         public async Task SendRequest(string relativeURL, HttpMethod method, object parameters, Action<string> onSuccessAction = null, Action<bool> onErrorAction = null, TimeSpan? timeOut = null)
         {
-            // Timeout belongs to this shared instance, so a value set by one call stays in place
-            // for other callers until the next call changes it.
-            if(timeOut != null)
-            {
-                Timeout = timeOut.Value;
-            }
-            else
-            {
-                if(Timeout.TotalSeconds != 20)
-                {
-                    Timeout = new TimeSpan(0, 0, 0, 20);
-                }
-            }
+            // The timeout is this call's own, so a value passed by one call leaves other callers
+            // of this shared instance at theirs.
+            using var timeoutSource = new CancellationTokenSource(timeOut ?? new TimeSpan(0, 0, 0, 20));
 
             // The base always ends in "/", so relativeURL is expected without a leading slash. For
             // example, base ".../api/" plus "bookings" gives ".../api/bookings".
@@ -185,15 +177,15 @@ namespace NordeRo.GlobalBooker.Networking.GlobalBookerWebAPI
             // called with false.
             if (method.Equals(HttpMethod.Post))
             {
-                response = await PostAsync(fullURL, content);
+                response = await PostAsync(fullURL, content, timeoutSource.Token);
             }
             else if (method.Equals(HttpMethod.Put))
             {
-                response = await PutAsync(fullURL, content);
+                response = await PutAsync(fullURL, content, timeoutSource.Token);
             }
             else if (method.Equals(HttpMethod.Get))
             {
-                response = await GetAsync(fullURL);
+                response = await GetAsync(fullURL, timeoutSource.Token);
             }
 
             // Only 200 counts as success; any other 2xx status goes to the error action. If
@@ -222,10 +214,8 @@ namespace NordeRo.GlobalBooker.Networking.GlobalBookerWebAPI
         /// </summary>
         public async Task SendRequest(string relativeURL, HttpMethod method, object parameters, Action<byte[]> onSuccessAction = null, Action<bool> onErrorAction = null, TimeSpan? timeOut = null)
         {
-            // As in the text overload, the timeout changes only when the given value, or 20 seconds,
-            // differs: a client that has sent a request refuses any change.
-            if (Timeout != (timeOut ?? TimeSpan.FromSeconds(20)))
-                Timeout = timeOut ?? TimeSpan.FromSeconds(20);
+            // As in the text overload, the timeout is this call's own.
+            using var timeoutSource = new CancellationTokenSource(timeOut ?? new TimeSpan(0, 0, 0, 20));
 
             var fullURL = _baseURL + relativeURL;
 
@@ -244,15 +234,15 @@ namespace NordeRo.GlobalBooker.Networking.GlobalBookerWebAPI
 
             if (method.Equals(HttpMethod.Post))
             {
-                response = await PostAsync(fullURL, content);
+                response = await PostAsync(fullURL, content, timeoutSource.Token);
             }
             else if (method.Equals(HttpMethod.Put))
             {
-                response = await PutAsync(fullURL, content);
+                response = await PutAsync(fullURL, content, timeoutSource.Token);
             }
             else if (method.Equals(HttpMethod.Get))
             {
-                response = await GetAsync(fullURL);
+                response = await GetAsync(fullURL, timeoutSource.Token);
             }
 
             if (response != null && response.StatusCode == HttpStatusCode.OK)
